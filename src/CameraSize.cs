@@ -1,0 +1,26 @@
+/*
+ * Sets the orthographic size from the screen's width-to-height ratio compared with a base of
+ * 0.5625, and stores the result in the shared cameraSize. A 1080x1920 screen gives 1, a taller
+ * 1080x2340 screen gives about 1.22, and wider screens are clamped to 1.
+ */
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CameraSize : MonoBehaviour
+{
+    public static float cameraSize = 0;
+
+    void Awake()
+    {
+        float rate = (float)(Screen.width) / Screen.height;
+        float baseRate = 0.5625f;
+        float rateValue = baseRate / rate;
+        float rateValue2 = rateValue * 1;
+        if (rateValue2 < 1)
+        {
+            rateValue2 = 1;
+        }
+        cameraSize = rateValue2;
+        transform.GetComponent<Camera>().orthographicSize = rateValue2;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// 菜单基类
+/// </summary>
+public abstract class MenuViewBase : MonoBehaviour
+{
+    protected MenuViewBase() { }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Shop_Star_Item : ShopItem
+{
+    public UILabel numGetLabel;
+}
