@@ -179,7 +179,7 @@ public class DoubleSpeedView : ViewBase
         if (isBuyDoubleSpeed)
         {
             // MainView plays its double-speed tween only if time was added during this opening.
-            SingletonSelf<ViewManager>.GetSingleton().GetView<MainView>(ViewNameConfig.MainView).OpenDoubleSpeedTween();
+            SingletonSelf<ViewManager>.GetSingleton().GetView<MainView>(ViewName.MainView).OpenDoubleSpeedTween();
         }
         if (isGuide)
         {
@@ -195,7 +195,7 @@ public class DoubleSpeedView : ViewBase
     }
     public override string GetViewName()
     {
-        return ViewNameConfig.DoubleSpeedView;
+        return ViewName.DoubleSpeedView;
     }
     /// <summary>
     /// Uses the same below-cap check, 150-second step and clamp as the diamond path, but with no

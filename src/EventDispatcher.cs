@@ -128,7 +128,7 @@ public class EventDispatcher
     {
         RemoveEventListenerAll(RSEventType.eTriggerEvent, eventName);
     }
-    public void InvokeTrigger(EventNameList eventName, object data)
+    public void InvokeTrigger(EventNameList eventName, object data = null)
     {
         if (this.EnableEventTrigger)
         {

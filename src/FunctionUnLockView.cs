@@ -65,7 +65,7 @@ public class FunctionUnLockView : ViewBase
     {
         // Calls OnClose directly, then hands iconName to MainView for the unlock tween.
         OnClose();
-        SingletonSelf<ViewManager>.GetSingleton().GetView<MainView>(ViewNameConfig.MainView).ShowFunctionUnLockTween(iconName);
+        SingletonSelf<ViewManager>.GetSingleton().GetView<MainView>(ViewName.MainView).ShowFunctionUnLockTween(iconName);
     }
    
 }

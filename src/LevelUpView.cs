@@ -294,13 +294,13 @@ public class LevelUpView : ViewBase
     {
         // Closes via OnClose first, then passes the slot types and values to MainView.
         OnClose();
-        SingletonSelf<ViewManager>.GetSingleton().GetView<MainView>(ViewNameConfig.MainView).SetLevelUpRewardItem(type, values);
+        SingletonSelf<ViewManager>.GetSingleton().GetView<MainView>(ViewName.MainView).SetLevelUpRewardItem(type, values);
         // ShowFunctionUnLockTweenEvent is one-shot: it is invoked once and then cleared, so a
         // later close does not replay it.
-        if (SingletonSelf<ViewManager>.GetSingleton().GetView<MainView>(ViewNameConfig.MainView).ShowFunctionUnLockTweenEvent != null)
+        if (SingletonSelf<ViewManager>.GetSingleton().GetView<MainView>(ViewName.MainView).ShowFunctionUnLockTweenEvent != null)
         {
-            SingletonSelf<ViewManager>.GetSingleton().GetView<MainView>(ViewNameConfig.MainView).ShowFunctionUnLockTweenEvent();
-            SingletonSelf<ViewManager>.GetSingleton().GetView<MainView>(ViewNameConfig.MainView).ShowFunctionUnLockTweenEvent=null;
+            SingletonSelf<ViewManager>.GetSingleton().GetView<MainView>(ViewName.MainView).ShowFunctionUnLockTweenEvent();
+            SingletonSelf<ViewManager>.GetSingleton().GetView<MainView>(ViewName.MainView).ShowFunctionUnLockTweenEvent=null;
         }
     }
     public override void OnClose()
@@ -321,6 +321,6 @@ public class LevelUpView : ViewBase
     }
     public override string GetViewName()
     {
-        return ViewNameConfig.LevelUpView;
+        return ViewName.LevelUpView;
     }
 }

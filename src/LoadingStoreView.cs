@@ -51,6 +51,6 @@ public class LoadingStoreView : ViewBase
     }
     public override string GetViewName()
     {
-        return ViewNameConfig.LoadingStoreView;
+        return ViewName.LoadingStoreView;
     }
 }

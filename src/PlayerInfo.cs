@@ -18,7 +18,7 @@ using UnityEngine;
 /// <summary>
 /// 玩家信息类  用于储存玩家的信息
 /// </summary>
-public class PlayerInfo
+public class PlayerInfo : SingletonSelf<PlayerInfo>
 {
     /// <summary>
     /// 当前等级最大经验

@@ -7,7 +7,7 @@
 using UnityEngine;
 
 using System.Collections.Generic;
-public class ViewManager
+public class ViewManager : SingletonSelf<ViewManager>
 {
     private Transform UIRoot;
     private List<ViewBase> listView = new List<ViewBase>();

@@ -8,6 +8,10 @@ namespace LocalModels.Bean
 		public Shop_Config() 
 		{
 		}
+		public enum ItemType { ADBLOCK = 1, GIFT = 2, DIAMON = 3, ROMADNOMGIFT = 4, stationRaceGold = 5, stationRaceDiamond = 6 }
+
+		public enum BuyType { BuyByPayment = 1, BuyByRuby = 2, AD = 3 }
+
 		public int ID { get; set; }
 
 		public string describe { get; set; }

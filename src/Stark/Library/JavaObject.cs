@@ -61,4 +61,64 @@ namespace Stark.Library
             Loom.Instance.ExecuteOnMainThread(_onClose);
         }
     }
+
+    public class RewardListener : AndroidJavaProxy
+    {
+        readonly Action _onShow;
+        readonly Action _onClick;
+        readonly Action _onClose;
+        readonly Action _onReward;
+
+        public RewardListener(Action onShow, Action onClick, Action onClose, Action onReward)
+            : base("org.saturn.stark.game.ads.listener.GameRewardVideoAdListener")
+        {
+            _onShow = onShow;
+            _onClick = onClick;
+            _onClose = onClose;
+            _onReward = onReward;
+        }
+
+        public void onAdImpressed()
+        {
+            Loom.Instance.ExecuteOnMainThread(_onShow);
+        }
+
+        public void onAdClicked()
+        {
+            Loom.Instance.ExecuteOnMainThread(_onClick);
+        }
+
+        public void onAdClosed()
+        {
+            Loom.Instance.ExecuteOnMainThread(_onClose);
+        }
+
+        public void onAdReward()
+        {
+            Loom.Instance.ExecuteOnMainThread(_onReward);
+        }
+    }
+
+    public class BannerListener : AndroidJavaProxy
+    {
+        readonly Action _onShow;
+        readonly Action _onClick;
+
+        public BannerListener(Action onShow, Action onClick)
+            : base("org.saturn.stark.game.ads.listener.GameBannerAdListener")
+        {
+            _onShow = onShow;
+            _onClick = onClick;
+        }
+
+        public void onAdImpressed()
+        {
+            Loom.Instance.ExecuteOnMainThread(_onShow);
+        }
+
+        public void onAdClicked()
+        {
+            Loom.Instance.ExecuteOnMainThread(_onClick);
+        }
+    }
 }

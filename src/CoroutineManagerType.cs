@@ -1,0 +1,10 @@
+/*
+ * Names the jobs CoroutineManager runs (GmaeTimer is spelled as its caller spells it).
+ */
+public enum CoroutineManagerType
+{
+    GmaeTimer,
+    CreateMergeItem,
+    CheckDragonQueue,
+    MergeTween
+}

@@ -1,0 +1,7 @@
+/*
+ * A data module that ModuleManager registers under the name it gives.
+ */
+public interface DataModule
+{
+    string GetName();
+}

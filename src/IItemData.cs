@@ -1,0 +1,6 @@
+/*
+ * Marks an item's data class.
+ */
+public interface IItemData
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * The two channels of EventDispatcher.
+ */
+public enum RSEventType
+{
+    eUIEvent,
+    eTriggerEvent
+}

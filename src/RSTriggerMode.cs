@@ -1,0 +1,10 @@
+/*
+ * Which filter a TriggerElement applies to a collider entering it.
+ */
+public enum RSTriggerMode
+{
+    None,
+    OnlyTag,
+    OnlyName,
+    TagAndName
+}

@@ -1,0 +1,11 @@
+/*
+ * How a shop row may be bought now.
+ */
+public enum ShopUnLockType
+{
+    None,
+    Gold,
+    Diamonds,
+    Ads,
+    Lock
+}

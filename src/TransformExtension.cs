@@ -1,0 +1,12 @@
+/*
+ * Small Transform helpers.
+ */
+using UnityEngine;
+
+public static class TransformExtension
+{
+    public static float GetLocalPositionY(this Transform t)
+    {
+        return t.localPosition.y;
+    }
+}

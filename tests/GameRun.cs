@@ -1,0 +1,55 @@
+// Runs the start program (host/) in its own process on a save folder with a script of commands,
+// and gives back the screen it printed and the values it saved.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+
+namespace Tests
+{
+    public class GameRun
+    {
+        public string SaveDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        public Dictionary<string, string> Env = new Dictionary<string, string>();
+        public string Output;
+        public string Errors;
+
+        public string Play(string script, string args = "")
+        {
+            var info = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Host.dll") + " " + args)
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+                WorkingDirectory = AppContext.BaseDirectory,
+            };
+            info.Environment["GAME_SAVE_DIR"] = SaveDir;
+            foreach (var pair in Env)
+            {
+                info.Environment[pair.Key] = pair.Value;
+            }
+            using var process = Process.Start(info);
+            var errors = process.StandardError.ReadToEndAsync();
+            process.StandardInput.Write(script.Replace("\r", ""));
+            process.StandardInput.Close();
+            Output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+            Errors = errors.Result;
+            return Output;
+        }
+
+        // The text a `show` printed for the object at this path ("" when it was not shown).
+        public string Shown(string path, string screen = null)
+        {
+            foreach (var line in (screen ?? Output).Split('\n').Reverse())
+            {
+                if (line == path || line.StartsWith(path + "  "))
+                {
+                    return line.Substring(path.Length).Trim();
+                }
+            }
+            return "";
+        }
+    }
+}
