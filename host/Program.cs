@@ -122,7 +122,7 @@ static class Program
         if (go != null && go.activeInHierarchy && InputOpen())
         {
             Input.SetTouching(true);
-            var button = go.GetComponent<Button>();
+            var button = Get<Button>(go);
             if (button != null)
             {
                 button.onClick.Invoke();
@@ -194,6 +194,13 @@ static class Program
         return same.Count > 1 ? go.name + "#" + same.IndexOf(go) : go.name;
     }
 
+    // Reads a component without the placeholder's habit of adding a missing one.
+    static T Get<T>(GameObject go) where T : Component
+    {
+        var all = go.GetComponents<T>();
+        return all.Length > 0 ? all[0] : null;
+    }
+
     static void Print(GameObject go, string path)
     {
         if (!go.activeSelf)
@@ -201,27 +208,27 @@ static class Program
             return;
         }
         var text = new StringBuilder(path);
-        var label = go.GetComponent<UILabel>();
+        var label = Get<UILabel>(go);
         if (label != null)
         {
             text.Append("  \"").Append(label.text).Append('"');
         }
-        var sprite = go.GetComponent<UISprite>();
+        var sprite = Get<UISprite>(go);
         if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
         {
             text.Append("  [").Append(sprite.spriteName).Append(']');
         }
-        var uiText = go.GetComponent<Text>();
+        var uiText = Get<Text>(go);
         if (uiText != null)
         {
             text.Append("  \"").Append(uiText.text).Append('"');
         }
-        var button = go.GetComponent<UIButton>();
+        var button = Get<UIButton>(go);
         if (button != null && (!button.isEnabled || !button.enabled))
         {
             text.Append("  (disabled)");
         }
-        var slider = go.GetComponent<UISlider>();
+        var slider = Get<UISlider>(go);
         if (slider != null)
         {
             text.Append("  value=").Append(slider.value.ToString("0.##"));

@@ -39,6 +39,14 @@ namespace Tests
             return Output;
         }
 
+        // A value the game saved (PlayerPrefs), or null.
+        public string Saved(string key)
+        {
+            var file = Path.Combine(SaveDir, "playerprefs.txt");
+            var line = File.Exists(file) ? File.ReadAllLines(file).FirstOrDefault(l => l.Split('\t')[1] == key) : null;
+            return line?.Split('\t')[2];
+        }
+
         // The text a `show` printed for the object at this path ("" when it was not shown).
         public string Shown(string path, string screen = null)
         {

@@ -316,7 +316,8 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             Component c = FindInChildren(m_transform, type, includeInactive);
-            if (c == null && m_placeholder)
+            // Only a stand-in's widget is implied; a game class under the object is really absent.
+            if (c == null && m_placeholder && type.Assembly == typeof(GameObject).Assembly)
             {
                 c = Placeholders.AddFor(this, type);
             }
