@@ -11,7 +11,7 @@ using LocalModels;
 using UnityEngine;
 using UnityEngine.UI;
 
-static class Scenes
+public static class Scenes
 {
     public static void BuildBoot()
     {

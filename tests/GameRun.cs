@@ -25,6 +25,10 @@ namespace Tests
                 WorkingDirectory = AppContext.BaseDirectory,
             };
             info.Environment["GAME_SAVE_DIR"] = SaveDir;
+            foreach (var setting in new[] { "GAME_IN_EUROPE", "GAME_NO_ADS", "GAME_OFFLINE", "GAME_SPLASH" })
+            {
+                info.Environment.Remove(setting);
+            }
             foreach (var pair in Env)
             {
                 info.Environment[pair.Key] = pair.Value;
