@@ -109,10 +109,15 @@ public class MainView : ViewBase
         lblRunwayCount = transform.Find("GroupRunway/lblRunwayCount").GetComponent<UILabel>();
         sliderExp = transform.Find("GroupPlayerInfo/sliderExp/picSliderFg").GetComponent<UISprite>();
         picDelete = transform.Find("GroupBottom/picDelete").GetComponent<UISprite>();
+        picDelete.tag = "DeleteMergeItem";
         runwayGrid = transform.Find("GroupRunway/Grid").GetComponent<UIGrid>();
         runwayParent = transform.Find("GroupRunway/runwayParent");
+        runwayParent.position = GameManager.Instance.runwayPoint[0].position;
         GroupRunway = transform.Find("GroupRunway");
         runwayEnd = transform.Find("GroupRunway/End");
+        runwayEnd.tag = "RunwayEnd";
+        runwayEnd.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        transform.Find("GroupRunway/Enter").tag = "RunwayEnter";
 
         groupTweenDoubleSpeedDragon = transform.Find("GroupDoubleSpeedAni/GroupDragon").gameObject;
         groupTweenDoubleSpeed = transform.Find("GroupDoubleSpeedAni").gameObject;
@@ -932,7 +937,7 @@ public class MainView : ViewBase
         {
             isBox = true;
             isGolden = (DragonEggType)d[1] == DragonEggType.Golden;
-            mergeItemData = ModuleManager.GetMergeItemModule().GetDataByLevel(GetRandomMergeItemLevel());
+            mergeItemData = ModuleManager.GetMergeItemModule().GetDataByLevel(isGolden ? GetRandomGoldDragonEggLevel() : GetRandomMergeItemLevel());
             isBuy = false;
         }
         else

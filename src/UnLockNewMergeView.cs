@@ -31,6 +31,7 @@ public class UnLockNewMergeView : ViewBase
         picNextItemIcon = transform.Find("GroupNewItem/Group_Next/picNextItemIcon").GetComponent<UISprite>();
         picLastItemIcon1 = transform.Find("GroupAni/picItemIcon1").GetComponent<UISprite>();
         picLastItemIcon2 = transform.Find("GroupAni/picItemIcon2").GetComponent<UISprite>();
+        EventDelegate.Add(picLastItemIcon1.GetComponent<UITweener>().onFinished, OnTweenerEnd);
         lblItemName = transform.Find("GroupNewItem/lblItemName").GetComponent<UILabel>();
         sldEarning = transform.Find("GroupNewItem/Group_Ability/sliderEarning/picSliderFg").GetComponent<UISprite>();
         sldSpeed = transform.Find("GroupNewItem/Group_Ability/sliderSpeed/picSliderFg").GetComponent<UISprite>();
