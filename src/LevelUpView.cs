@@ -306,6 +306,7 @@ public class LevelUpView : ViewBase
     public override void OnClose()
     {
         base.OnClose();
+        GameManager.Instance.guideView.CloseGuide(8);
         //播放引导
         if (SingletonSelf<PlayerInfo>.GetSingleton().Level == GameConfigSelf.Player_Level_Reward)
         {
