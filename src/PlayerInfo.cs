@@ -768,7 +768,6 @@ public class PlayerInfo : SingletonSelf<PlayerInfo>
         set
         {            
             earningAddition = value;
-            PlayerPrefsTool.SaveData(PlayerPrefsTool.PlayerInfo_BuyLevelUpProbability, value);
         }
     }
 
@@ -784,7 +783,6 @@ public class PlayerInfo : SingletonSelf<PlayerInfo>
         set
         {
             discountAddition = value;
-            PlayerPrefsTool.SaveData(PlayerPrefsTool.PlayerInfo_BuyLevelUpProbability, value);
             // The event carries no payload, so listeners have to read DiscountAddition themselves.
             EventDispatcher.Instance.InvokeTrigger(EventNameList.DiscountAdditionChange, null);
         }

@@ -129,7 +129,7 @@ public class ShopMergeItem : ItemBase
             AdditionPropData data = ModuleManager.GetAdditionPropModule ().GetNowAdditionPropData (AdditionPropType.Discount);
             groupDiscount.SetActive (data != null);
             if (data != null) {
-                lblDiscountValue.text = data.Data.Addition * 100 + "%";
+                lblDiscountValue.text = (data.Data.Addition * 100).ToString ("G7") + "%";
             }
             break;
         case ShopUnLockType.Diamonds:
