@@ -15,6 +15,9 @@ public class TurntableRewardItem : ItemBase
         base.Init();
         picIcon = transform.Find("picItemIcon").GetComponent<UISprite>();
         lblName = transform.Find("lblItemNum").GetComponent<UILabel>();
+        // Inspector values: RewardItem<k> stops inside its own 60-degree sector of the wheel.
+        stopAngleMin = (name[name.Length - 1] - '1') * 60f + 5f;
+        stopAngleMax = stopAngleMin + 50f;
     }
 
     public TurntableData Data

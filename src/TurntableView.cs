@@ -21,27 +21,27 @@ public class TurntableView:ViewBase
     /// <summary>
     /// 初始速度
     /// </summary>
-    [Tooltip("初始速度")] public float roundStartSpeedConfig;
+    [Tooltip("初始速度")] public float roundStartSpeedConfig = 1f;
 
     /// <summary>
     /// 递增速度
     /// </summary>
-    [Tooltip("递增速度")]public float roundAddSpeedConfig;
+    [Tooltip("递增速度")]public float roundAddSpeedConfig = 0.5f;
 
     /// <summary>
     /// 最快速度
     /// </summary>
-    [Tooltip("最快速度")] public float roundSpeedConfig;
+    [Tooltip("最快速度")] public float roundSpeedConfig = 15f;
 
     /// <summary>
     /// 结束速度
     /// </summary>
-    [Tooltip("结束速度")]public float roundEndSpeedConfig;
+    [Tooltip("结束速度")]public float roundEndSpeedConfig = 5f;
 
     /// <summary>
     /// 递减速度
     /// </summary>
-    [Tooltip("递减速度")] public float roundMinusSpeedConfig;
+    [Tooltip("递减速度")] public float roundMinusSpeedConfig = 0.5f;
 
     /// <summary>
     /// Per-spin working copies of the inspector values. StartRotate copies them before every spin
