@@ -130,6 +130,15 @@ public class MainView : ViewBase
         groupTreasureGroup1 = transform.Find("GroupTreasure/Group_Box_Move/Group_Box_Part/Group1").gameObject;// 转盘1
         groupTreasureGroup2 = transform.Find("GroupTreasure/Group_Box_Move/Group_Box_Part/Group2").gameObject;// 转盘2
         btnTreasure = transform.Find("GroupTreasure/Group_Box_Move/Group_Box_Part").GetComponent<UIButton>();
+        // Inspector values: the box waits hidden; its show tween (group 2) ends in TreasureTween1, its leave tween (group 3) in TreasureTween3.
+        UITweener boxShow = groupTreasure.GetComponent<TweenScale>(), boxLeave = groupTreasure.GetComponent<TweenAlpha>();
+        boxShow.triggerType = boxLeave.triggerType = TweentriggerType._selected;
+        boxShow.triggerGroup = 2;
+        boxLeave.triggerGroup = 3;
+        boxShow.enabled = boxLeave.enabled = false;
+        EventDelegate.Add(boxShow.onFinished, TreasureTween1);
+        EventDelegate.Add(boxLeave.onFinished, TreasureTween3);
+        groupTreasure.SetActive(false);
         groupLevelUpReward = transform.Find("GroupLevelUpReward").gameObject;
         rewardItemArray[0] = transform.Find("GroupLevelUpReward/RewardItem1").GetComponent<LevelUpRewardItem>();
         rewardItemStartPosArray[0] = rewardItemArray[0].transform.localPosition;
@@ -1844,7 +1853,7 @@ public class MainView : ViewBase
     /// </summary>
     public void OnDoubleFiveEarningTweenEnd()
     {
-        groupTweenDoubleSpeedDragon.SetActive(false);
+        groupTweenFiveEarningItem.SetActive(false);
     }
 
     /// <summary>
@@ -1852,7 +1861,7 @@ public class MainView : ViewBase
     /// </summary>
     public void CloseFiveEarningTween()
     {
-        groupTweenDoubleSpeed.SetActive(false);
+        groupTweenFiveEarning.SetActive(false);
     }
 
     /// <summary>
@@ -1874,7 +1883,7 @@ public class MainView : ViewBase
 
     public void OnGoldenDragonTweenEnd()
     {
-        groupTweenDoubleSpeedDragon.SetActive(false);
+        groupTweenGoldenDragonEggItem.SetActive(false);
     }
 
     /// <summary>
@@ -1882,7 +1891,7 @@ public class MainView : ViewBase
     /// </summary>
     public void CloseGoldenDragonTween()
     {
-        groupTweenDoubleSpeed.SetActive(false);
+        groupTweenGoldenDragonEgg.SetActive(false);
     }
 
     /// <summary>
