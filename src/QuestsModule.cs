@@ -148,8 +148,11 @@ public class QuestsModule : DataModule
         list = SingletonSelf<LocalModelManager>.GetSingleton().GetQuests_ItemModelInstance().GetAllElements();
         for (int i = 0; i < list.Count; i++)
         {
+            if (list[i].count > maxCount) { maxCount = list[i].count; }
+        }
+        for (int i = 0; i < list.Count; i++)
+        {
             QuestsData data = new QuestsData(list[i]);
-            if (data.Data.count > maxCount) { maxCount = data.Data.count; }
             listData.Add(data);
         }
     }
@@ -178,6 +181,7 @@ public class QuestsModule : DataModule
                 list.Add(questsData);
             }
         }
+        OnQuestsDataChangeEvent?.Invoke(list);
         ViewTools.CheckQuestsIsComplete();
     }
 

@@ -108,6 +108,7 @@ public class QuestsView : ViewBase
     public override void OnClose()
     {
         base.OnClose();
+        SingletonSelf<ViewManager>.GetSingleton().GetView<MainView>("MainView").RegisterGoldEvent();
     }
 
     void OnReceiveQuestsReward(object value)
@@ -135,7 +136,10 @@ public class QuestsView : ViewBase
         for (int i = 0; i < listChangeData.Count; i++)
         {
             QuestsItem item = GetItemByID(listChangeData[i].Data.id);
-            item.OnRefresh(listChangeData[i]);
+            if (item != null)
+            {
+                item.OnRefresh(listChangeData[i]);
+            }
         }
     }
 
