@@ -3,6 +3,7 @@
  * and then reads typed commands, one a line, from standard input (the touch screen):
  *   show [PATH] | tap PATH | drag PATH PATH | wait S | back | pause | resume | quit
  * An object is named by its path from its root, `#k` picking the k-th of siblings sharing a name.
+ * The PATH of show and tap is the rest of the line, so it may hold spaces ("Scroll View").
  */
 using System;
 using System.Collections.Generic;
@@ -37,6 +38,10 @@ static class Program
 
     static void Run(string[] words)
     {
+        if ((words[0] == "show" || words[0] == "tap") && words.Length > 2)
+        {
+            words = new[] { words[0], string.Join(" ", words.Skip(1)) };
+        }
         switch (words[0])
         {
             case "show":
