@@ -39,6 +39,7 @@ public class CellItem : ItemBase
         base.Init();
         picHight = transform.Find("picHight").GetComponent<UITexture>();
         picHight.gameObject.SetActive(false);
+        tag = "CellItem";
     }
 
 

@@ -113,6 +113,9 @@ public class MainView : ViewBase
         runwayParent = transform.Find("GroupRunway/runwayParent");
         GroupRunway = transform.Find("GroupRunway");
         runwayEnd = transform.Find("GroupRunway/End");
+        runwayEnd.tag = "RunwayEnd";
+        runwayEnd.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        transform.Find("GroupRunway/Enter").tag = "RunwayEnter";
 
         groupTweenDoubleSpeedDragon = transform.Find("GroupDoubleSpeedAni/GroupDragon").gameObject;
         groupTweenDoubleSpeed = transform.Find("GroupDoubleSpeedAni").gameObject;

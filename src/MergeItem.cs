@@ -33,6 +33,7 @@ public class MergeItem : ItemBase
         this.picMask = transform.Find("picMask").GetComponent<UISprite>();
         this.picBox = transform.Find("picBox/picBox_Image").GetComponent<UISprite>();
         this.objBox = transform.Find("picBox").gameObject;
+        tag = "MergeItem";
         this.picTweenIcon1 = transform.Find("picTweenIcon1").GetComponent<UISprite>();
         this.picTweenIcon2 = transform.Find("picTweenIcon2").GetComponent<UISprite>();
         this.dragItem = GetComponent<ItemDragDrop>();

@@ -23,6 +23,8 @@ public class MergeRunItem : ItemBase
         base.Init();
         this.picIcon = transform.Find("picIcon").GetComponent<UISprite>();
         this.targetDir = transform.up;
+        gameObject.AddComponent<BoxCollider>();
+        gameObject.AddComponent<Rigidbody>().isKinematic = true;
     }
 
     public void RefreshDoubleSpeedTime(bool value)
