@@ -32,6 +32,10 @@ static class Program
             Run(words);
             Console.Out.Flush();
         }
+        if (Application.quitRequested)
+        {
+            EngineLoop.Broadcast("OnApplicationQuit");
+        }
         return 0;
     }
 
@@ -69,7 +73,6 @@ static class Program
                 EngineLoop.Frame();
                 break;
             case "quit":
-                EngineLoop.Broadcast("OnApplicationQuit");
                 Application.Quit();
                 break;
             default:
