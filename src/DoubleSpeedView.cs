@@ -48,6 +48,7 @@ public class DoubleSpeedView : ViewBase
     public override void OnCancelEvent()
     {
         base.OnCancelEvent();
+        EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.GameTimer, RefreshDoubleSpeedTime);
     }
     public override void OnOpen()
     {
