@@ -17,7 +17,7 @@ public class AddCurrencyTween : MonoBehaviour
         Diamond
     }
 
-    public UISprite[] icons;
+    public UISprite[] icons = new UISprite[0];
     public UIPanel panel;
     public Vector3 point;
     public bool isClickEnable;
