@@ -107,7 +107,7 @@ namespace Tests
             var run = NewPlayer();
             run.Play(LevelThree + RunCellTwo + "quit\n");
             Assert.Equal("4", run.Saved("PlayerInfo_ScendGold_"));
-            double gold = double.Parse(run.Saved("PlayerInfo_Gold_")), total = double.Parse(run.Saved("PlayerInfo_TotalEarnings_"));
+            double gold = double.Parse(run.Saved("PlayerInfo_Gold_")), total = double.Parse(run.Saved("PlayerInfo_TotalEarnings_") ?? "0");
             // Each step: time away, the button pressed, the multiplier paid, the diamonds left after it.
             foreach (var (button, times, diamonds) in new[] { ("GroupButton/btnDiamond", 3, "0"), ("GroupButton/btnMovie", 5, "0"), ("btnClose", 1, "0") })
             {
@@ -126,7 +126,7 @@ namespace Tests
                 }
                 Assert.DoesNotContain(view, s[3]);
                 Assert.DoesNotContain("Exception", run.Errors);
-                double newGold = double.Parse(run.Saved("PlayerInfo_Gold_")), newTotal = double.Parse(run.Saved("PlayerInfo_TotalEarnings_"));
+                double newGold = double.Parse(run.Saved("PlayerInfo_Gold_")), newTotal = double.Parse(run.Saved("PlayerInfo_TotalEarnings_") ?? "0");
                 // The runner on the runway also earns 31 gold a lap while the run lasts.
                 Assert.InRange(newGold - gold - offered * times, 0, 62);
                 Assert.InRange(newTotal - total - offered * times, 0, 62);
