@@ -276,6 +276,11 @@ public class GameManager : MonoBehaviour
         EventDispatcher.Instance.AddListenerTrigger(EventNameList.OnViewVideo, OnViewVideo);
     }
 
+    void OnDestroy()
+    {
+        EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.OnViewVideo, OnViewVideo);
+    }
+
     void InitGameData()
     {
         SingletonSelf<PlayerInfo>.GetSingleton().Init();
@@ -935,8 +940,8 @@ public class GameManager : MonoBehaviour
             double getGold = SingletonSelf<PlayerInfo>.GetSingleton().Get_ScendGold(scene) * offTime;
             if (getGold > 0)
             {
-                SingletonSelf<PlayerInfo>.GetSingleton().Set_Gold(scene,getGold);
-                SingletonSelf<PlayerInfo>.GetSingleton().Set_TotalEarnings(scene, getGold);
+                SingletonSelf<PlayerInfo>.GetSingleton().Set_Gold(scene,getGold, true);
+                SingletonSelf<PlayerInfo>.GetSingleton().Set_TotalEarnings(scene, getGold, true);
             }
             //蛋生产时间
             float eggTime = (35);

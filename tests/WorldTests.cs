@@ -1,0 +1,112 @@
+// Job 10 (world switch) and job 20 (screens the game does not open itself, with the store) run in
+// this test process on the host's own scene builders; job 3 (sponsored splash) runs the host.
+// Statics persist per process: this class is the only one that boots the game in process.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("InProcessGame")]
+    public class WorldTests
+    {
+        const string Main = "UIRoot/MainView(Clone)/";
+
+        static void Wait(double seconds)
+        {
+            for (int i = 0; i < seconds * 30; i++)
+            {
+                EngineLoop.Frame();
+            }
+        }
+
+        // The active object at a path from a root ("#k" picks the k-th of siblings sharing a name), or null.
+        static GameObject Find(string path)
+        {
+            IEnumerable<GameObject> level = EngineLoop.Roots();
+            GameObject found = null;
+            foreach (var part in path.Split('/'))
+            {
+                var name = part.Split('#');
+                found = level.Where(g => g.name == name[0]).Skip(name.Length > 1 ? int.Parse(name[1]) : 0).FirstOrDefault();
+                if (found == null || !found.activeInHierarchy)
+                {
+                    return null;
+                }
+                level = Enumerable.Range(0, found.transform.childCount).Select(i => found.transform.GetChild(i).gameObject);
+            }
+            return found;
+        }
+
+        static string Label(string path) => Find(path).GetComponents<UILabel>()[0].text;
+
+        static void Tap(string path)
+        {
+            Find(path).SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+            EngineLoop.Frame();
+        }
+
+        static string Saved(string key) => PlayerPrefs.GetString(key, "0");
+
+        static PlayerInfo Player => SingletonSelf<PlayerInfo>.GetSingleton();
+
+        [Fact]
+        public void WorldSwitchAndScreensOpenedByCallers()
+        {
+            Environment.SetEnvironmentVariable("GAME_SAVE_DIR", Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N")));
+            // A world-1 player who finished the tutorial and owns two level-8 dragons on the runway.
+            PlayerPrefs.SetString("PlayerInfo_ID_", "1");
+            PlayerPrefs.SetString("PlayerInfo_Gold_", "50000");
+            PlayerPrefs.SetInt("PlayerInfo_Level_", 2);
+            PlayerPrefs.SetInt("UnLockItemMaxLevel_", 8);
+            PlayerPrefs.SetString("Player_Cell_Info_", "1,8,1;1,8,1;");
+            for (int id = 1; id <= 11; id++)
+            {
+                PlayerPrefs.SetInt("UserGuide_ID_" + id, 1);
+            }
+            var scenes = Type.GetType("Scenes, Host");
+            SceneManager.RegisterBuilder(0, () => scenes.GetMethod("BuildBoot").Invoke(null, null));
+            SceneManager.RegisterBuilder(1, () => scenes.GetMethod("BuildGame").Invoke(null, null));
+            SceneManager.LoadScene(0);
+            Wait(3);
+
+            Assert.NotNull(Find(Main + "Anchor_BottomRight/BtnScene2"));
+            Assert.Null(Find(Main + "Anchor_BottomRight/BtnScene1"));
+            Assert.Equal("2", Label(Main + "GroupPlayerInfo/picLevelBg/lblLevelValue"));
+            Tap(Main + "Anchor_BottomRight/BtnScene2");
+            Wait(3);
+            Assert.Equal(2, PlayerPrefs.GetInt("SceneID_"));
+            Assert.Equal("10,000", Label(Main + "GroupPlayerInfo/Group_Gold/lblGoldValue"));
+            Assert.Equal("1", Label(Main + "GroupPlayerInfo/picLevelBg/lblLevelValue"));
+            Assert.Null(Find(Main + "GroupCell/CellItem(Clone)#0/MergeItem(Clone)"));
+            Assert.NotNull(Find(Main + "Anchor_BottomRight/BtnScene1"));
+            Assert.StartsWith("1,8,1;1,8,1;", Saved("Player_Cell_Info_"));
+
+            // A rewarded video after the switch pays once (150 s of double speed), not once per GameManager ever made.
+            Tap(Main + "GroupBottom/BtnDoubleSpeed");
+            Tap("UIRoot/DoubleSpeedView(Clone)/GroupButton/btnVideo");
+            Wait(0.2);
+            Assert.InRange(Player.DoubleSpeedTime, 149, 150);
+
+            // World 1 was left 1000 s ago: its gold and total earnings rise by gold/sec x 1000, added to what
+            // it had, and an egg per 35 s waits in its queue.
+            double gold = double.Parse(Saved("PlayerInfo_Gold_")), total = double.Parse(Saved("PlayerInfo_TotalEarnings_"));
+            double perSecond = double.Parse(Saved("PlayerInfo_ScendGold_"));
+            Assert.True(perSecond > 0);
+            PlayerPrefs.SetString("Application_Quit_Time_", (GameManager.Instance.GetTimeForScend() - 1000).ToString());
+            Tap(Main + "Anchor_BottomRight/BtnScene1");
+            Assert.InRange(double.Parse(Saved("PlayerInfo_Gold_")) - gold, perSecond * 1000, perSecond * 1001);
+            Assert.InRange(double.Parse(Saved("PlayerInfo_TotalEarnings_")) - total, perSecond * 1000, perSecond * 1001);
+            Assert.Equal(1000 / 35, PlayerPrefs.GetInt("PlayerInfo_DragonEgQqueue_"));
+            Wait(3);
+            Assert.Equal(1, PlayerPrefs.GetInt("SceneID_"));
+            Assert.Equal("2", Label(Main + "GroupPlayerInfo/picLevelBg/lblLevelValue"));
+            Assert.NotNull(Find(Main + "GroupCell/CellItem(Clone)#0/MergeItem(Clone)"));
+            Assert.Equal("10000", Saved("PlayerInfo_Gold_2"));
+        }
+    }
+}
