@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -107,6 +108,50 @@ namespace Tests
             Assert.Equal("2", Label(Main + "GroupPlayerInfo/picLevelBg/lblLevelValue"));
             Assert.NotNull(Find(Main + "GroupCell/CellItem(Clone)#0/MergeItem(Clone)"));
             Assert.Equal("10000", Saved("PlayerInfo_Gold_2"));
+        }
+    
+        [Fact]
+        public void SponsoredSplashCountsDownAndKeepsItsShowRules()
+        {
+            var run = new GameRun();
+            Directory.CreateDirectory(run.SaveDir);
+            File.WriteAllText(Path.Combine(run.SaveDir, "splash.png"), "image");
+            var installed = Path.Combine(run.SaveDir, "first_install.marker");
+            File.WriteAllText(installed, "");
+            File.SetLastWriteTime(installed, DateTime.Now.AddDays(-3));
+            var settings = Path.Combine(run.SaveDir, "splash.txt");
+            File.WriteAllText(settings, "showEnable=1\nstayTime=5\nclickLink=http://ad.example/x\npackageName=ad.x\nmaxShowTimes=3\n");
+            run.Env["GAME_SPLASH"] = settings;
+            const string count = "show Canvas/btnSkip/CountdownText\n";
+            run.Play(count + "wait 1.5\n" + count + "wait 3\n" + count + "wait 1.5\nshow\nquit\n", "--splash");
+            var shown = run.Output.Split('\n').Where(l => l.StartsWith("Canvas/btnSkip/CountdownText")).Select(l => l.Split('"')[1]);
+            Assert.Equal(new[] { "5", "4", "1" }, shown);
+            Assert.DoesNotContain("Canvas", run.Output.Split("CountdownText  \"1\"")[1]);
+            Assert.Contains(Main + "GroupCell", run.Output);
+
+            run.Play("wait 1\ntap Canvas/btnSkip\nwait 1\nshow\nquit\n", "--splash");
+            Assert.DoesNotContain("Canvas", run.Output);
+            Assert.Contains(Main + "GroupCell", run.Output);
+            run.Play("tap Canvas/SplashImage\nwait 1\nshow\nquit\n", "--splash");
+            Assert.Contains("OpenUrl: http://ad.example/x", run.Errors);
+            Assert.Contains(Main + "GroupCell", run.Output);
+            Assert.Equal("3", run.Saved("splash_show_times"));
+
+            // Daily cap reached, then a 30-minute interval, then settings off: straight to scene 1, loaded once
+            // (GameManager logs its sort line once per game scene), nothing counted.
+            foreach (var next in new[] { "maxShowTimes=3", "showInterval=30", null })
+            {
+                File.WriteAllText(settings, "showEnable=1\nstayTime=5\n" + next);
+                if (next == null)
+                {
+                    run.Env.Remove("GAME_SPLASH");
+                }
+                run.Play("wait 6\nshow\nquit\n", "--splash");
+                Assert.DoesNotContain("Canvas", run.Output);
+                Assert.Contains(Main + "GroupCell", run.Output);
+                Assert.Single(Regex.Matches(run.Errors, "  1  2  3  4  5"));
+                Assert.Equal("3", run.Saved("splash_show_times"));
+            }
         }
     }
 }

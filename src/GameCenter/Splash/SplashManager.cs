@@ -3,9 +3,10 @@
  * over to scene 1. Awake reads every setting through static calls on one Android Java class and
  * queues image downloads. It then runs a chain of checks: consent, install age, enable flag and
  * stay time, show interval, daily cap, and whether the image is present. The first check that
- * fails loads scene 1 at once and returns. Start begins loading scene 1 in the background with
- * activation held back, then runs the countdown. The countdown end, the skip button and a click on
- * the ad all release that same held load, stored in _async.
+ * fails loads scene 1 at once and returns, leaving the behaviour disabled so Start never runs.
+ * Start begins loading scene 1 in the background with activation held back, then runs the
+ * countdown. The countdown end, the skip button and a click on the ad all release that same held
+ * load, stored in _async.
  */
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -90,6 +91,8 @@ namespace GameCenter.Splash
 
         private void Awake()
         {
+            // Off until every check below has passed, so Start runs only when the splash shows.
+            enabled = false;
             _splashCloudControl = new AndroidJavaClass(SplashCloudControlName);
             // Turns both file names into full paths under persistent storage, so the download and
             // the later load use the same location and cached images last between launches.
@@ -232,6 +235,7 @@ namespace GameCenter.Splash
                 // shown empty.
                 ButtomImage.gameObject.SetActive(false);
             }
+            enabled = true;
         }
 
 
