@@ -25,6 +25,14 @@ public class AddCurrencyTween : MonoBehaviour
     private int isComplate = 0;
     private bool isFirst = true;
 
+    void Awake()
+    {
+        // Inspector values: one icon whose position tween ends in TweenEnd; the effect waits hidden.
+        icons = new UISprite[] { transform.Find("icon").GetComponent<UISprite>() };
+        EventDelegate.Add(icons[0].GetComponent<TweenPosition>().onFinished, () => TweenEnd(icons[0].gameObject));
+        gameObject.SetActive(false);
+    }
+
     public void Show(Currency type, int depth, params UIButton[] btn)
     {
         btns = btn;
@@ -50,6 +58,7 @@ public class AddCurrencyTween : MonoBehaviour
         {
             transform.GetChild(i).gameObject.SetActive(true);
         }
+        gameObject.SetActive(true);
         TweenRotation[] trs = transform.GetComponentsInChildren<TweenRotation>();
         for (int i = 0; i < trs.Length; i++)
         {
@@ -84,7 +93,6 @@ public class AddCurrencyTween : MonoBehaviour
             tps[i].PlayForward();
         }
         isFirst = false;
-        gameObject.SetActive(true);
         StartCoroutine(YieldPlaySound());
     }
 

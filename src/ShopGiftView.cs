@@ -44,6 +44,8 @@ public class ShopGiftView : ViewBase
         addCurrencyTween = transform.Find("AddCurrencyTween").GetComponent<AddCurrencyTween>();
         giftView = transform.Find("GroupList/Scroll View/GiftView").GetComponent<ShopContentView>();
         diamonView = transform.Find("GroupList/Scroll View/DiamonView").GetComponent<ShopContentView>();
+        // The diamond list's item template is a diamond pack (the prefab's Inspector value).
+        diamonView.shopItem = diamonView.shopItem as Shop_Diamon_Item ?? diamonView.shopItem.gameObject.AddComponent<Shop_Diamon_Item>();
         picBg_Main = transform.Find("GroupBackGround/picBg_Main").GetComponent<UISprite>();
     }
 

@@ -69,9 +69,8 @@ namespace Tests
             {
                 PlayerPrefs.SetInt("UserGuide_ID_" + id, 1);
             }
-            var scenes = Type.GetType("Scenes, Host");
-            SceneManager.RegisterBuilder(0, () => scenes.GetMethod("BuildBoot").Invoke(null, null));
-            SceneManager.RegisterBuilder(1, () => scenes.GetMethod("BuildGame").Invoke(null, null));
+            SceneManager.RegisterBuilder(0, Scenes.BuildBoot);
+            SceneManager.RegisterBuilder(1, Scenes.BuildGame);
             SceneManager.LoadScene(0);
             Wait(3);
 
@@ -108,6 +107,37 @@ namespace Tests
             Assert.Equal("2", Label(Main + "GroupPlayerInfo/picLevelBg/lblLevelValue"));
             Assert.NotNull(Find(Main + "GroupCell/CellItem(Clone)#0/MergeItem(Clone)"));
             Assert.Equal("10000", Saved("PlayerInfo_Gold_2"));
+
+            // Job 20: screens only a caller opens. Boosts shop: too few diamonds -> tip; else gold for diamonds.
+            var views = SingletonSelf<ViewManager>.GetSingleton();
+            views.OpenView<BoostsShopView>("BoostsShopView");
+            const string boost = "UIRoot/BoostsShopView(Clone)/GroupList/Grid/BoostsShopItem/";
+            Tap(boost + "btnBuy");
+            Assert.Equal(GameConfigSelf.Tip_LackOfDiamonds, Label("UIRoot/TipsView(Clone)/Label"));
+            Player.Diamonds = 100;
+            var offer = ModuleManager.GetBoostsShopModule().listData[0];
+            double before = Player.Gold, goldValue = ModuleManager.GetMergeItemModule().GetDataByLevel(ViewTools.GetAllCellMaxLevel()).GoldSecond * offer.Multiple;
+            Tap(boost + "btnBuy");
+            Assert.Equal(100 - offer.Data.diamond, Player.Diamonds);
+            Assert.True(Player.Gold - before >= goldValue);
+            Assert.Equal("+" + Label(boost + "lblGoldNum"), Label("UIRoot/RewardView(Clone)/RewardItem/lblItemNum"));
+            views.CloseView("BoostsShopView");
+
+            // Diamond packs through the store stand-in: unpaid -> "Purchase Fail", paid -> the pack's diamonds.
+            var gift = views.OpenView<ShopGiftView>("ShopGiftView");
+            var pack = gift.GetComponentsInChildren<Shop_Diamon_Item>().First(p => p.gameObject.activeInHierarchy);
+            int diamonds = Player.Diamonds;
+            pack.btn.gameObject.SendMessage("OnClick");
+            Assert.Equal("Purchase Fail", Label("UIRoot/TipsView(Clone)/Label"));
+            Assert.Equal(diamonds, Player.Diamonds);
+            Billing.Store.Paid = true;
+            pack.btn.gameObject.SendMessage("OnClick");
+            Billing.Store.Paid = false;
+            Assert.Equal(diamonds + int.Parse(pack.numGetLabel.text), Player.Diamonds);
+            Assert.Equal((diamonds + int.Parse(pack.numGetLabel.text)).ToString(), Label("UIRoot/ShopGiftView(Clone)/GroupUp/lblDiamondsValue"));
+            Assert.Null(Find("UIRoot/LoadingStoreView(Clone)"));
+            Tap("UIRoot/ShopGiftView(Clone)/GroupClose/btnClose");
+            Assert.Null(Find("UIRoot/ShopGiftView(Clone)"));
         }
     
         [Fact]
