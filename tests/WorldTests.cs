@@ -1,6 +1,7 @@
 // Job 10 (world switch) and job 20 (screens the game does not open itself, with the store) run in
-// this test process on the host's own scene builders; job 3 (sponsored splash) runs the host.
-// Statics persist per process: this class is the only one that boots the game in process.
+// this test process on the host's own scene builders, through the boot scene (LoadingView, which a
+// world switch needs); job 3 (sponsored splash) runs the host. Statics persist per process: the
+// InProcessGame collection keeps in-process games apart; this test works before or after GlueTests.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -58,6 +59,7 @@ namespace Tests
         [Fact]
         public void WorldSwitchAndScreensOpenedByCallers()
         {
+            // Used when no in-process game ran before (the save folder is fixed at first use).
             Environment.SetEnvironmentVariable("GAME_SAVE_DIR", Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N")));
             // A world-1 player who finished the tutorial and owns two level-8 dragons on the runway.
             PlayerPrefs.SetString("PlayerInfo_ID_", "1");
@@ -138,6 +140,48 @@ namespace Tests
             Assert.Null(Find("UIRoot/LoadingStoreView(Clone)"));
             Tap("UIRoot/ShopGiftView(Clone)/GroupClose/btnClose");
             Assert.Null(Find("UIRoot/ShopGiftView(Clone)"));
+
+            // Career: opens on its options tab; the stats tab shows gold/sec and total earnings; options toggles save.
+            views.OpenView<CareerView>("CareerView");
+            const string career = "UIRoot/CareerView(Clone)/";
+            Assert.Equal("2", Label(career + "GroupInfo/picLevelBg/lblLevel"));
+            Assert.Equal(Player.Diamonds.ToString(), Label(career + "GroupUp/lblDiamondsValue"));
+            Assert.NotNull(Find(career + "GroupView/OptionsView"));
+            Assert.Null(Find(career + "GroupView/StatsView"));
+            Tap(career + "GroupButton/btnInfo");
+            Assert.Null(Find(career + "GroupView/OptionsView"));
+            Assert.Equal(ViewTools.GoldToString(Player.TotalEarnings), Label(career + "GroupView/StatsView/GroupEarning/Total/lblGoldValue"));
+            Assert.Equal(ViewTools.GoldToString(Player.ScendGold), Label(career + "GroupView/StatsView/GroupEarning/PerSec/lblGoldValue"));
+            Tap(career + "GroupView/StatsView/GroupEquipments/btnAddRunWay");
+            Tap(career + "GroupButton/btnSetting");
+            Tap(career + "GroupView/OptionsView/GroupInfo/GroupSound/toogle");
+            Assert.Equal(0, PlayerPrefs.GetInt("Option_Sound_"));
+            Assert.Equal("ON", Label(career + "GroupView/OptionsView/GroupInfo/GroupSound/toogle/lblText"));
+            Tap(career + "GroupView/OptionsView/GroupInfo/GroupSound/toogle");
+            Assert.Equal(1, PlayerPrefs.GetInt("Option_Sound_"));
+            diamonds = Player.Diamonds;
+            Tap(career + "GroupUp/btnAddDiamond");
+            Assert.Equal(diamonds, Player.Diamonds);
+            Tap(career + "btnClose");
+            Assert.Null(Find("UIRoot/CareerView(Clone)"));
+
+            // Menu: with Spin, Boosts and Quests unlocked its buttons show; their handlers are empty.
+            views.OpenView<MenuView>("MenuView", 0);
+            Wait(0.1);
+            foreach (var button in new[] { "btnQuests", "btnSpin", "btnBoosts", "btnMember" })
+            {
+                Tap("UIRoot/MenuView(Clone)/GroupButton/" + button);
+            }
+            Assert.All(new[] { "QuestsView", "TurntableView", "BoostsShopView" }, v => Assert.Null(Find("UIRoot/" + v + "(Clone)")));
+            views.CloseView("MenuView");
+            Assert.Null(Find("UIRoot/MenuView(Clone)"));
+
+            // The purchase wait screen closes itself after 60 s.
+            views.OpenView<LoadingStoreView>("LoadingStoreView");
+            Wait(59);
+            Assert.NotNull(Find("UIRoot/LoadingStoreView(Clone)"));
+            Wait(2);
+            Assert.Null(Find("UIRoot/LoadingStoreView(Clone)"));
         }
     
         [Fact]
