@@ -515,7 +515,7 @@ namespace UnityEngine
                     int slash = path.IndexOf('/');
                     if (path.Substring(0, slash) == root.name)
                     {
-                        Transform t = root.m_transform.FindNoCreate(path.Substring(slash + 1));
+                        Transform t = root.m_transform.Find(path.Substring(slash + 1), false);
                         if (t != null && t.m_gameObject.ActiveChain)
                         {
                             return t.m_gameObject;

@@ -417,7 +417,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                Transform child = go.m_transform.FindNoCreate(f.Name);
+                Transform child = go.m_transform.Find(f.Name, false);
                 if (child == null)
                 {
                     child = CreateChild(go.m_transform, f.Name);

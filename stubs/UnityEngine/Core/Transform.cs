@@ -365,24 +365,11 @@ namespace UnityEngine
 
         public Transform Find(string n)
         {
-            if (n == null)
-            {
-                return null;
-            }
-            if (m_gameObject.m_placeholder)
-            {
-                return FindOrCreate(n);
-            }
-            return FindNoCreate(n);
+            return n == null ? null : Find(n, m_gameObject.m_placeholder);
         }
 
-        [Obsolete]
-        public Transform FindChild(string n)
-        {
-            return Find(n);
-        }
-
-        internal Transform FindNoCreate(string path)
+        // Follows a slash path of child names; a placeholder creates the children it lacks.
+        internal Transform Find(string path, bool create)
         {
             Transform t = this;
             foreach (string part in path.Split('/'))
@@ -402,33 +389,10 @@ namespace UnityEngine
                 }
                 if (next == null)
                 {
-                    return null;
-                }
-                t = next;
-            }
-            return t;
-        }
-
-        private Transform FindOrCreate(string path)
-        {
-            Transform t = this;
-            foreach (string part in path.Split('/'))
-            {
-                if (part.Length == 0)
-                {
-                    continue;
-                }
-                Transform next = null;
-                foreach (Transform ch in t.m_children)
-                {
-                    if (ch.m_gameObject.name == part)
+                    if (!create)
                     {
-                        next = ch;
-                        break;
+                        return null;
                     }
-                }
-                if (next == null)
-                {
                     next = Placeholders.CreateChild(t, part);
                 }
                 t = next;
