@@ -15,11 +15,6 @@ namespace UnityEngine
         internal readonly Type javaType;
         internal readonly object instance;
 
-        public AndroidJavaObject(string className, params object[] args)
-            : this(className, true, args)
-        {
-        }
-
         internal AndroidJavaObject(string className, bool create, object[] args)
         {
             this.className = className;
@@ -56,12 +51,6 @@ namespace UnityEngine
         public T CallStatic<T>(string methodName, params object[] args)
         {
             object result = JavaReflection.Call(this, null, methodName, args, out bool found);
-            return JavaReflection.Result<T>(result, found);
-        }
-
-        public T Get<T>(string fieldName)
-        {
-            object result = JavaReflection.GetField(javaType, instance, fieldName, out bool found);
             return JavaReflection.Result<T>(result, found);
         }
 

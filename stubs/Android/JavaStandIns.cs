@@ -45,12 +45,6 @@ namespace JavaStandIns
             Entries[key] = value;
             return previous;
         }
-
-        public object get(object key)
-        {
-            Entries.TryGetValue(key, out object value);
-            return value;
-        }
     }
 
     /// <summary>org.saturn.stark.game.openapi.StarkGameAdSDK</summary>

@@ -1,4 +1,4 @@
-// Stand-in for DOTween (tween library; not rebuilt): DOPath along world points at constant speed, eases, loops, waypoint callbacks, pause/kill.
+// Stand-in for DOTween (tween library; not rebuilt): DOPath along world points at constant speed, eases, loops, waypoint callbacks, pause.
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening.Core;
@@ -16,19 +16,14 @@ namespace DG.Tweening
         OutQuad
     }
 
-    /// <summary>CatmullRom is followed as straight segments too.</summary>
     public enum PathType
     {
-        Linear,
-        CatmullRom
+        Linear
     }
 
     public enum PathMode
     {
-        Ignore,
-        Full3D,
-        TopDown2D,
-        Sideways2D
+        Full3D
     }
 
     /// <summary>
@@ -48,19 +43,6 @@ namespace DG.Tweening
         internal bool playing = true;
         internal bool started;
         internal double elapsed;
-
-        public void Kill(bool complete = false)
-        {
-            if (!active)
-            {
-                return;
-            }
-            if (complete && loops >= 0)
-            {
-                Step((float)(loops * duration - elapsed) + 1e-4f);
-            }
-            active = false;
-        }
 
         public void Pause()
         {
@@ -276,7 +258,6 @@ namespace DG.Tweening.Plugins.Options
 {
     public struct PathOptions
     {
-        public PathMode mode;
     }
 }
 

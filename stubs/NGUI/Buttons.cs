@@ -24,12 +24,6 @@ public class EventDelegate
         {
         }
 
-        public Parameter(UnityEngine.Object obj, string field)
-        {
-            this.obj = obj;
-            this.field = field;
-        }
-
         public object value
         {
             get
@@ -75,22 +69,6 @@ public class EventDelegate
     public EventDelegate(Callback call)
     {
         mCallback = call;
-    }
-
-    public EventDelegate(MonoBehaviour target, string methodName)
-    {
-        mTarget = target;
-        mMethodName = methodName;
-    }
-
-    public MonoBehaviour target
-    {
-        get { return mTarget; }
-    }
-
-    public string methodName
-    {
-        get { return mMethodName; }
     }
 
     /// <summary>The named method's arguments (one entry per parameter, obj unset until given).</summary>
@@ -250,65 +228,6 @@ public class EventDelegate
         del.oneShot = oneShot;
         list.Add(del);
         return del;
-    }
-
-    public static void Add(List<EventDelegate> list, EventDelegate ev)
-    {
-        Add(list, ev, ev != null && ev.oneShot);
-    }
-
-    public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
-    {
-        if (list == null || ev == null || list.Contains(ev))
-        {
-            return;
-        }
-        ev.oneShot = oneShot;
-        list.Add(ev);
-    }
-
-    public static EventDelegate Set(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null)
-        {
-            return null;
-        }
-        list.Clear();
-        EventDelegate del = new EventDelegate(callback);
-        list.Add(del);
-        return del;
-    }
-
-    public static void Set(List<EventDelegate> list, EventDelegate del)
-    {
-        if (list == null)
-        {
-            return;
-        }
-        list.Clear();
-        list.Add(del);
-    }
-
-    public static bool Remove(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null)
-        {
-            return false;
-        }
-        for (int i = 0; i < list.Count; i++)
-        {
-            if (list[i] != null && list[i].mCallback != null && list[i].mCallback == callback)
-            {
-                list.RemoveAt(i);
-                return true;
-            }
-        }
-        return false;
-    }
-
-    public static bool Remove(List<EventDelegate> list, EventDelegate ev)
-    {
-        return list != null && list.Remove(ev);
     }
 }
 

@@ -2,18 +2,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>Lays its active children out in cells, row by row (or column by column).</summary>
+/// <summary>Lays its active children out in cells, in one row.</summary>
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement
-    {
-        Horizontal,
-        Vertical,
-    }
-
-    public Arrangement arrangement = Arrangement.Horizontal;
-    /// <summary>Cells per line before wrapping; 0 = one line.</summary>
-    public int maxPerLine = 0;
     public float cellWidth = 200f;
     public float cellHeight = 200f;
     public bool repositionNow = false;
@@ -45,12 +36,8 @@ public class UIGrid : MonoBehaviour
         }
         for (int i = 0; i < children.Count; i++)
         {
-            int along = maxPerLine > 0 ? i % maxPerLine : i;
-            int across = maxPerLine > 0 ? i / maxPerLine : 0;
             float z = children[i].localPosition.z;
-            children[i].localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(along * cellWidth, -across * cellHeight, z)
-                : new Vector3(across * cellWidth, -along * cellHeight, z);
+            children[i].localPosition = new Vector3(i * cellWidth, 0f, z);
         }
     }
 }

@@ -41,13 +41,6 @@ public abstract class UITweener : MonoBehaviour
     bool mStarted = false;
     float mDelayLeft = 0f;
 
-    /// <summary>Where the tween stands, 0 (from) .. 1 (to).</summary>
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp01(value); }
-    }
-
     void Update()
     {
         float dt = Time.deltaTime;

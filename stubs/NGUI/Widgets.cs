@@ -12,15 +12,7 @@ public class UIWidget : UIRect
 {
     public enum Pivot
     {
-        TopLeft,
-        Top,
-        TopRight,
-        Left,
         Center,
-        Right,
-        BottomLeft,
-        Bottom,
-        BottomRight,
     }
 
     [SerializeField] protected Color mColor = Color.white;

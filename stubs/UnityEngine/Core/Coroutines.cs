@@ -19,14 +19,6 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -46,62 +38,10 @@ namespace UnityEngine
         }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        private float m_until;
-
-        public WaitForSecondsRealtime(float time)
-        {
-            waitTime = time;
-        }
-
-        public float waitTime
-        {
-            get { return m_until - Time.realtimeSinceStartup; }
-            set { m_until = Time.realtimeSinceStartup + value; }
-        }
-
-        public override bool keepWaiting
-        {
-            get { return Time.realtimeSinceStartup < m_until; }
-        }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        private readonly Func<bool> m_predicate;
-
-        public WaitUntil(Func<bool> predicate)
-        {
-            m_predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return !m_predicate(); }
-        }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> m_predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            m_predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return m_predicate(); }
-        }
-    }
-
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour m_owner;
         internal string m_name;
-        internal IEnumerator m_root;
         internal readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
         internal object m_wait;
         internal int m_waitFrame;
@@ -133,7 +73,6 @@ namespace UnityEngine
             Coroutine co = new Coroutine();
             co.m_owner = owner;
             co.m_name = name;
-            co.m_root = routine;
             co.m_stack.Push(routine);
             s_all.Add(co);
             Advance(co);
@@ -260,21 +199,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            if (routine == null)
-            {
-                return;
-            }
-            foreach (Coroutine co in s_all)
-            {
-                if (co.m_owner == owner && (co.m_root == routine || co.m_stack.Contains(routine)))
-                {
-                    co.m_done = true;
-                }
-            }
-        }
-
         internal static void Stop(MonoBehaviour owner, string name)
         {
             foreach (Coroutine co in s_all)
@@ -360,18 +284,6 @@ namespace UnityEngine
                     e.dead = true;
                 }
             }
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string name)
-        {
-            foreach (Entry e in s_list)
-            {
-                if (!e.dead && ReferenceEquals(e.owner, owner) && (name == null || e.name == name))
-                {
-                    return true;
-                }
-            }
-            return false;
         }
     }
 }

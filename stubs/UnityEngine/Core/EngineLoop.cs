@@ -14,7 +14,6 @@ namespace UnityEngine
         private static readonly List<GameObject> s_objects = new List<GameObject>();
         private static readonly List<Component> s_components = new List<Component>();
         private static readonly List<KeyValuePair<Object, float>> s_destroys = new List<KeyValuePair<Object, float>>();
-        private static long s_order;
         private static bool s_dirty;
         internal static bool s_inFrame;
 
@@ -27,9 +26,7 @@ namespace UnityEngine
                 Time.Advance();
                 Input.BeginFrame();
                 RunStarts();
-                Time.s_inFixedUpdate = true;
                 RunPhase(2);
-                Time.s_inFixedUpdate = false;
                 Physics.Simulate();
                 RunPhase(1);
                 Invokes.Run();
@@ -43,7 +40,6 @@ namespace UnityEngine
             finally
             {
                 s_inFrame = false;
-                Time.s_inFixedUpdate = false;
             }
         }
 
@@ -93,20 +89,6 @@ namespace UnityEngine
             return list;
         }
 
-        internal static int RootIndex(GameObject go)
-        {
-            int i = 0;
-            foreach (GameObject r in Roots())
-            {
-                if (r == go)
-                {
-                    return i;
-                }
-                i++;
-            }
-            return 0;
-        }
-
         internal static IEnumerable<Object> FindAll(Type type)
         {
             if (type == typeof(GameObject))
@@ -131,7 +113,6 @@ namespace UnityEngine
 
         internal static void Register(GameObject go)
         {
-            go.m_order = ++s_order;
             s_objects.Add(go);
         }
 
@@ -642,37 +623,11 @@ namespace UnityEngine
     public static class Time
     {
         private static float s_time;
-        private static float s_unscaledTime;
         private static int s_frameCount;
-        private static float s_timeScale = 1f;
-        private static float s_levelLoadTime;
-        internal static bool s_inFixedUpdate;
 
         public static float deltaTime
         {
-            get { return EngineLoop.Step * s_timeScale; }
-        }
-
-        public static float fixedDeltaTime
-        {
             get { return EngineLoop.Step; }
-            set { }
-        }
-
-        public static float unscaledDeltaTime
-        {
-            get { return EngineLoop.Step; }
-        }
-
-        public static float smoothDeltaTime
-        {
-            get { return deltaTime; }
-        }
-
-        public static float maximumDeltaTime
-        {
-            get { return 1f / 3f; }
-            set { }
         }
 
         public static float time
@@ -680,53 +635,15 @@ namespace UnityEngine
             get { return s_time; }
         }
 
-        public static float fixedTime
-        {
-            get { return s_time; }
-        }
-
-        public static float unscaledTime
-        {
-            get { return s_unscaledTime; }
-        }
-
-        // Game time without scale (frames times the step), not the wall clock, so runs are repeatable.
-        public static float realtimeSinceStartup
-        {
-            get { return s_unscaledTime; }
-        }
-
-        public static float timeSinceLevelLoad
-        {
-            get { return s_time - s_levelLoadTime; }
-        }
-
         public static int frameCount
         {
             get { return s_frameCount; }
-        }
-
-        public static float timeScale
-        {
-            get { return s_timeScale; }
-            set { s_timeScale = Math.Max(0f, value); }
-        }
-
-        public static bool inFixedTimeStep
-        {
-            get { return s_inFixedUpdate; }
         }
 
         internal static void Advance()
         {
             s_frameCount++;
             s_time += deltaTime;
-            s_unscaledTime += EngineLoop.Step;
-        }
-
-        internal static void LevelLoaded()
-        {
-            s_levelLoadTime = s_time;
         }
     }
 }

@@ -18,7 +18,6 @@ namespace UnityEngine
         internal int m_fillDepth;
         // True while Instantiate builds the clone: no lifecycle yet.
         internal bool m_suspended;
-        internal long m_order;
         private string m_tag = "Untagged";
 
         public GameObject()
@@ -29,18 +28,6 @@ namespace UnityEngine
         public GameObject(string name)
             : this(name, typeof(Transform), true)
         {
-        }
-
-        public GameObject(string name, params Type[] components)
-            : this(name, typeof(Transform), true)
-        {
-            foreach (Type t in components)
-            {
-                if (t != null && !typeof(Transform).IsAssignableFrom(t))
-                {
-                    AddComponent(t);
-                }
-            }
         }
 
         internal GameObject(string name, Type transformType, bool internalCtor)
@@ -69,13 +56,6 @@ namespace UnityEngine
         public bool activeInHierarchy
         {
             get { return ActiveChain; }
-        }
-
-        [Obsolete]
-        public bool active
-        {
-            get { return ActiveChain; }
-            set { SetActive(value); }
         }
 
         internal bool ActiveChain
@@ -134,13 +114,6 @@ namespace UnityEngine
         }
 
         public int layer { get; set; }
-
-        public bool isStatic { get; set; }
-
-        public UnityEngine.SceneManagement.Scene scene
-        {
-            get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene(); }
-        }
 
         public bool CompareTag(string t)
         {
@@ -248,24 +221,6 @@ namespace UnityEngine
             return c;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in m_components)
-            {
-                if (c.GetType().Name == type && !c.m_destroyed)
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
-
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = (T)(object)FindComponent(typeof(T));
-            return component != null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> list = new List<T>();
@@ -279,25 +234,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> list = new List<Component>();
-            foreach (Component c in m_components.ToArray())
-            {
-                if (type.IsInstanceOfType(c) && !c.m_destroyed)
-                {
-                    list.Add(c);
-                }
-            }
-            return list.ToArray();
-        }
-
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
-            results.AddRange(GetComponents<T>());
-        }
-
         public T GetComponentInChildren<T>()
         {
             return GetComponentInChildren<T>(false);
@@ -306,11 +242,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive)
         {
             return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-        }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            return GetComponentInChildren(type, false);
         }
 
         public Component GetComponentInChildren(Type type, bool includeInactive)
@@ -361,17 +292,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
-            results.Clear();
-            results.AddRange(GetComponentsInChildren<T>(includeInactive));
-        }
-
-        public void GetComponentsInChildren<T>(List<T> results)
-        {
-            GetComponentsInChildren<T>(false, results);
-        }
-
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
         {
             List<Component> list = new List<Component>();
@@ -398,19 +318,9 @@ namespace UnityEngine
             }
         }
 
-        public T GetComponentInParent<T>()
-        {
-            return GetComponentInParent<T>(false);
-        }
-
         public T GetComponentInParent<T>(bool includeInactive)
         {
             return (T)(object)GetComponentInParent(typeof(T), includeInactive);
-        }
-
-        public Component GetComponentInParent(Type type)
-        {
-            return GetComponentInParent(type, false);
         }
 
         public Component GetComponentInParent(Type type, bool includeInactive)
@@ -430,27 +340,9 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            List<T> list = new List<T>();
-            for (Transform t = m_transform; t != null; t = t.m_parent)
-            {
-                if (includeInactive || t.m_gameObject.ActiveChain)
-                {
-                    list.AddRange(t.m_gameObject.GetComponents<T>());
-                }
-            }
-            return list.ToArray();
-        }
-
         public void SendMessage(string methodName)
         {
             SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            SendMessage(methodName, null, options);
         }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver)
@@ -471,28 +363,6 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver)
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-            }
-        }
-
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-            foreach (Transform ch in m_transform.m_children.ToArray())
-            {
-                ch.m_gameObject.BroadcastMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-            }
-        }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            BroadcastMessage(methodName, null, options);
-        }
-
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            for (Transform t = m_transform; t != null; t = t.m_parent)
-            {
-                t.m_gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
             }
         }
 
@@ -535,35 +405,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject go in EngineLoop.AllObjects())
-            {
-                if (go.m_tag == tag && go.ActiveChain)
-                {
-                    list.Add(go);
-                }
-            }
-            return list.ToArray();
-        }
-
-        public static GameObject CreatePrimitive(PrimitiveType type)
-        {
-            return new GameObject(type.ToString());
         }
     }
 }

@@ -38,13 +38,6 @@ namespace UnityEngine
             }
         }
 
-        public HideFlags hideFlags { get; set; }
-
-        public int GetInstanceID()
-        {
-            return m_id;
-        }
-
         internal static bool IsNull(Object o)
         {
             return ReferenceEquals(o, null) || o.m_destroyed;
@@ -105,20 +98,6 @@ namespace UnityEngine
             EngineLoop.ScheduleDestroy(obj, t);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            DestroyImmediate(obj, false);
-        }
-
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-        {
-            if (IsNull(obj))
-            {
-                return;
-            }
-            EngineLoop.DestroyNow(obj);
-        }
-
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject;
@@ -135,46 +114,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Cloner.Clone(original, null, false, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, false, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, worldPositionStays, null);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Cloner.Clone(original, null, false, new KeyValuePair<Vector3, Quaternion>(position, rotation));
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, false, new KeyValuePair<Vector3, Quaternion>(position, rotation));
-        }
-
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Clone(original, null, false, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Cloner.Clone(original, parent, false, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return Cloner.Clone(original, parent, instantiateInWorldSpace, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Cloner.Clone(original, null, false, new KeyValuePair<Vector3, Quaternion>(position, rotation));
         }
 
         internal Object ShallowCopy()
@@ -205,47 +144,12 @@ namespace UnityEngine
             }
             return list.ToArray();
         }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            return new List<Object>(EngineLoop.FindAll(type)).ToArray();
-        }
-    }
-
-    [Flags]
-    public enum HideFlags
-    {
-        None = 0,
-        HideInHierarchy = 1,
-        HideInInspector = 2,
-        DontSaveInEditor = 4,
-        NotEditable = 8,
-        DontSaveInBuild = 16,
-        DontUnloadUnusedAsset = 32,
-        DontSave = 52,
-        HideAndDontSave = 61,
     }
 
     public enum SendMessageOptions
     {
         RequireReceiver = 0,
         DontRequireReceiver = 1,
-    }
-
-    public enum PrimitiveType
-    {
-        Sphere = 0,
-        Capsule = 1,
-        Cylinder = 2,
-        Cube = 3,
-        Plane = 4,
-        Quad = 5,
-    }
-
-    public enum Space
-    {
-        World = 0,
-        Self = 1,
     }
 
     public class SerializeField : Attribute
@@ -266,75 +170,9 @@ namespace UnityEngine
         }
     }
 
-    public class HeaderAttribute : Attribute
-    {
-        public readonly string header;
-
-        public HeaderAttribute(string header)
-        {
-            this.header = header;
-        }
-    }
-
-    public class SpaceAttribute : Attribute
-    {
-        public SpaceAttribute()
-        {
-        }
-
-        public SpaceAttribute(float height)
-        {
-        }
-    }
-
-    public class RangeAttribute : Attribute
-    {
-        public readonly float min;
-        public readonly float max;
-
-        public RangeAttribute(float min, float max)
-        {
-            this.min = min;
-            this.max = max;
-        }
-    }
-
-    public class MultilineAttribute : Attribute
-    {
-        public MultilineAttribute()
-        {
-        }
-
-        public MultilineAttribute(int lines)
-        {
-        }
-    }
-
-    public class TextAreaAttribute : Attribute
-    {
-        public TextAreaAttribute()
-        {
-        }
-
-        public TextAreaAttribute(int minLines, int maxLines)
-        {
-        }
-    }
-
     public class ContextMenu : Attribute
     {
         public ContextMenu(string itemName)
-        {
-        }
-
-        public ContextMenu(string itemName, bool isValidateFunction)
-        {
-        }
-    }
-
-    public class ContextMenuItemAttribute : Attribute
-    {
-        public ContextMenuItemAttribute(string name, string function)
         {
         }
     }
@@ -349,79 +187,9 @@ namespace UnityEngine
         {
             m_Type0 = requiredComponent;
         }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
-        }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
-            m_Type2 = requiredComponent3;
-        }
-    }
-
-    public class AddComponentMenu : Attribute
-    {
-        public AddComponentMenu(string menuName)
-        {
-        }
-
-        public AddComponentMenu(string menuName, int order)
-        {
-        }
-    }
-
-    public class ExecuteInEditMode : Attribute
-    {
-    }
-
-    public class ExecuteAlways : Attribute
-    {
-    }
-
-    public class DisallowMultipleComponent : Attribute
-    {
-    }
-
-    public class SelectionBaseAttribute : Attribute
-    {
-    }
-
-    public class CreateAssetMenuAttribute : Attribute
-    {
-        public string fileName { get; set; }
-        public string menuName { get; set; }
-        public int order { get; set; }
-    }
-
-    public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute
-    {
-        public RuntimeInitializeOnLoadMethodAttribute()
-        {
-        }
-
-        public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType)
-        {
-        }
-    }
-
-    public enum RuntimeInitializeLoadType
-    {
-        AfterSceneLoad = 0,
-        BeforeSceneLoad = 1,
     }
 }
 
 namespace UnityEngine.Serialization
 {
-    public class FormerlySerializedAsAttribute : System.Attribute
-    {
-        public FormerlySerializedAsAttribute(string oldName)
-        {
-        }
-    }
 }

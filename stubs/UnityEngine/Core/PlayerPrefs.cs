@@ -138,11 +138,6 @@ namespace UnityEngine
             return s_values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
         }
 
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
-        }
-
         public static float GetFloat(string key, float defaultValue)
         {
             EnsureLoaded();
@@ -183,12 +178,6 @@ namespace UnityEngine
             EnsureLoaded();
             s_values.Clear();
             s_order.Clear();
-            Write();
-        }
-
-        public static void Save()
-        {
-            EnsureLoaded();
             Write();
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Resources, TextAsset, Texture/Sprite and Instantiate's cloning (engine host; not rebuilt): text from the output's Resources/, blank placeholders otherwise.
+// Stand-in for UnityEngine's Resources, TextAsset, Texture and Instantiate's cloning (engine host; not rebuilt): text from the output's Resources/, blank placeholders otherwise.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -37,44 +37,16 @@ namespace UnityEngine
             }
         }
 
-        public byte[] bytes
-        {
-            get { return m_bytes; }
-        }
-
         public override string ToString()
         {
             return text;
         }
     }
 
-    public enum TextureFormat
-    {
-        Alpha8 = 1,
-        RGB24 = 3,
-        RGBA32 = 4,
-        ARGB32 = 5,
-    }
-
-    public enum FilterMode
-    {
-        Point = 0,
-        Bilinear = 1,
-        Trilinear = 2,
-    }
-
-    public enum TextureWrapMode
-    {
-        Repeat = 0,
-        Clamp = 1,
-    }
-
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; }
-        public TextureWrapMode wrapMode { get; set; }
     }
 
     public class Texture2D : Texture
@@ -83,65 +55,6 @@ namespace UnityEngine
         {
             this.width = width;
             this.height = height;
-        }
-
-        public Texture2D(int width, int height, TextureFormat format, bool mipChain)
-            : this(width, height)
-        {
-        }
-
-        public static Texture2D whiteTexture
-        {
-            get { return new Texture2D(4, 4); }
-        }
-
-        public static Texture2D blackTexture
-        {
-            get { return new Texture2D(4, 4); }
-        }
-
-        public bool LoadImage(byte[] data)
-        {
-            return data != null && data.Length > 0;
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-        }
-
-        public Color GetPixel(int x, int y)
-        {
-            return Color.clear;
-        }
-
-        public void Apply()
-        {
-        }
-
-        public byte[] EncodeToPNG()
-        {
-            return new byte[0];
-        }
-    }
-
-    public class Sprite : Object
-    {
-        public Texture2D texture { get; internal set; }
-        public Rect rect { get; internal set; }
-        public Vector2 pivot { get; internal set; }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            Sprite s = new Sprite();
-            s.texture = texture;
-            s.rect = rect;
-            s.pivot = pivot;
-            return s;
-        }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
-        {
-            return Create(texture, rect, pivot);
         }
     }
 
@@ -153,11 +66,6 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object
         {
             return Load(path, typeof(T)) as T;
-        }
-
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
         }
 
         public static Object Load(string path, Type systemTypeInstance)
@@ -242,27 +150,6 @@ namespace UnityEngine
             go.m_placeholder = true;
             s_cache[key] = go;
             return go;
-        }
-
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            return new T[0];
-        }
-
-        public static Object[] LoadAll(string path)
-        {
-            return new Object[0];
-        }
-
-        public static void UnloadAsset(Object assetToUnload)
-        {
-        }
-
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            AsyncOperation op = new AsyncOperation();
-            op.Complete();
-            return op;
         }
     }
 

@@ -15,20 +15,8 @@ namespace UnityEngine
             extents = size * 0.5f;
         }
 
-        public Vector3 size
-        {
-            get { return extents * 2f; }
-            set { extents = value * 0.5f; }
-        }
-
         public Vector3 min { get { return center - extents; } }
         public Vector3 max { get { return center + extents; } }
-
-        public bool Intersects(Bounds other)
-        {
-            return min.x <= other.max.x && max.x >= other.min.x && min.y <= other.max.y && max.y >= other.min.y
-                && min.z <= other.max.z && max.z >= other.min.z;
-        }
 
         public void Encapsulate(Vector3 p)
         {
@@ -88,7 +76,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public bool isKinematic;
-        public bool useGravity = true;
     }
 
     /// <summary>

@@ -22,21 +22,9 @@ namespace UnityEngine
             m_Colors = new System.Collections.Generic.Dictionary<string, Color>(source.m_Colors);
         }
 
-        public Color color
-        {
-            get { return GetColor("_Color"); }
-            set { SetColor("_Color", value); }
-        }
-
         public void SetColor(string propertyName, Color value)
         {
             m_Colors[propertyName] = value;
-        }
-
-        public Color GetColor(string propertyName)
-        {
-            Color c;
-            return m_Colors.TryGetValue(propertyName, out c) ? c : new Color(1f, 1f, 1f, 1f);
         }
     }
 
@@ -46,16 +34,6 @@ namespace UnityEngine
         private static readonly Material s_Default = new Material { name = "Default-Material" };
         private Material[] m_Shared = { s_Default };
         private bool m_Instanced;
-        [SerializeField]
-        private bool m_Enabled = true;
-
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set { m_Enabled = value; }
-        }
-
-        public int sortingOrder;
 
         public Material[] materials
         {
@@ -78,12 +56,6 @@ namespace UnityEngine
                 m_Shared = (Material[])value.Clone();
                 m_Instanced = true;
             }
-        }
-
-        public Material material
-        {
-            get { return m_Shared.Length == 0 ? null : materials[0]; }
-            set { materials = new[] { value }; }
         }
     }
 

@@ -69,13 +69,8 @@ namespace UnityEngine.UI
         public string text = "";
     }
 
-    public class Selectable : EventSystems.UIBehaviour
-    {
-        public bool interactable = true;
-    }
-
-    /// <summary>A click (the host's tap) is onClick.Invoke() while the button is interactable and enabled.</summary>
-    public class Button : Selectable
+    /// <summary>A click (the host's tap) is onClick.Invoke() while the button is enabled.</summary>
+    public class Button : EventSystems.UIBehaviour
     {
         public class ButtonClickedEvent : UnityEvent
         {

@@ -107,19 +107,9 @@ namespace UnityEngine
             get { return m_Task.IsCompleted ? m_Task.Result : null; }
         }
 
-        public string error
-        {
-            get { return Reply == null ? null : Reply.error; }
-        }
-
         public byte[] bytes
         {
             get { return Reply == null || Reply.bytes == null ? new byte[0] : Reply.bytes; }
-        }
-
-        public string text
-        {
-            get { return Encoding.UTF8.GetString(bytes); }
         }
 
         public Texture2D texture
@@ -141,11 +131,6 @@ namespace UnityEngine.Networking
     public class DownloadHandler
     {
         internal byte[] m_Data;
-
-        public string text
-        {
-            get { return m_Data == null ? null : Encoding.UTF8.GetString(m_Data); }
-        }
     }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
@@ -170,8 +155,7 @@ namespace UnityEngine.Networking
             InProgress,
             Success,
             ConnectionError,
-            ProtocolError,
-            DataProcessingError
+            ProtocolError
         }
 
         private Task<LocalFetch.Reply> m_Task;
