@@ -153,9 +153,9 @@ namespace Tests
             var s = Screens(run);
             Assert.Equal(8, s.Length);
             // One level-2 runner: a lap every 7.75 s paying 31 gold (4 in 31 s); with double speed twice the laps at
-            // twice the gold. (The runway stand-in also pays an extra lap every 15.5 s, whatever the speed.)
+            // twice the gold.
             double normal = Number(run.Shown(Gold, s[2])) - Number(run.Shown(Gold, s[1]));
-            Assert.InRange(normal / 31, 3, 6);
+            Assert.InRange(normal / 31, 3, 5);
             Assert.Equal("\"02:28\"", run.Shown(view + "GroupSlider/lblTime", s[3]));
             Assert.Equal("\"2\"", run.Shown(Main + "GroupPlayerInfo/lblDiamondsValue", s[3]));
             Assert.Equal("\"Lack of diamonds\"", run.Shown("UIRoot/TipsView(Clone)/Label", s[4]));
@@ -168,7 +168,7 @@ namespace Tests
             Assert.InRange(before, 1797, 1799);
             Assert.InRange(before - after, 30, 32);
             double fast = Number(run.Shown(Gold, s[7])) - Number(run.Shown(Gold, s[6]));
-            Assert.InRange(fast / 62, 7, 11);
+            Assert.InRange(fast / 62, 7, 9);
         }
     }
 }
