@@ -51,6 +51,14 @@ namespace Tests
             return line?.Split('\t')[2];
         }
 
+        // Replaces values in the save the game wrote: "type\tkey\tvalue" each.
+        public void Save(params string[] entries)
+        {
+            var file = Path.Combine(SaveDir, "playerprefs.txt");
+            var keys = entries.Select(e => e.Split('\t')[1]).ToList();
+            File.WriteAllLines(file, File.ReadAllLines(file).Where(l => !keys.Contains(l.Split('\t')[1])).Concat(entries));
+        }
+
         // The text a `show` printed for the object at this path ("" when it was not shown).
         public string Shown(string path, string screen = null)
         {

@@ -23,16 +23,9 @@ namespace Tests
         {
             var run = new GameRun();
             run.Play("wait 2\nquit\n");
-            Save(run, "int\tUserGuide_ID_1\t1", "int\tUnLockItemMaxLevel_\t" + level, "int\tPlayerInfo_Diamonds_\t" + diamonds,
+            run.Save("int\tUserGuide_ID_1\t1", "int\tUnLockItemMaxLevel_\t" + level, "int\tPlayerInfo_Diamonds_\t" + diamonds,
                 "int\tPlayerInfo_BuyLevelUpProbability_\t" + chance, "string\tPlayer_Cell_Info_\t" + grid);
             return run;
-        }
-
-        static void Save(GameRun run, params string[] entries)
-        {
-            var file = Path.Combine(run.SaveDir, "playerprefs.txt");
-            var keys = entries.Select(e => e.Split('\t')[1]).ToList();
-            File.WriteAllLines(file, File.ReadAllLines(file).Where(l => !keys.Contains(l.Split('\t')[1])).Concat(entries));
         }
 
         static int Dragons(GameRun run, int level) => Regex.Matches(run.Saved("Player_Cell_Info_"), "(^|;)1," + level + ",").Count;
@@ -60,7 +53,7 @@ namespace Tests
         public void AtDragonLevelSixShopSellsForDiamondsOffersLevelUpAndSellsProps()
         {
             var run = Profile(6, 690, 100, "1,6,1;1,5,0;0;0;0;0;");
-            Save(run, "int\tGameTimes_Intersti\t3");
+            run.Save("int\tGameTimes_Intersti\t3");
             string buy = "tap " + Row, other = "tap " + Shop + "GroupList/GroupButton/btnOther\ntap " + Prop;
             run.Play("wait 3\ntap " + Main + "GroupBottom/BtnShop\nwait 1\nshow " + Shop + "GroupList\n" + Mark + buy + "3/btnBuy\nwait 1\n" +
                 "show " + Offer + "GroupInfo\ntap " + Offer + "GroupButton/btnDiamond\nwait 1\n" + buy + "4/btnBuy\nwait 1\n" +
@@ -88,7 +81,7 @@ namespace Tests
             Assert.Equal("\"90/sec\"", run.Shown(Main + "GroupPlayerInfo/Group_Gold/lblGoldSecond"));
             Assert.Equal("5", run.Saved("PlayerInfo_BuyLevelUpProbability_"));
 
-            Save(run, "int\tPlayerInfo_BuyLevelUpProbability_\t100");
+            run.Save("int\tPlayerInfo_BuyLevelUpProbability_\t100");
             run.Play("wait 3\ntap " + Main + "GroupBottom/BtnShop\nwait 1\n" + buy + "3/btnBuy\nwait 1\ntap " + Offer + "GroupButton/btnClose\n" +
                 "wait 1\n" + buy + "0/btnBuy\nwait 0.5\nshow " + Tip + "\nquit\n");
             Assert.Equal(1, Dragons(run, 4));
