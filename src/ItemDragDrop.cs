@@ -151,9 +151,9 @@ public class ItemDragDrop : UIDragDropItem
         else if (surface.tag == "DeleteMergeItem")
         {
             DeleteCloneItem();
-            EventDispatcher.Instance.InvokeTrigger(EventNameList.DeleteMergeItem, item);
-
             parent.GetComponent<CellItem>().RemoveItem();
+            transform.parent = null;
+            EventDispatcher.Instance.InvokeTrigger(EventNameList.DeleteMergeItem, item);
         }
         else
         {

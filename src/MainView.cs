@@ -1352,8 +1352,8 @@ public class MainView : ViewBase
         for (int i = 0; i < list.Count; i++)
         {
             OnRunwayAddItem(list[i]);
-            yield return new WaitForSeconds(0.1f);
         }
+        yield return new WaitForSeconds(0.1f);
     }
 
     /// <summary>

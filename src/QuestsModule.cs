@@ -9,7 +9,7 @@ using System.Linq;
 /// </summary>
 public class QuestsData : ItemDataBase
 {
-    private static readonly string saveKey = PlayerPrefsTool.PlayerInfo_Quests_Item;
+    private static string saveKey { get { return PlayerPrefsTool.PlayerInfo_Quests_Item; } }
     private Quests_Item data;
     private QuestsType type;
     private string des;

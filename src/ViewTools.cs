@@ -257,7 +257,7 @@ public static class ViewTools
                 levels[nowLevel + 1] += sumbinLevel;
             }
         }
-        int level = 0;
+        int level = 1;
         foreach (var value in levels)
         {
             if (value.Value > 0)
