@@ -136,11 +136,14 @@ public class MainView : ViewBase
         groupTreasureGroup2 = transform.Find("GroupTreasure/Group_Box_Move/Group_Box_Part/Group2").gameObject;// 转盘2
         btnTreasure = transform.Find("GroupTreasure/Group_Box_Move/Group_Box_Part").GetComponent<UIButton>();
         // Inspector values: the box waits hidden; its show tween (group 2) ends in TreasureTween1, its leave tween (group 3) in TreasureTween3.
-        UITweener boxShow = groupTreasure.GetComponent<TweenScale>(), boxLeave = groupTreasure.GetComponent<TweenAlpha>();
-        boxShow.triggerType = boxLeave.triggerType = TweentriggerType._selected;
+        UITweener boxShow = groupTreasure.GetComponent<TweenScale>();
+        UITweener boxLeave = groupTreasure.GetComponent<TweenAlpha>();
+        boxShow.triggerType = TweentriggerType._selected;
+        boxLeave.triggerType = TweentriggerType._selected;
         boxShow.triggerGroup = 2;
         boxLeave.triggerGroup = 3;
-        boxShow.enabled = boxLeave.enabled = false;
+        boxShow.enabled = false;
+        boxLeave.enabled = false;
         EventDelegate.Add(boxShow.onFinished, TreasureTween1);
         EventDelegate.Add(boxLeave.onFinished, TreasureTween3);
         groupTreasure.SetActive(false);

@@ -13,12 +13,7 @@ public class PaymentManager
     {
         ShopItemModule shop = ModuleManager.GetShopModule();
         Shop_Config config = shop.GetShopConfigByID(shopConfigId);
-        if (config == null)
-        {
-            return;
-        }
-        Shop_Point point = ShopItemModule.GetShopPointByID(config.pointID);
-        string productId = point != null ? point.androidIDs : string.Empty;
+        string productId = ShopItemModule.GetShopPointByID(config.pointID).androidIDs;
         ViewTools.SetPurchaserLoading(true);
         Billing.Store.Purchase(productId, paid =>
         {

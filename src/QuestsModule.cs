@@ -181,7 +181,10 @@ public class QuestsModule : DataModule
                 list.Add(questsData);
             }
         }
-        OnQuestsDataChangeEvent?.Invoke(list);
+        if (OnQuestsDataChangeEvent != null)
+        {
+            OnQuestsDataChangeEvent(list);
+        }
         ViewTools.CheckQuestsIsComplete();
     }
 

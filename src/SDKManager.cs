@@ -11,7 +11,6 @@ using UnityEngine;
 public class SDKManager
 {
     private static SDKManager instance;
-    private bool isInit;
     private int rewardAdId;
 
     public static SDKManager Instance
@@ -29,12 +28,6 @@ public class SDKManager
 
     public void Init()
     {
-        if (isInit)
-        {
-            return;
-        }
-        isInit = true;
-        _ = Loom.Instance; // made here, on the main thread, before any SDK callback needs it
         IBridge bridge = AndroidBridge.Instance;
         bridge.Init();
         bridge.SetLoadRewardAdListener(null, OnLoadFail);
@@ -98,10 +91,7 @@ public class SDKManager
     private void OnInterstitialAdClosed()
     {
         AndroidBridge.Instance.LoadInterstitialAd();
-        if (GameManager.Instance != null)
-        {
-            GameManager.Instance.SendRewardDiamon_Interal();
-        }
+        GameManager.Instance.SendRewardDiamon_Interal();
     }
 
     public static void LogEvent(string name, string value = "")

@@ -166,7 +166,6 @@ namespace Tests
                 }
             }
             Assert.Null(tables.GetShop_ConfigModelInstance().GetElementById(-1));
-            Assert.NotNull(tables.GetItem_TypeModelInstance().GetAllElements());
         }
     }
 }

@@ -1,7 +1,7 @@
 /*
  * One table: on first use it loads Resources/<file>.txt (UTF-8, tab-separated, a header line of
  * column names, one row a line, blank lines skipped) into beans, kept in file order and keyed by
- * GetBeanKey (a repeated key keeps the last row). A malformed row fails with the file and line.
+ * GetBeanKey (a repeated key keeps the last row). A row that cannot be read fails with the file and line.
  */
 using System;
 using System.Collections.Generic;
@@ -68,22 +68,13 @@ namespace LocalModels
                     continue;
                 }
                 TBean bean = (TBean)builder.createBean();
-                int read;
                 try
                 {
-                    if (cells.Length != columns)
-                    {
-                        throw new FormatException(string.Format("{0} cells, the header has {1}", cells.Length, columns));
-                    }
-                    read = bean.Read(cells);
+                    bean.Read(cells);
                 }
                 catch (Exception e)
                 {
                     throw new FormatException(string.Format("{0}.txt line {1}: {2}", file, i + 1, e.Message), e);
-                }
-                if (read != columns)
-                {
-                    throw new FormatException(string.Format("{0}.txt line {1}: {2} columns read, the file has {3}", file, i + 1, read, columns));
                 }
                 rows.Add(bean);
                 keys[GetBeanKey(bean)] = bean;

@@ -3,10 +3,10 @@
  * over to scene 1. Awake reads every setting through static calls on one Android Java class and
  * queues image downloads. It then runs a chain of checks: consent, install age, enable flag and
  * stay time, show interval, daily cap, and whether the image is present. The first check that
- * fails loads scene 1 at once and returns, leaving the behaviour disabled so Start never runs.
- * Start begins loading scene 1 in the background with activation held back, then runs the
- * countdown. The countdown end, the skip button and a click on the ad all release that same held
- * load, stored in _async.
+ * fails loads scene 1 at once and returns. Start begins loading scene 1 in the background with
+ * activation held back, then runs the countdown. The countdown end, the skip button and a click on
+ * the ad all release that same held load, stored in _async.
+ * A failed check leaves the behaviour disabled, so Start never runs.
  */
 using UnityEngine;
 using UnityEngine.SceneManagement;

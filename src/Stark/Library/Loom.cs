@@ -6,7 +6,7 @@ namespace Stark.Library
 {
     /// <summary>
     /// Runs actions handed over from other threads on the main thread: they wait in a queue under
-    /// a lock and run in order in the next Update. Create Instance on the main thread first.
+    /// a lock and run in order in the next Update.
     /// </summary>
     public class Loom : MonoBehaviour
     {
