@@ -15,6 +15,16 @@ namespace Tests
         public string Output;
         public string Errors;
 
+        // A player past the tutorial: the save a first start wrote, with the first guide marked as played (the
+        // game then counts the whole tutorial as done) and these "type\tkey\tvalue" entries in place of its values.
+        public static GameRun TutorialDone(params string[] entries)
+        {
+            var run = new GameRun();
+            run.Play("wait 2\nquit\n");
+            run.Save(entries.Prepend("int\tUserGuide_ID_1\t1").ToArray());
+            return run;
+        }
+
         public string Play(string script, string args = "")
         {
             var info = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Host.dll") + " " + args)

@@ -1,6 +1,5 @@
 // Jobs 9, 11, 12 and 14: player level up and feature unlock, the back key's quit dialog, offline
 // earnings and double speed, each played from a new player's start.
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -26,15 +25,6 @@ namespace Tests
         static readonly string LevelThree = ToLevelTwo + ToQuestsUnlock + ToLevelThree + "tap UIRoot/LevelUpView(Clone)/btnClose\nwait 2\n";
         const string RunCellTwo = "drag " + Main + "GroupCell/CellItem(Clone)#2/MergeItem(Clone) " + Main + "GroupRunway/Enter\nwait 1\n";
 
-        // A new player whose first tutorial guide is saved as played (as after the first buy): the tutorial is over.
-        static GameRun NewPlayer()
-        {
-            var run = new GameRun();
-            Directory.CreateDirectory(run.SaveDir);
-            File.WriteAllText(Path.Combine(run.SaveDir, "playerprefs.txt"), "int\tUserGuide_ID_1\t1\n");
-            return run;
-        }
-
         static string[] Screens(GameRun run) => ("\n" + run.Output).Split("\nPlaySoundManager\n");
 
         static int Seconds(string shown) => int.Parse(shown.Trim('"').Split(':')[0]) * 60 + int.Parse(shown.Trim('"').Split(':')[1]);
@@ -42,18 +32,13 @@ namespace Tests
         static double Number(string shown) => double.Parse(shown.Trim('"', '+').Replace(",", ""));
 
         // Moves the saved quit time back, as if the player had been away that long.
-        static void AwayFor(GameRun run, int seconds)
-        {
-            var file = Path.Combine(run.SaveDir, "playerprefs.txt");
-            var lines = File.ReadAllLines(file).Select(l => l.Split('\t')).Select(f =>
-                f[1] == "Application_Quit_Time_" ? $"{f[0]}\t{f[1]}\t{long.Parse(f[2]) - seconds}" : string.Join("\t", f));
-            File.WriteAllLines(file, lines);
-        }
+        static void AwayFor(GameRun run, int seconds) =>
+            run.Save("string\tApplication_Quit_Time_\t" + (long.Parse(run.Saved("Application_Quit_Time_")) - seconds));
 
         [Fact]
         public void LevelUpShowsGainsPaysAndUnlocksAndQuestsUnlockShowsItsButton()
         {
-            var run = NewPlayer();
+            var run = GameRun.TutorialDone();
             run.Play(ToLevelTwo + "show\n" + ToQuestsUnlock + "show\n" + ToLevelThree + "show\ntap UIRoot/LevelUpView(Clone)/btnClose\nwait 2\nshow\nquit\n");
             var s = Screens(run);
             Assert.Equal(5, s.Length);
@@ -87,7 +72,7 @@ namespace Tests
         [Fact]
         public void BackKeyAsksNoClosesYesQuitsWithStateSaved()
         {
-            var run = NewPlayer();
+            var run = GameRun.TutorialDone();
             const string quit = "UIRoot/QuitView(Clone)";
             run.Play("wait 3\nback\nshow\ntap " + quit + "/GroupButton/btnNo\nwait 0.5\nshow\n" + Buy + "wait 1\nback\ntap " + quit
                 + "/GroupButton/btnYes\nwait 1\nshow\n");
@@ -104,7 +89,7 @@ namespace Tests
         public void OfflineEarningsPayOnceThreeTimesForDiamondsOrFiveTimesForAVideo()
         {
             const string view = "UIRoot/OffLineRewardView(Clone)/";
-            var run = NewPlayer();
+            var run = GameRun.TutorialDone();
             run.Play(LevelThree + RunCellTwo + "quit\n");
             Assert.Equal("4", run.Saved("PlayerInfo_ScendGold_"));
             double gold = double.Parse(run.Saved("PlayerInfo_Gold_")), total = double.Parse(run.Saved("PlayerInfo_TotalEarnings_") ?? "0");
@@ -145,7 +130,7 @@ namespace Tests
         public void DoubleSpeedBuysTimeCountsDownAndRunnersLapTwiceAsFast()
         {
             const string view = "UIRoot/DoubleSpeedView(Clone)/";
-            var run = NewPlayer();
+            var run = GameRun.TutorialDone();
             string elevenVideos = string.Concat(Enumerable.Repeat("tap " + view + "GroupButton/btnVideo\n", 11));
             run.Play(LevelThree + RunCellTwo + "show\nwait 31\nshow\ntap " + Main + "GroupBottom/BtnDoubleSpeed\ntap " + view
                 + "GroupButton/btnDiamond\nwait 2.5\nshow\ntap " + view + "GroupButton/btnDiamond\ntap " + view + "GroupButton/btnVideo\nwait 1\nshow\n"

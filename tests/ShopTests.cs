@@ -1,7 +1,5 @@
 // Jobs 13 and 19: the dragon shop (rows, gold and diamond buys, the buy-level-up offer, the free
 // video dragon, the Frugal/Greedy props, the interstitial on close) and videos with no ad to show.
-using System.IO;
-using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -17,16 +15,11 @@ namespace Tests
         const string Tip = "UIRoot/TipsView(Clone)/Label";
         const string Mark = "show UIRoot/Camera\n"; // a line that splits the printed screens
 
-        // A started profile (tutorial done) with the given dragon level, diamonds, buy-level-up
-        // chance and grid ("has,level,running;" per cell), written into the save the game made.
-        static GameRun Profile(int level, int diamonds, int chance, string grid)
-        {
-            var run = new GameRun();
-            run.Play("wait 2\nquit\n");
-            run.Save("int\tUserGuide_ID_1\t1", "int\tUnLockItemMaxLevel_\t" + level, "int\tPlayerInfo_Diamonds_\t" + diamonds,
+        // A player past the tutorial with the given dragon level, diamonds, buy-level-up chance and
+        // grid ("has,level,running;" per cell).
+        static GameRun Profile(int level, int diamonds, int chance, string grid) =>
+            GameRun.TutorialDone("int\tUnLockItemMaxLevel_\t" + level, "int\tPlayerInfo_Diamonds_\t" + diamonds,
                 "int\tPlayerInfo_BuyLevelUpProbability_\t" + chance, "string\tPlayer_Cell_Info_\t" + grid);
-            return run;
-        }
 
         static int Dragons(GameRun run, int level) => Regex.Matches(run.Saved("Player_Cell_Info_"), "(^|;)1," + level + ",").Count;
 
