@@ -13,7 +13,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-static class Program
+public static class Program
 {
     static int Main(string[] args)
     {
@@ -87,7 +87,7 @@ static class Program
         }
     }
 
-    static GameObject Find(string[] words, int index)
+    public static GameObject Find(string[] words, int index)
     {
         if (words.Length <= index)
         {
@@ -125,7 +125,7 @@ static class Program
         }
     }
 
-    static void Tap(GameObject go)
+    public static void Tap(GameObject go)
     {
         if (go != null && go.activeInHierarchy && InputOpen())
         {

@@ -27,12 +27,13 @@ namespace Tests
             new GameObject("PlaySoundManager").AddComponent<PlaySoundManager>();
             SceneManager.RegisterBuilder(1, Scenes.BuildGame);
             SceneManager.LoadScene(1);
-            Frames(90);
+            Wait(3);
         }
 
-        public static void Frames(int n)
+        // Runs the frames of so many seconds, as the start program's `wait` does.
+        public static void Wait(double seconds)
         {
-            for (int i = 0; i < n; i++)
+            for (int i = 0; i < Math.Round(seconds / EngineLoop.Step); i++)
             {
                 EngineLoop.Frame();
             }
@@ -57,13 +58,13 @@ namespace Tests
             {
                 SDKManager.Instance.ShowRewardAd(VideoEventName.AD_DoubleSpeed);
                 Environment.SetEnvironmentVariable("GAME_NO_ADS", "1");
-                InProcessGame.Frames(3);
+                InProcessGame.Wait(0.1);
                 Assert.Equal(new[] { VideoEventName.AD_DoubleSpeed }, paid);
                 Assert.Equal(videos + 1, player.VideoCount);
                 Assert.Equal(speed + 150, player.DoubleSpeedTime);
 
                 SDKManager.Instance.ShowRewardAd(VideoEventName.AD_DoubleSpeed);
-                InProcessGame.Frames(3);
+                InProcessGame.Wait(0.1);
                 Assert.Single(paid);
                 Assert.True(player.DoubleSpeedTime <= speed + 150);
                 var tip = GameObject.Find("TipsView(Clone)");
@@ -83,12 +84,12 @@ namespace Tests
             int first = 0, second = 0;
             CoroutineManager.CreateCoroutine(CoroutineManagerType.MergeTween, Count(() => first++));
             CoroutineManager.CreateCoroutine(CoroutineManagerType.MergeTween, Count(() => second++));
-            InProcessGame.Frames(5);
+            InProcessGame.Wait(0.2);
             Assert.True(first >= 5 && second >= 5);
             CoroutineManager.DestroyAllCoroutine();
-            InProcessGame.Frames(2);
+            InProcessGame.Wait(0.1);
             int stopped = first;
-            InProcessGame.Frames(5);
+            InProcessGame.Wait(0.2);
             Assert.Equal(stopped, first);
             Assert.Equal(stopped, second);
         }

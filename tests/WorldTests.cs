@@ -1,9 +1,9 @@
 // Job 10 (world switch) and job 20 (screens the game does not open itself, with the store) run in
-// this test process on the host's own scene builders, through the boot scene (LoadingView, which a
-// world switch needs); job 3 (sponsored splash) runs the host. Statics persist per process: the
-// InProcessGame collection keeps in-process games apart; this test works before or after GlueTests.
+// this test process on the host's own scene builders, path lookup and tap, through the boot scene
+// (LoadingView, which a world switch needs); job 3 (sponsored splash) runs the host. Statics persist
+// per process: the InProcessGame collection keeps in-process games apart; this test works before or
+// after GlueTests.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -18,39 +18,16 @@ namespace Tests
     {
         const string Main = "UIRoot/MainView(Clone)/";
 
-        static void Wait(double seconds)
-        {
-            for (int i = 0; i < seconds * 30; i++)
-            {
-                EngineLoop.Frame();
-            }
-        }
-
-        // The active object at a path from a root ("#k" picks the k-th of siblings sharing a name), or null.
+        // The object the start program finds at a path, or null when it is not there or not shown.
         static GameObject Find(string path)
         {
-            IEnumerable<GameObject> level = EngineLoop.Roots();
-            GameObject found = null;
-            foreach (var part in path.Split('/'))
-            {
-                var name = part.Split('#');
-                found = level.Where(g => g.name == name[0]).Skip(name.Length > 1 ? int.Parse(name[1]) : 0).FirstOrDefault();
-                if (found == null || !found.activeInHierarchy)
-                {
-                    return null;
-                }
-                level = Enumerable.Range(0, found.transform.childCount).Select(i => found.transform.GetChild(i).gameObject);
-            }
-            return found;
+            var found = Program.Find(new[] { "show", path }, 1);
+            return found != null && found.activeInHierarchy ? found : null;
         }
 
         static string Label(string path) => Find(path).GetComponents<UILabel>()[0].text;
 
-        static void Tap(string path)
-        {
-            Find(path).SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
-            EngineLoop.Frame();
-        }
+        static void Tap(string path) => Program.Tap(Find(path));
 
         static string Saved(string key) => PlayerPrefs.GetString(key, "0");
 
@@ -74,13 +51,13 @@ namespace Tests
             SceneManager.RegisterBuilder(0, Scenes.BuildBoot);
             SceneManager.RegisterBuilder(1, Scenes.BuildGame);
             SceneManager.LoadScene(0);
-            Wait(3);
+            InProcessGame.Wait(3);
 
             Assert.NotNull(Find(Main + "Anchor_BottomRight/BtnScene2"));
             Assert.Null(Find(Main + "Anchor_BottomRight/BtnScene1"));
             Assert.Equal("2", Label(Main + "GroupPlayerInfo/picLevelBg/lblLevelValue"));
             Tap(Main + "Anchor_BottomRight/BtnScene2");
-            Wait(3);
+            InProcessGame.Wait(3);
             Assert.Equal(2, PlayerPrefs.GetInt("SceneID_"));
             Assert.Equal("10,000", Label(Main + "GroupPlayerInfo/Group_Gold/lblGoldValue"));
             Assert.Equal("1", Label(Main + "GroupPlayerInfo/picLevelBg/lblLevelValue"));
@@ -91,7 +68,7 @@ namespace Tests
             // A rewarded video after the switch pays once (150 s of double speed), not once per GameManager ever made.
             Tap(Main + "GroupBottom/BtnDoubleSpeed");
             Tap("UIRoot/DoubleSpeedView(Clone)/GroupButton/btnVideo");
-            Wait(0.2);
+            InProcessGame.Wait(0.2);
             Assert.InRange(Player.DoubleSpeedTime, 149, 150);
 
             // World 1 was left 1000 s ago: its gold and total earnings rise by gold/sec x 1000, added to what
@@ -104,7 +81,7 @@ namespace Tests
             Assert.InRange(double.Parse(Saved("PlayerInfo_Gold_")) - gold, perSecond * 1000, perSecond * 1001);
             Assert.InRange(double.Parse(Saved("PlayerInfo_TotalEarnings_")) - total, perSecond * 1000, perSecond * 1001);
             Assert.Equal(1000 / 35, PlayerPrefs.GetInt("PlayerInfo_DragonEgQqueue_"));
-            Wait(3);
+            InProcessGame.Wait(3);
             Assert.Equal(1, PlayerPrefs.GetInt("SceneID_"));
             Assert.Equal("2", Label(Main + "GroupPlayerInfo/picLevelBg/lblLevelValue"));
             Assert.NotNull(Find(Main + "GroupCell/CellItem(Clone)#0/MergeItem(Clone)"));
@@ -167,7 +144,7 @@ namespace Tests
 
             // Menu: with Spin, Boosts and Quests unlocked its buttons show; their handlers are empty.
             views.OpenView<MenuView>("MenuView", 0);
-            Wait(0.1);
+            InProcessGame.Wait(0.1);
             foreach (var button in new[] { "btnQuests", "btnSpin", "btnBoosts", "btnMember" })
             {
                 Tap("UIRoot/MenuView(Clone)/GroupButton/" + button);
@@ -178,9 +155,9 @@ namespace Tests
 
             // The purchase wait screen closes itself after 60 s.
             views.OpenView<LoadingStoreView>("LoadingStoreView");
-            Wait(59);
+            InProcessGame.Wait(59);
             Assert.NotNull(Find("UIRoot/LoadingStoreView(Clone)"));
-            Wait(2);
+            InProcessGame.Wait(2);
             Assert.Null(Find("UIRoot/LoadingStoreView(Clone)"));
         }
     
