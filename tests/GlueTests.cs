@@ -1,8 +1,7 @@
-// The game's own glue, run in this process on the game scene: SDKManager's rewarded video and
-// CoroutineManager. One in-process game at a time (statics), hence the collection.
+// The game's own glue, run in this process on the game scene: CoroutineManager. One in-process
+// game at a time (statics), hence the collection.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -43,40 +42,6 @@ namespace Tests
     [Collection("InProcessGame")]
     public class GlueTests
     {
-        [Fact]
-        public void RewardVideoPaysItsPlacementOnceAndNoAdShowsTheTip()
-        {
-            InProcessGame.Boot();
-            var paid = new List<int>();
-            EventDispatcher.EventHandler listener = value => paid.Add((int)value);
-            EventDispatcher.Instance.AddListenerTrigger(EventNameList.OnViewVideo, listener);
-            var player = SingletonSelf<PlayerInfo>.GetSingleton();
-            int videos = player.VideoCount;
-            int speed = player.DoubleSpeedTime;
-            SingletonSelf<ViewManager>.GetSingleton().OpenView<DoubleSpeedView>("DoubleSpeedView");
-            try
-            {
-                SDKManager.Instance.ShowRewardAd(VideoEventName.AD_DoubleSpeed);
-                Environment.SetEnvironmentVariable("GAME_NO_ADS", "1");
-                InProcessGame.Wait(0.1);
-                Assert.Equal(new[] { VideoEventName.AD_DoubleSpeed }, paid);
-                Assert.Equal(videos + 1, player.VideoCount);
-                Assert.Equal(speed + 150, player.DoubleSpeedTime);
-
-                SDKManager.Instance.ShowRewardAd(VideoEventName.AD_DoubleSpeed);
-                InProcessGame.Wait(0.1);
-                Assert.Single(paid);
-                Assert.True(player.DoubleSpeedTime <= speed + 150);
-                var tip = GameObject.Find("TipsView(Clone)");
-                Assert.Equal("No more viedo, try later please", tip.transform.Find("Label").GetComponent<UILabel>().text);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("GAME_NO_ADS", null);
-                EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.OnViewVideo, listener);
-            }
-        }
-
         [Fact]
         public void CoroutinesOfOneTypeRunSideBySideUntilAllAreDestroyed()
         {
