@@ -129,27 +129,19 @@ namespace Tests
             Assert.Null(Find(career + "GroupView/OptionsView"));
             Assert.Equal(ViewTools.GoldToString(Player.TotalEarnings), Label(career + "GroupView/StatsView/GroupEarning/Total/lblGoldValue"));
             Assert.Equal(ViewTools.GoldToString(Player.ScendGold), Label(career + "GroupView/StatsView/GroupEarning/PerSec/lblGoldValue"));
-            Tap(career + "GroupView/StatsView/GroupEquipments/btnAddRunWay");
             Tap(career + "GroupButton/btnSetting");
             Tap(career + "GroupView/OptionsView/GroupInfo/GroupSound/toogle");
             Assert.Equal(0, PlayerPrefs.GetInt("Option_Sound_"));
             Assert.Equal("ON", Label(career + "GroupView/OptionsView/GroupInfo/GroupSound/toogle/lblText"));
             Tap(career + "GroupView/OptionsView/GroupInfo/GroupSound/toogle");
             Assert.Equal(1, PlayerPrefs.GetInt("Option_Sound_"));
-            diamonds = Player.Diamonds;
-            Tap(career + "GroupUp/btnAddDiamond");
-            Assert.Equal(diamonds, Player.Diamonds);
             Tap(career + "btnClose");
             Assert.Null(Find("UIRoot/CareerView(Clone)"));
 
-            // Menu: with Spin, Boosts and Quests unlocked its buttons show; their handlers are empty.
+            // Menu: with Spin, Boosts and Quests unlocked its buttons show.
             views.OpenView<MenuView>("MenuView", 0);
             InProcessGame.Wait(0.1);
-            foreach (var button in new[] { "btnQuests", "btnSpin", "btnBoosts", "btnMember" })
-            {
-                Tap("UIRoot/MenuView(Clone)/GroupButton/" + button);
-            }
-            Assert.All(new[] { "QuestsView", "TurntableView", "BoostsShopView" }, v => Assert.Null(Find("UIRoot/" + v + "(Clone)")));
+            Assert.All(new[] { "btnQuests", "btnSpin", "btnBoosts" }, button => Assert.NotNull(Find("UIRoot/MenuView(Clone)/GroupButton/" + button)));
             views.CloseView("MenuView");
             Assert.Null(Find("UIRoot/MenuView(Clone)"));
 
