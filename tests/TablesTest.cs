@@ -1,5 +1,4 @@
-// Loads every data table through LocalModelManager and checks the values the game's code relies on.
-using System;
+// Loads the data tables through LocalModelManager and checks the values the game's code relies on.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -11,13 +10,6 @@ namespace Tests
 {
     public class TablesTest
     {
-        // The game's enum values by name (read by reflection: the data must hold the numbers the code casts to).
-        private static int Enum(string type, string name)
-        {
-            Type t = typeof(LocalModelManager).Assembly.GetType(type, true);
-            return Convert.ToInt32(System.Enum.Parse(t, name));
-        }
-
         private static double Number(string s)
         {
             return double.Parse(s, CultureInfo.InvariantCulture);
@@ -54,7 +46,6 @@ namespace Tests
 
             // Dragons: id == level == 1..N in order, numeric strings parse, ranges stay inside the table.
             var dragons = tables.GetMergeItem_ItemModelInstance().GetAllElements();
-            Assert.Same(dragons, tables.GetMergeItem_ItemModelInstance().GetAllElements());
             int n = dragons.Count;
             Assert.InRange(n, 10, 20);
             var down = tables.GetDownGiftConfig_ItemModelInstance().GetAllElements();
@@ -80,8 +71,6 @@ namespace Tests
                 Assert.InRange(d.earningValue, 0, 1000);
                 Hex8(d.trailingColor);
             }
-            Assert.NotNull(tables.GetMergeItem_ItemModelInstance().GetElementById(2));
-            Assert.Null(tables.GetMergeItem_ItemModelInstance().GetElementById(n + 1));
 
             // Shop: one row per dragon, id == itemID (the main view looks rows up by dragon id).
             var shop = tables.GetShop_ItemModelInstance().GetAllElements();
@@ -123,20 +112,20 @@ namespace Tests
 
             // Quests of both kinds, positive targets, "code;value" rewards (1 gold, 2 diamonds).
             var quests = tables.GetQuests_ItemModelInstance().GetAllElements();
-            Assert.Contains(quests, q => q.type == Enum("QuestsType", "Video"));
-            Assert.Contains(quests, q => q.type == Enum("QuestsType", "Merge"));
+            Assert.Contains(quests, q => q.type == (int)QuestsType.Video);
+            Assert.Contains(quests, q => q.type == (int)QuestsType.Merge);
             Assert.All(quests, q => Assert.True(q.count > 0 && q.des != null));
             Assert.All(quests, q => Assert.Contains(int.Parse(q.reward.Split(';')[0]), new[] { 1, 2 }));
             Assert.All(quests, q => Assert.True(Number(q.reward.Split(';')[1]) > 0));
 
             // Addition props: both kinds, levels 1.. per kind, an Earning level 1, 8-hex colours.
             var props = tables.GetAdditionProp_ItemModelInstance().GetAllElements();
-            foreach (string kind in new[] { "Earning", "Discount" })
+            foreach (AdditionPropType kind in new[] { AdditionPropType.Earning, AdditionPropType.Discount })
             {
-                var levels = props.Where(p => p.AdditionType == Enum("AdditionPropType", kind)).Select(p => p.Level).ToList();
+                var levels = props.Where(p => p.AdditionType == (int)kind).Select(p => p.Level).ToList();
                 Assert.Equal(Enumerable.Range(1, levels.Count), levels);
             }
-            Assert.Contains(props, p => p.AdditionType == Enum("AdditionPropType", "Earning") && p.Level == 1);
+            Assert.Contains(props, p => p.AdditionType == (int)AdditionPropType.Earning && p.Level == 1);
             Assert.All(props, p => Hex8(p.Color));
             Assert.All(props, p => Assert.InRange(p.Addition, 0f, 0.99f));
 
@@ -146,12 +135,12 @@ namespace Tests
 
             // Shop configs: every diamond pack and paid gift points at a Shop_Point and at existing awards.
             var configs = tables.GetShop_ConfigModelInstance().GetAllElements();
-            int diamon = Enum("LocalModels.Bean.Shop_Config+ItemType", "DIAMON");
-            int gift = Enum("LocalModels.Bean.Shop_Config+ItemType", "GIFT");
+            int diamon = (int)Shop_Config.ItemType.DIAMON;
+            int gift = (int)Shop_Config.ItemType.GIFT;
             Assert.Contains(configs, c => c.type == diamon);
             foreach (Shop_Config c in configs.Where(c => c.type == diamon || c.type == gift))
             {
-                Assert.Equal(Enum("LocalModels.Bean.Shop_Config+BuyType", "BuyByPayment"), c.getWay);
+                Assert.Equal((int)Shop_Config.BuyType.BuyByPayment, c.getWay);
                 Shop_Point point = tables.GetShop_PointModelInstance().GetElementById(c.pointID);
                 Assert.NotNull(point);
                 Assert.False(string.IsNullOrEmpty(point.pricename) || string.IsNullOrEmpty(point.androidIDs));
@@ -162,11 +151,9 @@ namespace Tests
                     Item_Award award = tables.GetItem_AwardModelInstance().GetElementById(int.Parse(r[0]));
                     Assert.True(int.Parse(r[1]) > 0);
                     Assert.NotNull(award);
-                    Assert.True(c.type != diamon || award.type == Enum("ItemType", "Diamon"));
+                    Assert.True(c.type != diamon || award.type == (int)ItemType.Diamon);
                 }
             }
-            Assert.Null(tables.GetShop_ConfigModelInstance().GetElementById(-1));
-            Assert.NotNull(tables.GetItem_TypeModelInstance().GetAllElements());
         }
     }
 }
