@@ -124,6 +124,12 @@ namespace Tests
             run.Play("wait 3\nshow\nquit\n");
             Assert.DoesNotContain("OffLineRewardView", run.Output);
             Assert.InRange(double.Parse(run.Saved("PlayerInfo_Gold_")) - gold, 60, 130);
+
+            // Two runners saved (levels 3 and 2, 13 gold/s): the offer counts both.
+            run.Save("string\tPlayer_Cell_Info_\t1,3,1;1,2,1;");
+            AwayFor(run, 1000);
+            run.Play("wait 3\nshow " + view + "GroupInfo\nquit\n");
+            Assert.InRange(Number(run.Shown(view + "GroupInfo/lblGold")), 6500, 6630);
         }
 
         [Fact]
