@@ -8,8 +8,6 @@ namespace Stark.Library
     public interface IBridge
     {
         void Init();
-        void SetStarkConsentEnable(bool enable);
-        bool GetStarkConsentEnable();
 
         void SetLoadInterstitialAdListener(Action onSuccess, Action<string> onFail);
         void LoadInterstitialAd();
@@ -22,13 +20,5 @@ namespace Stark.Library
         bool IsRewardAdReady();
         void SetShowRewardAdListener(Action onAdShowed, Action onAdClicked, Action onAdClosed, Action onAdReward);
         void ShowRewardAd();
-
-        void SetLoadBannerAdListener(Action onSuccess, Action<string> onFail);
-        void LoadBannerAd();
-        bool IsBannerAdRready();
-        void SetShowBannerAdListener(Action onAdImpressed, Action onAdClicked);
-        void ShowBannerAd(BannerAdPosition bannerAdPosition);
-        void HideBannerAd();
-        void Destroy();
     }
 }
