@@ -104,11 +104,9 @@ namespace JavaStandIns
         private static readonly Dictionary<string, Type> Classes = new Dictionary<string, Type>
         {
             { "com.unity3d.player.UnityPlayer", typeof(UnityPlayer) },
-            { "java.util.HashMap", typeof(HashMap) },
             { "org.saturn.stark.game.openapi.StarkGameAdSDK", typeof(StarkGameAdSDK) },
             { "org.saturn.stark.game.openapi.InterstitialAd", typeof(InterstitialAd) },
             { "org.saturn.stark.game.openapi.RewardVideoAd", typeof(RewardVideoAd) },
-            { "org.saturn.stark.game.openapi.BannerAd", typeof(BannerAd) },
             { "org.galtenor.recommend.cloudv5.SplashCloudControl", typeof(SplashCloudControl) },
         };
 

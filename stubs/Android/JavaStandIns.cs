@@ -1,6 +1,5 @@
-// Stand-in for the Android Java side the game reaches by class name (Unity player activity, java.util.HashMap, Stark ad SDK, splash cloud control).
+// Stand-in for the Android Java side the game reaches by class name (Unity player activity, Stark ad SDK, splash cloud control).
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using UnityEngine;
@@ -34,147 +33,90 @@ namespace JavaStandIns
     {
     }
 
-    /// <summary>java.util.HashMap</summary>
-    public class HashMap
-    {
-        public readonly Dictionary<object, object> Entries = new Dictionary<object, object>();
-
-        public object put(object key, object value)
-        {
-            Entries.TryGetValue(key, out object previous);
-            Entries[key] = value;
-            return previous;
-        }
-    }
-
     /// <summary>org.saturn.stark.game.openapi.StarkGameAdSDK</summary>
     public static class StarkGameAdSDK
     {
-        public static bool Initialized;
-        public static bool ConsentEnabled;
-
         public static void initADSDK(object application)
         {
-            Initialized = true;
             Debug.Log("StarkGameAdSDK: initADSDK");
-        }
-
-        public static void setStarkConsentEnable(object activity, bool enable)
-        {
-            ConsentEnabled = enable;
-            Debug.Log("StarkGameAdSDK: setStarkConsentEnable " + enable);
-        }
-
-        public static bool isStarkConsentEnable()
-        {
-            return ConsentEnabled;
-        }
-
-        public static void onDestory()
-        {
-            Initialized = false;
         }
     }
 
     /// <summary>
-    /// One ad placement. loadAd readies an ad (none when GAME_NO_ADS=1) and tells the load listener;
+    /// One ad placement, T its stand-in class. loadAd readies an ad (none when GAME_NO_ADS=1) and tells the load listener;
     /// showAd spends the ready ad at once and calls the ad listener's callbacks by name, in order.
     /// </summary>
-    public class AdUnit
+    public abstract class AdUnit<T> where T : AdUnit<T>, new()
     {
-        public readonly string Name;
-        public bool Ready;
-        public bool Visible;
-        public string Position = "";
-        public int Shows;
-        public AndroidJavaProxy LoadListener;
-        public AndroidJavaProxy AdListener;
+        private static readonly AdUnit<T> Unit = new T();
+        private readonly string name;
         private readonly string[] showCallbacks;
+        private bool ready;
+        private AndroidJavaProxy loadListener;
+        private AndroidJavaProxy adListener;
 
-        public AdUnit(string name, params string[] showCallbacks)
+        protected AdUnit(string name, params string[] showCallbacks)
         {
-            Name = name;
+            this.name = name;
             this.showCallbacks = showCallbacks;
         }
 
-        public void Load()
+        public static void setAdLoadStatusListener(AndroidJavaProxy listener) => Unit.loadListener = listener;
+        public static void loadAd() => Unit.Load();
+        public static bool isAdReady() => Unit.ready;
+        public static void setAdListener(AndroidJavaProxy listener) => Unit.adListener = listener;
+        public static void showAd() => Unit.Show();
+
+        private void Load()
         {
-            Ready = Environment.GetEnvironmentVariable("GAME_NO_ADS") != "1";
-            Debug.Log("Ad " + Name + ": load " + (Ready ? "ok" : "no fill"));
-            if (LoadListener == null)
+            ready = Environment.GetEnvironmentVariable("GAME_NO_ADS") != "1";
+            Debug.Log("Ad " + name + ": load " + (ready ? "ok" : "no fill"));
+            if (loadListener == null)
             {
                 return;
             }
-            if (Ready)
+            if (ready)
             {
-                LoadListener.Invoke("onAdLoadSuccess");
+                loadListener.Invoke("onAdLoadSuccess");
             }
             else
             {
-                LoadListener.Invoke("onAdFail", "no fill");
+                loadListener.Invoke("onAdFail", "no fill");
             }
         }
 
-        public void Show(string position)
+        private void Show()
         {
-            if (!Ready)
+            if (!ready)
             {
-                Debug.Log("Ad " + Name + ": show refused, no ad ready");
+                Debug.Log("Ad " + name + ": show refused, no ad ready");
                 return;
             }
-            Ready = false;
-            Visible = true;
-            Position = position;
-            Shows++;
-            Debug.Log("Ad " + Name + ": shown" + (position.Length > 0 ? " at " + position : ""));
+            ready = false;
+            Debug.Log("Ad " + name + ": shown");
             foreach (string callback in showCallbacks)
             {
-                if (AdListener != null)
+                if (adListener != null)
                 {
-                    AdListener.Invoke(callback);
+                    adListener.Invoke(callback);
                 }
             }
         }
     }
 
     /// <summary>org.saturn.stark.game.openapi.InterstitialAd</summary>
-    public static class InterstitialAd
+    public class InterstitialAd : AdUnit<InterstitialAd>
     {
-        public static readonly AdUnit Unit = new AdUnit("interstitial", "onAdImpressed", "onAdClosed");
-
-        public static void setAdLoadStatusListener(AndroidJavaProxy listener) => Unit.LoadListener = listener;
-        public static void loadAd() => Unit.Load();
-        public static bool isAdReady() => Unit.Ready;
-        public static void setAdListener(AndroidJavaProxy listener) => Unit.AdListener = listener;
-        public static void showAd() => Unit.Show("");
+        public InterstitialAd() : base("interstitial", "onAdImpressed", "onAdClosed")
+        {
+        }
     }
 
     /// <summary>org.saturn.stark.game.openapi.RewardVideoAd (listener: ...ads.listener.GameRewardVideoAdListener)</summary>
-    public static class RewardVideoAd
+    public class RewardVideoAd : AdUnit<RewardVideoAd>
     {
-        public static readonly AdUnit Unit = new AdUnit("reward", "onAdImpressed", "onAdReward", "onAdClosed");
-
-        public static void setAdLoadStatusListener(AndroidJavaProxy listener) => Unit.LoadListener = listener;
-        public static void loadAd() => Unit.Load();
-        public static bool isAdReady() => Unit.Ready;
-        public static void setAdListener(AndroidJavaProxy listener) => Unit.AdListener = listener;
-        public static void showAd() => Unit.Show("");
-    }
-
-    /// <summary>org.saturn.stark.game.openapi.BannerAd (listener: ...ads.listener.GameBannerAdListener)</summary>
-    public static class BannerAd
-    {
-        public static readonly AdUnit Unit = new AdUnit("banner", "onAdImpressed");
-
-        public static void setAdLoadStatusListener(AndroidJavaProxy listener) => Unit.LoadListener = listener;
-        public static void loadAd() => Unit.Load();
-        public static bool isAdReady() => Unit.Ready;
-        public static void setAdListener(AndroidJavaProxy listener) => Unit.AdListener = listener;
-        public static void showAd(string position) => Unit.Show(position ?? "b");
-
-        public static void hideBannerAd()
+        public RewardVideoAd() : base("reward", "onAdImpressed", "onAdReward", "onAdClosed")
         {
-            Unit.Visible = false;
         }
     }
 
