@@ -1,94 +1,17 @@
 // Stand-in for NGUI's event plumbing (UI library; not rebuilt): EventDelegate, UIButton, UIEventListener, UIDragDropItem.
-using System;
 using System.Collections.Generic;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 using UnityEngine;
 
-/// <summary>
-/// A call to make later: either a C# callback, or a method named on a MonoBehaviour (found by
-/// reflection, private too; a method with parameters gets them from <see cref="parameters"/>).
-/// </summary>
+/// <summary>A call to make later: a C# callback.</summary>
 public class EventDelegate
 {
     public delegate void Callback();
 
-    /// <summary>One argument of a named method: the object itself, or its field/property named by field.</summary>
-    public class Parameter
-    {
-        public UnityEngine.Object obj;
-        public string field;
-        public Type expectedType = typeof(void);
-
-        public Parameter()
-        {
-        }
-
-        public object value
-        {
-            get
-            {
-                if (obj == null)
-                {
-                    return null;
-                }
-                if (!string.IsNullOrEmpty(this.field))
-                {
-                    Type t = obj.GetType();
-                    FieldInfo f = t.GetField(this.field, Flags);
-                    if (f != null)
-                    {
-                        return f.GetValue(obj);
-                    }
-                    PropertyInfo p = t.GetProperty(this.field, Flags);
-                    return p != null ? p.GetValue(obj) : null;
-                }
-                if (expectedType == typeof(GameObject) && obj is Component)
-                {
-                    return ((Component)obj).gameObject;
-                }
-                return obj;
-            }
-        }
-    }
-
-    const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
-    [SerializeField] MonoBehaviour mTarget;
-    [SerializeField] string mMethodName;
-    [SerializeField] Parameter[] mParameters;
-    public bool oneShot;
-
     Callback mCallback;
-    MethodInfo mMethod;
-
-    public EventDelegate()
-    {
-    }
 
     public EventDelegate(Callback call)
     {
         mCallback = call;
-    }
-
-    /// <summary>The named method's arguments (one entry per parameter, obj unset until given).</summary>
-    public Parameter[] parameters
-    {
-        get
-        {
-            if (mParameters == null)
-            {
-                MethodInfo m = FindMethod();
-                ParameterInfo[] infos = m != null ? m.GetParameters() : new ParameterInfo[0];
-                mParameters = new Parameter[infos.Length];
-                for (int i = 0; i < infos.Length; i++)
-                {
-                    mParameters[i] = new Parameter();
-                    mParameters[i].expectedType = infos[i].ParameterType;
-                }
-            }
-            return mParameters;
-        }
     }
 
     public bool isValid
@@ -100,28 +23,8 @@ public class EventDelegate
                 UnityEngine.Object owner = mCallback.Target as UnityEngine.Object;
                 return !(mCallback.Target is UnityEngine.Object) || owner != null;
             }
-            return mTarget != null && !string.IsNullOrEmpty(mMethodName);
+            return false;
         }
-    }
-
-    MethodInfo FindMethod()
-    {
-        if (mMethod != null || mTarget == null || string.IsNullOrEmpty(mMethodName))
-        {
-            return mMethod;
-        }
-        for (Type t = mTarget.GetType(); t != null && mMethod == null; t = t.BaseType)
-        {
-            foreach (MethodInfo m in t.GetMethods(Flags | BindingFlags.DeclaredOnly))
-            {
-                if (m.Name == mMethodName)
-                {
-                    mMethod = m;
-                    break;
-                }
-            }
-        }
-        return mMethod;
     }
 
     /// <summary>Makes the call; false when there is nothing (left) to call.</summary>
@@ -131,48 +34,11 @@ public class EventDelegate
         {
             return false;
         }
-        if (mCallback != null)
-        {
-            mCallback();
-            return true;
-        }
-        MethodInfo m = FindMethod();
-        if (m == null)
-        {
-            Debug.LogError("EventDelegate: no method " + mMethodName + " on " + mTarget.GetType().Name);
-            return false;
-        }
-        ParameterInfo[] infos = m.GetParameters();
-        object[] args = null;
-        if (infos.Length > 0)
-        {
-            Parameter[] ps = parameters;
-            args = new object[infos.Length];
-            for (int i = 0; i < infos.Length; i++)
-            {
-                if (i < ps.Length && ps[i] != null)
-                {
-                    ps[i].expectedType = infos[i].ParameterType;
-                    args[i] = ps[i].value;
-                }
-                if (args[i] == null && infos[i].ParameterType.IsValueType)
-                {
-                    args[i] = Activator.CreateInstance(infos[i].ParameterType);
-                }
-            }
-        }
-        try
-        {
-            m.Invoke(mTarget, args);
-        }
-        catch (TargetInvocationException e)
-        {
-            ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-        }
+        mCallback();
         return true;
     }
 
-    /// <summary>Calls every delegate of the list; one-shot ones are removed after their call.</summary>
+    /// <summary>Calls every delegate of the list.</summary>
     public static void Execute(List<EventDelegate> list)
     {
         if (list == null)
@@ -193,25 +59,14 @@ public class EventDelegate
             {
                 break;
             }
-            if (list[i] != del)
+            if (list[i] == del)
             {
-                continue;
+                i++;
             }
-            if (del.oneShot)
-            {
-                list.RemoveAt(i);
-                continue;
-            }
-            i++;
         }
     }
 
     public static EventDelegate Add(List<EventDelegate> list, Callback callback)
-    {
-        return Add(list, callback, false);
-    }
-
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
     {
         if (list == null)
         {
@@ -225,7 +80,6 @@ public class EventDelegate
             }
         }
         EventDelegate del = new EventDelegate(callback);
-        del.oneShot = oneShot;
         list.Add(del);
         return del;
     }
