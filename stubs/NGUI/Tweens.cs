@@ -11,21 +11,10 @@ public enum TweentriggerType
 
 /// <summary>
 /// Moves a value from 'from' to 'to' over duration seconds of Time.deltaTime, after delay, shaped
-/// by animationCurve. A Once tween that reaches its end disables itself and then runs onFinished.
+/// by animationCurve. A tween that reaches its end disables itself and then runs onFinished.
 /// </summary>
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Style
-    {
-        Once,
-        Loop,
-        PingPong,
-    }
-
-    /// <summary>The tween whose onFinished is running.</summary>
-    public static UITweener current;
-
-    public Style style = Style.Once;
     public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 1f, 1f), new Keyframe(1f, 1f, 1f, 1f));
     public float delay = 0f;
     public float duration = 1f;
@@ -62,27 +51,7 @@ public abstract class UITweener : MonoBehaviour
         mFactor += (duration > 0f ? dt / duration : 1f) * mDirection;
 
         bool finished = false;
-        if (style == Style.Loop)
-        {
-            if (mFactor > 1f || mFactor < 0f)
-            {
-                mFactor -= Mathf.Floor(mFactor);
-            }
-        }
-        else if (style == Style.PingPong)
-        {
-            if (mFactor > 1f)
-            {
-                mFactor = Mathf.Clamp01(2f - mFactor);
-                mDirection = -1;
-            }
-            else if (mFactor < 0f)
-            {
-                mFactor = Mathf.Clamp01(-mFactor);
-                mDirection = 1;
-            }
-        }
-        else if (mDirection > 0 && mFactor >= 1f)
+        if (mDirection > 0 && mFactor >= 1f)
         {
             mFactor = 1f;
             finished = true;
@@ -97,10 +66,7 @@ public abstract class UITweener : MonoBehaviour
         if (finished)
         {
             enabled = false;
-            UITweener before = current;
-            current = this;
             EventDelegate.Execute(onFinished);
-            current = before;
         }
     }
 
