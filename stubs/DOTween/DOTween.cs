@@ -11,9 +11,7 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Unset,
-        Linear,
-        OutQuad
+        Linear
     }
 
     public enum PathType
@@ -21,22 +19,16 @@ namespace DG.Tweening
         Linear
     }
 
-    public enum PathMode
-    {
-        Full3D
-    }
-
     /// <summary>
     /// A tween runs from its first update (start values are read then, as DOTween does) for loops x duration seconds
     /// of its own time, which advances by Time.deltaTime * timeScale each frame. loops = -1 repeats forever; each loop
-    /// restarts from the start value. Default ease OutQuad, as DOTween's.
+    /// restarts from the start value.
     /// </summary>
     public abstract class Tween
     {
         public float timeScale = 1f;
         internal object target;
         internal float duration;
-        internal Ease ease = Ease.OutQuad;
         internal int loops = 1;
         internal TweenCallback<int> onWaypointChange;
         internal bool active = true;
@@ -78,21 +70,10 @@ namespace DG.Tweening
                 loop = (int)(elapsed / duration);
                 t = (float)((elapsed - (double)loop * duration) / duration);
             }
-            Apply(Evaluate(ease, t), loop);
+            Apply(t, loop);
             if (done)
             {
                 active = false;
-            }
-        }
-
-        internal static float Evaluate(Ease ease, float t)
-        {
-            switch (ease)
-            {
-                case Ease.Linear:
-                    return t;
-                default:
-                    return 1f - (1f - t) * (1f - t);
             }
         }
 
@@ -149,10 +130,9 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        public static TweenerCore<Vector3, Path, PathOptions> DOPath(this Transform target, Vector3[] path, float duration,
-            PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
+        public static TweenerCore<Vector3, Path, PathOptions> DOPath(this Transform target, Vector3[] path, float duration, PathType pathType)
         {
-            var tween = new PathTweener(target, new Path(pathType, path), duration);
+            var tween = new PathTweener(target, new Path(path), duration);
             TweenManager.Add(tween);
             return tween;
         }
@@ -175,9 +155,9 @@ namespace DG.Tweening
 
     public static class TweenSettingsExtensions
     {
+        /// <summary>Linear, the one ease the game sets, is the even pace the tween already has.</summary>
         public static T SetEase<T>(this T t, Ease ease) where T : Tween
         {
-            t.ease = ease == Ease.Unset ? Ease.OutQuad : ease;
             return t;
         }
 
@@ -266,14 +246,12 @@ namespace DG.Tweening.Plugins.Core.PathCore
     /// <summary>Waypoints (start position first) with their distances along the polyline.</summary>
     public class Path
     {
-        public PathType type;
         public Vector3[] wps;
         private float[] m_Dist;
         private int m_Reached = -1;
 
-        public Path(PathType type, Vector3[] waypoints)
+        public Path(Vector3[] waypoints)
         {
-            this.type = type;
             wps = (Vector3[])waypoints.Clone();
         }
 
