@@ -34,7 +34,6 @@ namespace UnityEngine
                 RunPhase(3);
                 RunDestroys();
                 UnityEngine.SceneManagement.SceneManager.RunPending();
-                Input.EndFrame();
                 Prune();
             }
             finally

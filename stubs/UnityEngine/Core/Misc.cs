@@ -121,8 +121,6 @@ namespace UnityEngine
 
         public bool allowSceneActivation { get; set; } = true;
 
-        public event Action<AsyncOperation> completed;
-
         internal void SetProgress(float p)
         {
             m_progress = p;
@@ -132,10 +130,6 @@ namespace UnityEngine
         {
             m_progress = 1f;
             m_isDone = true;
-            if (completed != null)
-            {
-                completed(this);
-            }
         }
     }
 
@@ -144,8 +138,6 @@ namespace UnityEngine
         private static HashSet<KeyCode> s_pending = new HashSet<KeyCode>();
         private static HashSet<KeyCode> s_down = new HashSet<KeyCode>();
         private static bool s_touching;
-        private static bool s_touchingLastFrame;
-        private static bool s_touchDown;
 
         // Host hook: GetKeyDown(k) is true during the next frame only.
         public static void PressKey(KeyCode k)
@@ -163,12 +155,6 @@ namespace UnityEngine
         {
             s_down = s_pending;
             s_pending = new HashSet<KeyCode>();
-            s_touchDown = s_touching && !s_touchingLastFrame;
-            s_touchingLastFrame = s_touching;
-        }
-
-        internal static void EndFrame()
-        {
         }
 
         public static int touchCount
@@ -178,12 +164,7 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key)
         {
-            return s_down.Contains(key) || (IsMouse0(key) && s_touchDown);
-        }
-
-        private static bool IsMouse0(KeyCode key)
-        {
-            return key == KeyCode.Mouse0;
+            return s_down.Contains(key);
         }
 
         public static bool GetMouseButton(int button)
@@ -195,15 +176,6 @@ namespace UnityEngine
     public enum KeyCode
     {
         Escape = 27,
-        B = 98,
-        E = 101,
-        K = 107,
-        M = 109,
-        N = 110,
-        Q = 113,
-        R = 114,
-        T = 116,
-        Mouse0 = 323,
     }
 }
 
