@@ -152,13 +152,10 @@ namespace UnityEngine
             }
             foreach (object attr in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                RequireComponent rc = (RequireComponent)attr;
-                foreach (Type req in new Type[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+                Type req = ((RequireComponent)attr).m_Type0;
+                if (req != null && !req.IsAbstract && FindComponent(req) == null)
                 {
-                    if (req != null && !req.IsAbstract && FindComponent(req) == null)
-                    {
-                        AddComponent(req);
-                    }
+                    AddComponent(req);
                 }
             }
             Component c = (Component)EngineLoop.Construct(componentType, this);

@@ -180,16 +180,10 @@ namespace UnityEngine
     public class RequireComponent : Attribute
     {
         public Type m_Type0;
-        public Type m_Type1;
-        public Type m_Type2;
 
         public RequireComponent(Type requiredComponent)
         {
             m_Type0 = requiredComponent;
         }
     }
-}
-
-namespace UnityEngine.Serialization
-{
 }
