@@ -17,8 +17,6 @@ namespace UnityEngine
         {
         }
 
-        public bool hasChanged { get; set; }
-
         public Transform parent
         {
             get { return m_parent; }
@@ -46,19 +44,19 @@ namespace UnityEngine
         public Vector3 localPosition
         {
             get { return m_localPosition; }
-            set { m_localPosition = value; hasChanged = true; }
+            set { m_localPosition = value; }
         }
 
         public Quaternion localRotation
         {
             get { return m_localRotation; }
-            set { m_localRotation = Quaternion.Normalize(value); hasChanged = true; }
+            set { m_localRotation = Quaternion.Normalize(value); }
         }
 
         public Vector3 localScale
         {
             get { return m_localScale; }
-            set { m_localScale = value; hasChanged = true; }
+            set { m_localScale = value; }
         }
 
         public Vector3 position
@@ -126,7 +124,6 @@ namespace UnityEngine
                 Vector3 ps = p == null ? Vector3.one : p.lossyScale;
                 m_localScale = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
             }
-            hasChanged = true;
             EngineLoop.Refresh(m_gameObject);
         }
 
