@@ -175,29 +175,7 @@ namespace UnityEngine
             {
                 return null;
             }
-            Component c = go.AddComponent(concrete);
-            if (c != null && type.Name == "UITweener" && concrete.Name == "TweenScale")
-            {
-                SetMember(c, "from", Vector3.one);
-                SetMember(c, "to", Vector3.one);
-            }
-            return c;
-        }
-
-        private static void SetMember(object target, string name, object value)
-        {
-            Type t = target.GetType();
-            FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (f != null)
-            {
-                f.SetValue(target, value);
-                return;
-            }
-            PropertyInfo p = t.GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (p != null && p.CanWrite)
-            {
-                p.SetValue(target, value);
-            }
+            return go.AddComponent(concrete);
         }
 
         internal static Type Concrete(Type type)
