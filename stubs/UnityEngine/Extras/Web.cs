@@ -128,11 +128,6 @@ namespace UnityEngine
 
 namespace UnityEngine.Networking
 {
-    public class DownloadHandler
-    {
-        internal byte[] m_Data;
-    }
-
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
         internal UnityWebRequest m_Request;
@@ -150,24 +145,14 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequest : IDisposable
     {
-        public enum Result
-        {
-            InProgress,
-            Success,
-            ConnectionError,
-            ProtocolError
-        }
-
         private Task<LocalFetch.Reply> m_Task;
 
         public UnityWebRequest(string url)
         {
             this.url = url;
-            downloadHandler = new DownloadHandler();
         }
 
         public string url { get; set; }
-        public DownloadHandler downloadHandler { get; set; }
 
         public static UnityWebRequest Get(string uri)
         {
@@ -187,37 +172,17 @@ namespace UnityEngine.Networking
 
         private LocalFetch.Reply Reply
         {
-            get
-            {
-                if (!isDone)
-                {
-                    return null;
-                }
-                if (downloadHandler != null && downloadHandler.m_Data == null)
-                {
-                    downloadHandler.m_Data = m_Task.Result.bytes;
-                }
-                return m_Task.Result;
-            }
-        }
-
-        public Result result
-        {
-            get
-            {
-                LocalFetch.Reply r = Reply;
-                return r == null ? Result.InProgress : r.networkError ? Result.ConnectionError : r.error != null ? Result.ProtocolError : Result.Success;
-            }
+            get { return isDone ? m_Task.Result : null; }
         }
 
         public bool isNetworkError
         {
-            get { return result == Result.ConnectionError; }
+            get { return Reply != null && Reply.networkError; }
         }
 
         public bool isHttpError
         {
-            get { return result == Result.ProtocolError; }
+            get { return Reply != null && !Reply.networkError && Reply.error != null; }
         }
 
         public string error
