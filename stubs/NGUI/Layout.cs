@@ -80,7 +80,6 @@ public class UIInput : MonoBehaviour
     public string value
     {
         get { return mValue; }
-        set { mValue = value ?? ""; }
     }
 }
 

@@ -96,12 +96,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName)
         {
-            return StartCoroutine(methodName, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            IEnumerator e = Messages.CallForEnumerator(this, methodName, value);
+            IEnumerator e = Messages.CallForEnumerator(this, methodName);
             if (e == null)
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
@@ -127,7 +122,7 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            Invokes.Add(this, methodName, time, -1f);
+            Invokes.Add(this, methodName, time);
         }
 
         public void CancelInvoke(string methodName)

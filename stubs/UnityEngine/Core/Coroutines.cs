@@ -229,19 +229,17 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public string name;
             public float due;
-            public float rate;
             public bool dead;
         }
 
         private static readonly List<Entry> s_list = new List<Entry>();
 
-        internal static void Add(MonoBehaviour owner, string name, float delay, float rate)
+        internal static void Add(MonoBehaviour owner, string name, float delay)
         {
             Entry e = new Entry();
             e.owner = owner;
             e.name = name;
             e.due = Time.time + Math.Max(0f, delay);
-            e.rate = rate;
             s_list.Add(e);
         }
 
@@ -262,14 +260,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (e.rate >= 0f)
-                {
-                    e.due = Math.Max(e.due + Math.Max(e.rate, 1e-4f), Time.time + 1e-4f);
-                }
-                else
-                {
-                    e.dead = true;
-                }
+                e.dead = true;
                 Messages.CallByName(e.owner, e.name);
             }
             s_list.RemoveAll(x => x.dead);

@@ -438,6 +438,7 @@ namespace UnityEngine
             return m;
         }
 
+        // The most derived method of that name that takes nothing, or null.
         private static MethodInfo Find(Type t, string name)
         {
             foreach (MethodInfo mi in Named(t, name))
@@ -554,15 +555,9 @@ namespace UnityEngine
                     }
                 }
             }
-            foreach (MethodInfo mi in Named(c.GetType(), name))
-            {
-                if (mi.GetParameters().Length == 0)
-                {
-                    Call(c, mi);
-                    return true;
-                }
-            }
-            return false;
+            MethodInfo none = Find(c.GetType(), name);
+            Call(c, none);
+            return none != null;
         }
 
         private static bool Accepts(Type t, object value)
@@ -576,46 +571,19 @@ namespace UnityEngine
 
         internal static void CallByName(Component c, string name)
         {
-            foreach (MethodInfo mi in Named(c.GetType(), name))
+            MethodInfo m = Find(c.GetType(), name);
+            if (m != null)
             {
-                if (mi.GetParameters().Length == 0)
-                {
-                    Call(c, mi);
-                    return;
-                }
+                Call(c, m);
+                return;
             }
             Debug.LogError("Trying to Invoke method: " + c.GetType().Name + "." + name + " couldn't be called.");
         }
 
-        internal static IEnumerator CallForEnumerator(Component c, string name, object value)
+        internal static IEnumerator CallForEnumerator(Component c, string name)
         {
-            foreach (MethodInfo mi in Named(c.GetType(), name))
-            {
-                ParameterInfo[] ps = mi.GetParameters();
-                if (!typeof(IEnumerator).IsAssignableFrom(mi.ReturnType))
-                {
-                    continue;
-                }
-                object[] args = null;
-                if (ps.Length == 1)
-                {
-                    args = new object[] { value };
-                }
-                else if (ps.Length != 0)
-                {
-                    continue;
-                }
-                try
-                {
-                    return (IEnumerator)mi.Invoke(c, args);
-                }
-                catch (TargetInvocationException e)
-                {
-                    Debug.LogException(e.InnerException ?? e);
-                    return null;
-                }
-            }
-            return null;
+            MethodInfo m = Find(c.GetType(), name);
+            return m != null && typeof(IEnumerator).IsAssignableFrom(m.ReturnType) ? (IEnumerator)Call(c, m) : null;
         }
     }
 

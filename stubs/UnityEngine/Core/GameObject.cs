@@ -362,46 +362,5 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
             }
         }
-
-        public static GameObject Find(string name)
-        {
-            if (string.IsNullOrEmpty(name))
-            {
-                return null;
-            }
-            if (name.Contains("/"))
-            {
-                bool rooted = name.StartsWith("/");
-                string path = name.TrimStart('/');
-                foreach (GameObject root in EngineLoop.Roots())
-                {
-                    if (!root.ActiveChain)
-                    {
-                        continue;
-                    }
-                    int slash = path.IndexOf('/');
-                    if (path.Substring(0, slash) == root.name)
-                    {
-                        Transform t = root.m_transform.Find(path.Substring(slash + 1), false);
-                        if (t != null && t.m_gameObject.ActiveChain)
-                        {
-                            return t.m_gameObject;
-                        }
-                    }
-                }
-                if (rooted)
-                {
-                    return null;
-                }
-            }
-            foreach (GameObject go in EngineLoop.AllObjects())
-            {
-                if (go.name == name && go.ActiveChain)
-                {
-                    return go;
-                }
-            }
-            return null;
-        }
     }
 }

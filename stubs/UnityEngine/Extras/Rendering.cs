@@ -51,11 +51,6 @@ namespace UnityEngine
                 }
                 return (Material[])m_Shared.Clone();
             }
-            set
-            {
-                m_Shared = (Material[])value.Clone();
-                m_Instanced = true;
-            }
         }
     }
 
