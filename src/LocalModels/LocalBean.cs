@@ -36,21 +36,13 @@ namespace LocalModels.Bean
         public abstract string GetFilename();
 
         /// <summary>
-        /// Fills this bean from one row's cells and returns how many cells readImpl took.
+        /// Fills this bean from one row's cells.
         /// </summary>
-        public int Read(string[] rowCells)
+        public void Read(string[] rowCells)
         {
             cells = rowCells;
             cursor = 0;
-            try
-            {
-                readImpl();
-                return cursor;
-            }
-            finally
-            {
-                cells = null;
-            }
+            readImpl();
         }
 
         private string NextCell()

@@ -53,7 +53,7 @@ namespace LocalModels
             List<TBean> rows = new List<TBean>();
             Dictionary<TKey, TBean> keys = new Dictionary<TKey, TBean>();
             string[] lines = asset.text.TrimStart('\uFEFF').Split('\n');
-            int columns = -1;
+            bool header = true;
             for (int i = 0; i < lines.Length; i++)
             {
                 string line = lines[i].TrimEnd('\r');
@@ -61,16 +61,15 @@ namespace LocalModels
                 {
                     continue;
                 }
-                string[] cells = line.Split('\t');
-                if (columns < 0)
+                if (header)
                 {
-                    columns = cells.Length;
+                    header = false;
                     continue;
                 }
                 TBean bean = (TBean)builder.createBean();
                 try
                 {
-                    bean.Read(cells);
+                    bean.Read(line.Split('\t'));
                 }
                 catch (Exception e)
                 {
