@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Resources, TextAsset, Texture and Instantiate's cloning (engine host; not rebuilt): text from the output's Resources/, blank placeholders otherwise.
+// Stand-in for UnityEngine's Resources, TextAsset, Texture and Instantiate's cloning (engine host; not rebuilt): .txt text from the output's Resources/, blank placeholders otherwise.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,16 +13,6 @@ namespace UnityEngine
     {
         private readonly byte[] m_bytes;
 
-        public TextAsset()
-            : this("")
-        {
-        }
-
-        public TextAsset(string text)
-        {
-            m_bytes = Encoding.UTF8.GetBytes(text ?? "");
-        }
-
         internal TextAsset(byte[] bytes)
         {
             m_bytes = bytes;
@@ -30,16 +20,7 @@ namespace UnityEngine
 
         public string text
         {
-            get
-            {
-                int skip = m_bytes.Length >= 3 && m_bytes[0] == 0xEF && m_bytes[1] == 0xBB && m_bytes[2] == 0xBF ? 3 : 0;
-                return Encoding.UTF8.GetString(m_bytes, skip, m_bytes.Length - skip);
-            }
-        }
-
-        public override string ToString()
-        {
-            return text;
+            get { return Encoding.UTF8.GetString(m_bytes); }
         }
     }
 
@@ -61,7 +42,6 @@ namespace UnityEngine
     public static class Resources
     {
         private static readonly Dictionary<string, Object> s_cache = new Dictionary<string, Object>();
-        private static readonly string[] s_textExtensions = { ".txt", ".json", ".bytes", ".xml", ".csv" };
 
         public static T Load<T>(string path) where T : Object
         {
@@ -90,15 +70,12 @@ namespace UnityEngine
             string last = path.Substring(path.LastIndexOf('/') + 1);
             if (type.IsAssignableFrom(typeof(TextAsset)))
             {
-                foreach (string ext in s_textExtensions)
+                string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt");
+                if (File.Exists(file))
                 {
-                    string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
-                    if (File.Exists(file))
-                    {
-                        TextAsset t = new TextAsset(File.ReadAllBytes(file));
-                        t.name = last;
-                        return t;
-                    }
+                    TextAsset t = new TextAsset(File.ReadAllBytes(file));
+                    t.name = last;
+                    return t;
                 }
                 if (type == typeof(TextAsset))
                 {
@@ -124,15 +101,7 @@ namespace UnityEngine
             {
                 return null;
             }
-            Object o;
-            try
-            {
-                o = (Object)Activator.CreateInstance(type, true);
-            }
-            catch (Exception)
-            {
-                o = (Object)RuntimeHelpers.GetUninitializedObject(type);
-            }
+            Object o = (Object)Cloner.Create(type);
             o.name = last;
             return o;
         }
@@ -532,17 +501,22 @@ namespace UnityEngine
             {
                 return v;
             }
-            object n;
+            object n = Create(t);
+            CopyFields(v, n, map, depth + 1);
+            return n;
+        }
+
+        // A new instance through its constructor, or without one when it has none to call.
+        internal static object Create(Type t)
+        {
             try
             {
-                n = Activator.CreateInstance(t, true);
+                return Activator.CreateInstance(t, true);
             }
             catch (Exception)
             {
-                n = RuntimeHelpers.GetUninitializedObject(t);
+                return RuntimeHelpers.GetUninitializedObject(t);
             }
-            CopyFields(v, n, map, depth + 1);
-            return n;
         }
     }
 }
