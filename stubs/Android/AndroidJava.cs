@@ -15,14 +15,10 @@ namespace UnityEngine
         internal readonly Type javaType;
         internal readonly object instance;
 
-        internal AndroidJavaObject(string className, bool create, object[] args)
+        internal AndroidJavaObject(string className)
         {
             this.className = className;
             javaType = JavaReflection.Find(className);
-            if (create && javaType != null && !(javaType.IsAbstract && javaType.IsSealed))
-            {
-                instance = JavaReflection.Construct(javaType, args);
-            }
         }
 
         internal AndroidJavaObject(object instance)
@@ -56,7 +52,7 @@ namespace UnityEngine
 
         public T GetStatic<T>(string fieldName)
         {
-            object result = JavaReflection.GetField(javaType, null, fieldName, out bool found);
+            object result = JavaReflection.GetStaticField(javaType, fieldName, out bool found);
             return JavaReflection.Result<T>(result, found);
         }
 
@@ -68,7 +64,7 @@ namespace UnityEngine
     public class AndroidJavaClass : AndroidJavaObject
     {
         public AndroidJavaClass(string className)
-            : base(className, false, null)
+            : base(className)
         {
         }
     }
@@ -152,39 +148,18 @@ namespace JavaStandIns
             return null;
         }
 
-        internal static object Construct(Type type, object[] args)
-        {
-            args = args ?? new object[0];
-            foreach (ConstructorInfo ctor in type.GetConstructors())
-            {
-                if (Match(ctor, args, out object[] converted))
-                {
-                    return ctor.Invoke(BindingFlags.DoNotWrapExceptions, null, converted, null);
-                }
-            }
-            UnityEngine.Debug.Log("Java stand-in: no constructor of " + type.Name + " for " + args.Length + " arguments");
-            return null;
-        }
-
-        internal static object GetField(Type type, object target, string name, out bool found)
+        internal static object GetStaticField(Type type, string name, out bool found)
         {
             found = false;
             if (type == null)
             {
                 return null;
             }
-            BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | (target == null ? BindingFlags.Static : BindingFlags.Instance);
-            FieldInfo field = type.GetField(name, flags);
+            FieldInfo field = type.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static);
             if (field != null)
             {
                 found = true;
-                return field.GetValue(target);
-            }
-            PropertyInfo property = type.GetProperty(name, flags);
-            if (property != null)
-            {
-                found = true;
-                return property.GetValue(target);
+                return field.GetValue(null);
             }
             UnityEngine.Debug.Log("Java stand-in: no field " + type.Name + "." + name);
             return null;

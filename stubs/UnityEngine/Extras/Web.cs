@@ -86,11 +86,8 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             m_Task = LocalFetch.Start(url);
         }
-
-        public string url { get; private set; }
 
         public bool isDone
         {
