@@ -113,7 +113,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Cloner.Clone(original, null, false, null);
+            return (T)Cloner.Clone(original);
         }
 
         internal Object ShallowCopy()

@@ -266,12 +266,12 @@ namespace UnityEngine
         }
     }
 
-    // Instantiate: clones a hierarchy with its components and their serialized fields; references into the clone are remapped.
+    // Instantiate: clones a hierarchy (as a new root) with its components and their serialized fields; references into the clone are remapped.
     internal static class Cloner
     {
         private static readonly Dictionary<Type, List<FieldInfo>> s_fields = new Dictionary<Type, List<FieldInfo>>();
 
-        internal static Object Clone(Object original, Transform parent, bool worldPositionStays, KeyValuePair<Vector3, Quaternion>? placement)
+        internal static Object Clone(Object original)
         {
             if (Object.IsNull(original))
             {
@@ -295,35 +295,8 @@ namespace UnityEngine
             List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
             GameObject root = CloneTree(src, null, map, pairs);
             root.name = src.name + "(Clone)";
-            Transform rt = root.m_transform;
-            Transform st = src.m_transform;
-            if (placement.HasValue)
-            {
-                if (parent != null)
-                {
-                    rt.SetParent(parent, false);
-                }
-                rt.position = placement.Value.Key;
-                rt.rotation = placement.Value.Value;
-            }
-            else if (parent != null)
-            {
-                if (worldPositionStays)
-                {
-                    rt.m_localPosition = st.position;
-                    rt.m_localRotation = st.rotation;
-                    rt.SetParent(parent, true);
-                }
-                else
-                {
-                    rt.SetParent(parent, false);
-                }
-            }
-            else
-            {
-                rt.m_localPosition = st.position;
-                rt.m_localRotation = st.rotation;
-            }
+            root.m_transform.m_localPosition = src.m_transform.position;
+            root.m_transform.m_localRotation = src.m_transform.rotation;
             foreach (KeyValuePair<Component, Component> p in pairs)
             {
                 CopyFields(p.Key, p.Value, map, 0);
