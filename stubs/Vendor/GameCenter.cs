@@ -2,7 +2,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Net.Http;
 using UnityEngine;
 
 namespace GameCenter.Util
@@ -51,7 +50,7 @@ namespace GameCenter.Util
         }
     }
 
-    /// <summary>Fetches a file to its save path: a local path or file:// url is copied, a loopback http url fetched.</summary>
+    /// <summary>Fetches a file to its save path as WWW does (a local path or file:// url, a loopback http url).</summary>
     public class DownLoadManager
     {
         private static DownLoadManager instance;
@@ -69,37 +68,20 @@ namespace GameCenter.Util
         public void DownLoadFile(DownloadTask task)
         {
             string url = task.url ?? "";
+            LocalFetch.Reply reply = LocalFetch.Start(url).GetAwaiter().GetResult();
             bool ok = false;
-            try
+            if (reply.error == null)
             {
-                Uri uri;
-                bool absolute = Uri.TryCreate(url, UriKind.Absolute, out uri);
-                string folder = Path.GetDirectoryName(Path.GetFullPath(task.savePath));
-                if (absolute && (uri.Scheme == "http" || uri.Scheme == "https") && uri.IsLoopback)
+                try
                 {
-                    using (HttpClient client = new HttpClient())
-                    {
-                        client.Timeout = TimeSpan.FromSeconds(10);
-                        byte[] data = client.GetByteArrayAsync(uri).GetAwaiter().GetResult();
-                        Directory.CreateDirectory(folder);
-                        File.WriteAllBytes(task.savePath, data);
-                        ok = true;
-                    }
+                    Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(task.savePath)));
+                    File.WriteAllBytes(task.savePath, reply.bytes);
+                    ok = true;
                 }
-                else if (url.Length > 0 && (!absolute || uri.IsFile))
+                catch (Exception e)
                 {
-                    string source = absolute ? uri.LocalPath : url;
-                    if (File.Exists(source))
-                    {
-                        Directory.CreateDirectory(folder);
-                        File.Copy(source, task.savePath, true);
-                        ok = true;
-                    }
+                    Debug.Log("DownLoadManager: " + e.Message);
                 }
-            }
-            catch (Exception e)
-            {
-                Debug.Log("DownLoadManager: " + e.Message);
             }
             Debug.Log("DownLoadManager: " + (ok ? "saved " : "cannot fetch ") + url + " -> " + task.savePath);
             if (task.callback != null)
