@@ -17,6 +17,7 @@ public class BuyLevelUpView : ViewBase
     Dictionary<int, int> dicItemList = new Dictionary<int, int>();
 
     private bool isLevelUp;
+    private int diamondPrice;
 
 
     protected override void InitView()
@@ -55,6 +56,7 @@ public class BuyLevelUpView : ViewBase
         int maxLevel = SingletonSelf<PlayerInfo>.GetSingleton().UnLockMaxItemLevel; //解锁等级最大的Item
         int lD = maxLevel - buyItemData.Data.level;//购买项与最大级别的级数差值
         BuyLevelUpData data = ModuleManager.GetBuyLevelUpModule().GetDataByLevelDifference(lD);
+        diamondPrice = data.Data.Diamond;
         lblDiamond.text = data.Data.Diamond.ToString();
 
         MergeItemData mergeItemData = ModuleManager.GetMergeItemModule().GetDataByLevel(upLevel);
@@ -167,9 +169,9 @@ public class BuyLevelUpView : ViewBase
 
     private void OnBtnDiamondClick()
     {
-        if (SingletonSelf<PlayerInfo>.GetSingleton().Diamonds >= 3)
+        if (SingletonSelf<PlayerInfo>.GetSingleton().Diamonds >= diamondPrice)
         {
-            SingletonSelf<PlayerInfo>.GetSingleton().Diamonds -= 3;
+            SingletonSelf<PlayerInfo>.GetSingleton().Diamonds -= diamondPrice;
             StartCoroutine(GetRewardResult());
         }
         else
