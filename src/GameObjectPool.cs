@@ -67,8 +67,11 @@ public class GameObjectPool<T> : MonoBehaviour where T : UnityEngine.Object
         if (!listPrefabName.ContainsKey(mName))
         {
             var tempObject = Resources.Load<T>(string.Format("{0}{1}", mPath, mName)); //是 mName  名字；(#_#) ，不同目录下名字不能相同的。
-            listPrefab.Add(tempObject);
-            listPrefabName.Add(mName, tempObject);
+            if (tempObject != null)
+            {
+                listPrefab.Add(tempObject);
+                listPrefabName.Add(mName, tempObject);
+            }
         }
 
         T obj = null;
@@ -145,8 +148,11 @@ public class GameObjectPool<T> : MonoBehaviour where T : UnityEngine.Object
         if (!listPrefabName.ContainsKey(mName))
         {
             var tempObject = Resources.Load<T>(string.Format("{0}{1}", mPath, mName)); //是 mName  名字；(#_#) ，不同目录下名字不能相同的。
-            listPrefab.Add(tempObject);
-            listPrefabName.Add(mName, tempObject);
+            if (tempObject != null)
+            {
+                listPrefab.Add(tempObject);
+                listPrefabName.Add(mName, tempObject);
+            }
         }
 
         T obj = null;
@@ -294,7 +300,7 @@ public class GameObjectPool<T> : MonoBehaviour where T : UnityEngine.Object
                 // skipped.
                 if (values[i] != null)
                 {
-                    Destroy(values[i]);
+                    Destroy(values[i] is Component ? (values[i] as Component).gameObject : values[i]);
                 }
             }
             values.Clear();
