@@ -226,7 +226,9 @@ public class LevelUpView : ViewBase
         Player_Item dataDa = SingletonSelf<PlayerInfo>.GetSingleton().GetDataByLevel(SingletonSelf<PlayerInfo>.GetSingleton().Level - 1);
         // Gains are measured against the previous level's row, checking cells, runways, diamonds
         // and gold in that order. Each gain goes to slot 0 if its isRefresh is false, otherwise to
-        // slot 1 if that slot is free, otherwise it is not shown.
+        // slot 1 if that slot is free, otherwise it is not shown. A slot left empty hands on no reward.
+        type = new LevelUpRewardType[2];
+        values = new int[2];
         if (data.cellCount > dataDa.cellCount)
         {
             if (!levelUpRewardItems[0].isRefresh)
