@@ -1,8 +1,8 @@
 /*
  * Lays out the active children of this object in centred rows when Execute is called, including
  * from the inspector context menu. The first ten children fill five rows of two, and any further
- * children are added one per row starting from the top. Each row is centred horizontally, with a
- * spacing that depends on how many items it holds.
+ * children are added one per row starting from the top, and from the top again after the last
+ * row. Each row is centred horizontally, with a spacing that depends on how many items it holds.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -59,7 +59,7 @@ public class CellGrid : MonoBehaviour
                 }
                 listGrid[index].Add(listChild[i]);
                 i++;
-                index++;
+                index = (index + 1) % listGrid.Count;
             }
         }
 

@@ -15,7 +15,7 @@ public class ModuleManager : RegisterAble<string, DataModule>
 
     public void UnRegisterDataModule(DataModule dataModule)
     {
-        this.UnRegisterDataModule(dataModule);
+        this.UnRegister(dataModule.GetName());
     }
     public T GetDataModule<T>(string name) where T : DataModule
     {

@@ -169,7 +169,10 @@ public class TweenElement
     {
         for (int i = 0; i < listTween.Count; i++)
         {
-            listTween[i].enabled = false;
+            if (listTween[i] != null)
+            {
+                listTween[i].enabled = false;
+            }
         }
     }
 

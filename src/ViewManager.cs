@@ -36,7 +36,9 @@ public class ViewManager : SingletonSelf<ViewManager>
     {
         ViewBase viewPanel = null;
         // A cached view that was destroyed elsewhere compares equal to null in Unity, so it is
-        // loaded again and replaces the entry.
+        // loaded again and replaces the entry; destroyed views leave the depth and mutex lists.
+        listView.RemoveAll(v => v == null);
+        listMutexView.RemoveAll(v => v == null);
         if (dicView.ContainsKey(viewName)&&dicView[viewName]!=null)
         {
             viewPanel = dicView[viewName];

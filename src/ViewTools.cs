@@ -217,6 +217,7 @@ public static class ViewTools
     /// <returns></returns>
     public static List<T> RandomList<T>(this List<T> array)
     {
+        array = new List<T>(array);
         List<T> result = new List<T>();
         int count = array.Count;
         for (int i = 0; i < count; i++)
