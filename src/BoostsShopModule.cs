@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using LocalModels.Bean;
 using LocalModels;
+using System.Globalization;
 
 /// <summary>
 /// 倍数商店数据
@@ -14,7 +15,7 @@ public class BoostsShopData : ItemDataBase
     {
         Data = data;
         string str = data.multiple.Replace("s", string.Empty);
-        multiple = double.Parse(str);
+        multiple = double.Parse(str, CultureInfo.InvariantCulture);
     }
 
     public BoostsShop_Item Data

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using LocalModels.Bean;
 using LocalModels;
+using System.Globalization;
 
 /// <summary>
 /// 合成物数据
@@ -15,10 +16,10 @@ public class MergeItemData : ItemDataBase
     public MergeItemData(MergeItem_Item data)
     {
         Data = data;
-        MergetExp = double.Parse(data.mergetExp);
-        DeleteItemValue = double.Parse(data.deleteItemValue);
+        MergetExp = double.Parse(data.mergetExp, CultureInfo.InvariantCulture);
+        DeleteItemValue = double.Parse(data.deleteItemValue, CultureInfo.InvariantCulture);
         string str = data.goldSecond.Replace("s", string.Empty);
-        goldSecond = double.Parse(str);
+        goldSecond = double.Parse(str, CultureInfo.InvariantCulture);
     }
 
     public MergeItem_Item Data

@@ -14,6 +14,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// 玩家信息类  用于储存玩家的信息
@@ -119,11 +120,11 @@ public class PlayerInfo : SingletonSelf<PlayerInfo>
         // double.Parse throws on non-numeric exp text.
         if (GetDataByLevel(Level - 1) != null)
         {
-            MaxLevelExp = double.Parse(GetDataByLevel(Level).exp) - double.Parse(GetDataByLevel(Level - 1).exp);
+            MaxLevelExp = double.Parse(GetDataByLevel(Level).exp, CultureInfo.InvariantCulture) - double.Parse(GetDataByLevel(Level - 1).exp, CultureInfo.InvariantCulture);
         }
         else
         {
-            MaxLevelExp = double.Parse(GetDataByLevel(Level).exp);
+            MaxLevelExp = double.Parse(GetDataByLevel(Level).exp, CultureInfo.InvariantCulture);
         }
 
 
@@ -278,11 +279,11 @@ public class PlayerInfo : SingletonSelf<PlayerInfo>
 
                 if (GetDataByLevel(value - 1) != null)
                 {
-                    MaxLevelExp = double.Parse(GetDataByLevel(value).exp) - double.Parse(GetDataByLevel(value - 1).exp);
+                    MaxLevelExp = double.Parse(GetDataByLevel(value).exp, CultureInfo.InvariantCulture) - double.Parse(GetDataByLevel(value - 1).exp, CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    MaxLevelExp = double.Parse(GetDataByLevel(value).exp);
+                    MaxLevelExp = double.Parse(GetDataByLevel(value).exp, CultureInfo.InvariantCulture);
                 }
 
                 // Resetting to 0 drops any overflow: 250 exp against a 200 cap levels up once and

@@ -3,6 +3,7 @@ using LocalModels.Bean;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 /// <summary>
 /// 任务数据实体
@@ -30,7 +31,7 @@ public class QuestsData : ItemDataBase
         this.type = (QuestsType)mData.type;
         this.des = mData.des.Replace("%d", mData.count.ToString());
         this.rewardType = (CurrencyType)(int.Parse(mData.reward.Split(';')[0]) - 1);
-        this.rewardValue = double.Parse(mData.reward.Split(';')[1]);
+        this.rewardValue = double.Parse(mData.reward.Split(';')[1], CultureInfo.InvariantCulture);
         if (type == QuestsType.Video)
         {
             NowCount = SingletonSelf<PlayerInfo>.GetSingleton().VideoCount;
@@ -174,7 +175,7 @@ public class QuestsModule : DataModule
                 {
                     questsData.NowCount = SingletonSelf<PlayerInfo>.GetSingleton().VideoCount;
                 }
-                else
+                else if (type == QuestsType.Merge)
                 {
                     questsData.NowCount = SingletonSelf<PlayerInfo>.GetSingleton().MergeCount;
                 }

@@ -4,6 +4,7 @@ using LocalModels.Bean;
 using LocalModels;
 using DG.Tweening;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// 合成物商店物数据
@@ -17,7 +18,7 @@ public class ShopItemData : ItemDataBase
     public ShopItemData(Shop_Item data)
     {
         Data = data;
-        firstPrice = double.Parse(data.firstPrice);
+        firstPrice = double.Parse(data.firstPrice, CultureInfo.InvariantCulture);
         goldPrice = firstPrice;
     }
 
