@@ -62,9 +62,12 @@ public class AddCurrencyTween : MonoBehaviour
         TweenRotation[] trs = transform.GetComponentsInChildren<TweenRotation>();
         for (int i = 0; i < trs.Length; i++)
         {
-            // The extra half second is added on every Show, so a 1 second rotation becomes 1.5
-            // seconds, then 2.0 on the next call.
-            trs[i].duration = trs[i].duration + 0.5f;
+            // The extra half second is added on the first Show only, so a 1 second rotation
+            // becomes 1.5 seconds and stays so.
+            if (isFirst)
+            {
+                trs[i].duration = trs[i].duration + 0.5f;
+            }
             trs[i].ResetToBeginning(false);
             trs[i].PlayForward();
         }

@@ -54,6 +54,7 @@ public class MergeItem : ItemBase
     {
         base.OnCancelEvent();
         this.btnClick.onClick.Clear();
+        EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.OnDragItemStart, OnDragItemStart);
     }
 
     public bool isBox = false;

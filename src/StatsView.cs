@@ -75,5 +75,7 @@ public class StatsView : MonoBehaviour
     private void OnDestroy()
     {
         OnCancelEvent();
+        EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.OnScendGoldChange, OnScendGoldChange);
+        EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.OnTotalEarningsChange, OnTotalEarningsChange);
     }
 }

@@ -155,8 +155,8 @@ public class TurntableView:ViewBase
         }
 
         // Builds a second set of TurntablePoint wrappers over the same 24 scene objects, grouped
-        // by pointCount2. turntablePoints still holds the last group from the first loop, which is
-        // why the size check below starts a fresh list.
+        // by pointCount2, starting from a fresh list rather than the first loop's last group.
+        turntablePoints = null;
         for (int i = 0; i < 24; i++)
         {
 
@@ -588,6 +588,11 @@ public class TurntableView:ViewBase
                 list = turntablePointList2;
             }
 
+            // Wraps the index back to 0 once it reaches the group size.
+            if (lightIndex >= count)
+            {
+                lightIndex = 0;
+            }
             for (int i = 0; i < list.Count; i++)
             {
                 for (int j = 0; j < list[i].Count; j++)
@@ -599,12 +604,6 @@ public class TurntableView:ViewBase
                     else
                     {
                         list[i][j].IsLight = false;
-                    }
-
-                    // Wraps the index back to 0 once it reaches the group size.
-                    if (lightIndex >= count)
-                    {
-                        lightIndex = 0;
                     }
                 }
             }
