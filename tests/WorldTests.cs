@@ -115,6 +115,16 @@ namespace Tests
             Assert.Equal(diamonds + int.Parse(pack.numGetLabel.text), Player.Diamonds);
             Assert.Equal((diamonds + int.Parse(pack.numGetLabel.text)).ToString(), Label("UIRoot/ShopGiftView(Clone)/GroupUp/lblDiamondsValue"));
             Assert.Null(Find("UIRoot/LoadingStoreView(Clone)"));
+            // The diamonds' fly-in hides when it ends, and plays and hides again on the next purchase.
+            const string flyIn = "UIRoot/ShopGiftView(Clone)/AddCurrencyTween";
+            InProcessGame.Wait(2);
+            Assert.Null(Find(flyIn));
+            Billing.Store.Paid = true;
+            pack.btn.gameObject.SendMessage("OnClick");
+            Billing.Store.Paid = false;
+            Assert.NotNull(Find(flyIn));
+            InProcessGame.Wait(2);
+            Assert.Null(Find(flyIn));
             Tap("UIRoot/ShopGiftView(Clone)/GroupClose/btnClose");
             Assert.Null(Find("UIRoot/ShopGiftView(Clone)"));
 
