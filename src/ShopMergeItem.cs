@@ -60,6 +60,12 @@ public class ShopMergeItem : ItemBase
         EventDispatcher.Instance.AddListenerTrigger (EventNameList.OnShopItemPriceChange, OnShopItemPriceChange);
     }
 
+    protected override void OnCancelEvent ()
+    {
+        base.OnCancelEvent ();
+        EventDispatcher.Instance.RemoveListenerTrigger (EventNameList.OnShopItemPriceChange, OnShopItemPriceChange);
+    }
+
     protected override void OnEnable ()
     {
         base.OnEnable ();
