@@ -1,4 +1,4 @@
-// Jobs 9, 11, 12 and 14: player level up and feature unlock, the back key's quit dialog, offline
+// Player level up and feature unlock, the back key's quit dialog, offline
 // earnings and double speed, each played from a new player's start.
 using System.Linq;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 13 and 19: the dragon shop (rows, gold and diamond buys, the buy-level-up offer, the free
+// The dragon shop (rows, gold and diamond buys, the buy-level-up offer, the free
 // video dragon, the Frugal/Greedy props, the interstitial on close) and videos with no ad to show.
 using System.Text.RegularExpressions;
 using Xunit;

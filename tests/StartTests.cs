@@ -1,4 +1,4 @@
-// Jobs 1 and 2: the boot into the main screen, the saved profile coming back, and the GDPR gate.
+// The boot into the main screen, the saved profile coming back, and the GDPR gate.
 using Xunit;
 
 namespace Tests

@@ -1,6 +1,6 @@
-// Job 10 (world switch) and job 20 (screens the game does not open itself, with the store) run in
+// The world switch and the screens the game does not open itself (with the store) run in
 // this test process on the host's own scene builders, path lookup and tap, through the boot scene
-// (LoadingView, which a world switch needs); job 3 (sponsored splash) runs the host. Statics persist
+// (LoadingView, which a world switch needs); the sponsored splash runs the host. Statics persist
 // per process: the InProcessGame collection keeps in-process games apart; this test works before or
 // after GlueTests.
 using System;
@@ -87,7 +87,7 @@ namespace Tests
             Assert.NotNull(Find(Main + "GroupCell/CellItem(Clone)#0/MergeItem(Clone)"));
             Assert.Equal("10000", Saved("PlayerInfo_Gold_2"));
 
-            // Job 20: screens only a caller opens. Boosts shop: too few diamonds -> tip; else gold for diamonds.
+            // Screens only a caller opens. Boosts shop: too few diamonds -> tip; else gold for diamonds.
             var views = SingletonSelf<ViewManager>.GetSingleton();
             views.OpenView<BoostsShopView>("BoostsShopView");
             const string boost = "UIRoot/BoostsShopView(Clone)/GroupList/Grid/BoostsShopItem/";
