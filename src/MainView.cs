@@ -289,10 +289,10 @@ public class MainView : ViewBase
             return;
         }
 
-        int secs = GetMaxDragonLevel();
+        int maxLevel = GetMaxDragonLevel();
         bool forShow = true;
 
-        if (secs <= 5)
+        if (maxLevel <= 5)
         {
             if (value >= 3f)
             {
@@ -303,7 +303,7 @@ public class MainView : ViewBase
                 forShow = false;
             }
         }
-        else if (secs >= 6 && secs < 8)
+        else if (maxLevel >= 6 && maxLevel < 8)
         {
             if (!IsInRewardGoldCDTime())
             {
@@ -387,8 +387,8 @@ public class MainView : ViewBase
     /// </summary>
     private void IdleFuncEmptyNum()
     {
-        int secs = GetEmptyNum();
-        if (secs >= 2)
+        int emptyCount = GetEmptyNum();
+        if (emptyCount >= 2)
         {
             IdleFuncBuyDragonQuick();
         }
@@ -418,8 +418,8 @@ public class MainView : ViewBase
     /// </summary>
     private void IdleFuncIdleDragon()
     {
-        int secs = GetIdleDragon();
-        if (secs >= 2)
+        int idleCount = GetIdleDragon();
+        if (idleCount >= 2)
         {
             MergeItem item = GetMaxLevelItem();
             PlayGudieAnim(item.transform.parent.localPosition, transform.Find("GroupRunway/Enter").localPosition);
@@ -446,9 +446,9 @@ public class MainView : ViewBase
         isInRewardGold = true;
         int level = GetMaxDragonLevel();
         MergeItemData mData = ModuleManager.GetMergeItemModule().GetDataByLevel(level);
-        double num = GameConfigSelf.RewardGoldGudieSec * mData.GoldSecond;
+        double rewardGold = GameConfigSelf.RewardGoldGudieSec * mData.GoldSecond;
         OffLineRewardView reward = SingletonSelf<ViewManager>.GetSingleton().OpenView<OffLineRewardView>("OffLineRewardView", null);
-        reward.InitMenu(num, () =>
+        reward.InitMenu(rewardGold, () =>
         {
             isInRewardGold = false;
         }, "LUCKY BONUS");
@@ -642,16 +642,16 @@ public class MainView : ViewBase
             {
                 PlayerPrefsTool.SaveData(PlayerPrefsTool.GuideFinish, true);
             }
-            bool flag = false;
+            bool giveLevelReward = false;
             for (int i = 0; i < GameManager.Instance.guideView.listGuide.Count; i++)
             {
                 if (i >= 8 && !GameManager.Instance.guideView.listGuide[i].IsPlay && SingletonSelf<PlayerInfo>.GetSingleton().Level == GameConfigSelf.Player_Level_Reward)
                 {
-                    flag = true;
+                    giveLevelReward = true;
                 }
                 GameManager.Instance.guideView.listGuide[i].IsPlay = true;
             }
-            if (flag)
+            if (giveLevelReward)
             {
                 ViewTools.DoConsume(ItemType.Diamon, GameConfigSelf.Player_Level_Reward_Diamon);
             }
@@ -683,19 +683,19 @@ public class MainView : ViewBase
     public void OnOffLineReward()
     {
         long offlinetime = 0;
-        double Gold = GetOffLineReward(out offlinetime);
+        double gold = GetOffLineReward(out offlinetime);
 
-        if (Gold > 0)
+        if (gold > 0)
         {
             if (offlinetime >= GameConfigSelf.OffLineRewardTime)
             {
                 OffLineRewardView view = SingletonSelf<ViewManager>.GetSingleton().OpenView<OffLineRewardView>("OffLineRewardView");
-                view.RefreshUI(Gold);
+                view.RefreshUI(gold);
             }
             else
             {
-                SingletonSelf<PlayerInfo>.GetSingleton().Gold += Gold;
-                SingletonSelf<PlayerInfo>.GetSingleton().TotalEarnings += Gold;
+                SingletonSelf<PlayerInfo>.GetSingleton().Gold += gold;
+                SingletonSelf<PlayerInfo>.GetSingleton().TotalEarnings += gold;
             }
         }
 
@@ -867,11 +867,11 @@ public class MainView : ViewBase
     /// <param name="value"></param>
     private void OnGoldChange(object value)
     {
-        object[] mList = (object[])value;
-        double from = (double)mList[0];
-        double value1 = (double)mList[1];
-        double to = (double)mList[2];
-        GameManager.Instance.OnGoldLabelAni(lblGold, from, value1, to);
+        object[] args = (object[])value;
+        double from = (double)args[0];
+        double addGold = (double)args[1];
+        double to = (double)args[2];
+        GameManager.Instance.OnGoldLabelAni(lblGold, from, addGold, to);
         UITweener twn = lblGold.GetComponent<UITweener>();
         if (!twn.enabled)
         {
@@ -887,8 +887,8 @@ public class MainView : ViewBase
     private void OnExpChange(object value)
     {
         double exp = (double)value;
-        float v = (float)exp / (float)SingletonSelf<PlayerInfo>.GetSingleton().MaxLevelExp;
-        sliderExp.fillAmount = v;
+        float sliderValue = (float)exp / (float)SingletonSelf<PlayerInfo>.GetSingleton().MaxLevelExp;
+        sliderExp.fillAmount = sliderValue;
     }
     /// <summary>
     /// 钻石改变
@@ -910,8 +910,8 @@ public class MainView : ViewBase
         if (list.Count > 0)
         {
             
-            int n = UnityEngine.Random.Range(0, list.Count);
-            CreateMergeItem(mData, list[n], true);
+            int index = UnityEngine.Random.Range(0, list.Count);
+            CreateMergeItem(mData, list[index], true);
         }
         else
         {
@@ -943,18 +943,18 @@ public class MainView : ViewBase
     {
         MergeItemData mergeItemData = null;
         bool isBuy = false;
-        object[] d = (object[])mData;
+        object[] data = (object[])mData;
         bool isGolden = false;
-        if ((CreateItemType)d[0] == CreateItemType.Down)
+        if ((CreateItemType)data[0] == CreateItemType.Down)
         {
             isBox = true;
-            isGolden = (DragonEggType)d[1] == DragonEggType.Golden;
+            isGolden = (DragonEggType)data[1] == DragonEggType.Golden;
             mergeItemData = ModuleManager.GetMergeItemModule().GetDataByLevel(isGolden ? GetRandomGoldDragonEggLevel() : GetRandomMergeItemLevel());
             isBuy = false;
         }
         else
         {
-            mergeItemData = ModuleManager.GetMergeItemModule().GetDataByID((int)d[1]);
+            mergeItemData = ModuleManager.GetMergeItemModule().GetDataByID((int)data[1]);
             isBuy = true;
         }
         if (mergeItemData != null)
@@ -975,26 +975,26 @@ public class MainView : ViewBase
         int minLevel = data.GetGiftMinLevel;
         int maxLevel = data.GetGiftMaxLevel;
 
-        List<DownGiftData> listT = new List<DownGiftData>();
+        List<DownGiftData> listGift = new List<DownGiftData>();
 
-        int a = 0;
+        int totalWeight = 0;
 
         for (int x = 1, y = minLevel; y <= maxLevel; x++, y++)
         {
-            DownGiftData d = ModuleManager.GetDownGiftModule().GetDataByLevel(x);
-            d.Level = y;
-            a += d.Data.weight;
-            listT.Add(d);
+            DownGiftData gift = ModuleManager.GetDownGiftModule().GetDataByLevel(x);
+            gift.Level = y;
+            totalWeight += gift.Data.weight;
+            listGift.Add(gift);
         }
 
         List<int> listLv = new List<int>();
 
-        for (int i = 0; i < listT.Count; i++)
+        for (int i = 0; i < listGift.Count; i++)
         {
-            float value = listT[i].Data.weight / (float)a;
+            float value = listGift[i].Data.weight / (float)totalWeight;
             for (int j = 0; j < (int)(value * 100); j++)
             {
-                listLv.Add(listT[i].Level);
+                listLv.Add(listGift[i].Level);
             }
         }
         listLv = ViewTools.RandomList<int>(listLv);
@@ -1054,7 +1054,6 @@ public class MainView : ViewBase
                     GameManager.Instance.uicamera.enabled = false;
                     StartCoroutine(YieldStartGuide());
                 }
-                int guideID = GameManager.Instance.guideView.NowGuideID;
                 GameManager.Instance.guideView.CloseGuide(GameManager.Instance.guideView.NowGuideID);
             }
             PlaySoundManager.Instance.PlayAudio("runway_In");
@@ -1106,12 +1105,12 @@ public class MainView : ViewBase
     /// </summary>
     private void RefreshGoldSecond()
     {
-        double str = 0;
+        double goldSecond = 0;
         for (int i = 0; i < listMergeRunItem.Count; i++)
         {
-            str += listMergeRunItem[i].mData.GoldSecond;
+            goldSecond += listMergeRunItem[i].mData.GoldSecond;
         }
-        double value = Math.Round(str, 0, MidpointRounding.AwayFromZero);
+        double value = Math.Round(goldSecond, 0, MidpointRounding.AwayFromZero);
         lblGoldSecond.text = string.Format("{0}/sec", ViewTools.GoldToString(value));
         SingletonSelf<PlayerInfo>.GetSingleton().ScendGold = value;
         EventDispatcher.Instance.InvokeTrigger(EventNameList.OnScendGoldChange, ViewTools.GoldToString(value));
@@ -1137,10 +1136,10 @@ public class MainView : ViewBase
         UITweener twn = runwayEnd.GetComponent<UITweener>();
         twn.ResetToBeginning();
         twn.PlayForward();
-        Transform effect = PoolManager.instance.poolEffect.Spwan("AddGoldPrompt", this.runwayEnd, Vector3.zero, Quaternion.identity, "Prefab/Game/UI/UIItem/");
-        effect.GetComponent<AddGoldPrompt>().lblText.text = string.Format("+{0}", ViewTools.GoldToString((double)value));
-        Transform effect1 = PoolManager.instance.poolEffect.DoSpawnNew("Effect_GoldBom", this.runwayEnd, new Vector3(0, 0, -1), 1);
-        effect1.GetComponent<UIPanelSort>().SetDepth(effect.GetComponent<UIPanel>(), 1);
+        Transform prompt = PoolManager.instance.poolEffect.Spwan("AddGoldPrompt", this.runwayEnd, Vector3.zero, Quaternion.identity, "Prefab/Game/UI/UIItem/");
+        prompt.GetComponent<AddGoldPrompt>().lblText.text = string.Format("+{0}", ViewTools.GoldToString((double)value));
+        Transform goldBomb = PoolManager.instance.poolEffect.DoSpawnNew("Effect_GoldBom", this.runwayEnd, new Vector3(0, 0, -1), 1);
+        goldBomb.GetComponent<UIPanelSort>().SetDepth(prompt.GetComponent<UIPanel>(), 1);
     }
 
     bool isOpenLevelUpView = false;
@@ -1153,8 +1152,8 @@ public class MainView : ViewBase
         SetEvent();
         int level = (int)value;
         lblLevel.text = level.ToString();
-        float v = 0 / (float)SingletonSelf<PlayerInfo>.GetSingleton().MaxLevelExp;
-        sliderExp.fillAmount = v;
+        float sliderValue = 0 / (float)SingletonSelf<PlayerInfo>.GetSingleton().MaxLevelExp;
+        sliderExp.fillAmount = sliderValue;
         if (SingletonSelf<ViewManager>.GetSingleton().GetView<UnLockNewMergeView>("UnLockNewMergeView") == null || !SingletonSelf<ViewManager>.GetSingleton().GetView<UnLockNewMergeView>("UnLockNewMergeView").gameObject.activeSelf)
         {
             if (openLevelUpViewEvent != null)
@@ -1170,16 +1169,16 @@ public class MainView : ViewBase
     {
         openLevelUpViewEvent = (level) =>
         {
-            LevelUpView lview = SingletonSelf<ViewManager>.GetSingleton().OpenView<LevelUpView>("LevelUpView");
+            SingletonSelf<ViewManager>.GetSingleton().OpenView<LevelUpView>("LevelUpView");
 
-            Player_Item op = SingletonSelf<PlayerInfo>.GetSingleton().GetDataByLevel(level);
-            if (op.rewardGold > 0)
+            Player_Item levelData = SingletonSelf<PlayerInfo>.GetSingleton().GetDataByLevel(level);
+            if (levelData.rewardGold > 0)
             {
-                SingletonSelf<PlayerInfo>.GetSingleton().Gold += op.rewardGold;
+                SingletonSelf<PlayerInfo>.GetSingleton().Gold += levelData.rewardGold;
             }
-            if (op.rewardDiamond > 0)
+            if (levelData.rewardDiamond > 0)
             {
-                SingletonSelf<PlayerInfo>.GetSingleton().Diamonds += op.rewardDiamond;
+                SingletonSelf<PlayerInfo>.GetSingleton().Diamonds += levelData.rewardDiamond;
             }
         };
     }
@@ -1303,7 +1302,7 @@ public class MainView : ViewBase
     /// </summary>
     private void SaveCellData()
     {
-        string str = string.Empty;
+        string cellInfo = string.Empty;
         for (int i = 0; i < listCellItem.Count; i++)
         {
             string data = string.Empty;
@@ -1316,9 +1315,9 @@ public class MainView : ViewBase
                 data += listCellItem[i].GetItem.IsRunState ? "1" : "0";
             }
             data += ";";
-            str += data;
+            cellInfo += data;
         }
-        PlayerPrefsTool.SaveData(PlayerPrefsTool.Player_Cell_Info, str);
+        PlayerPrefsTool.SaveData(PlayerPrefsTool.Player_Cell_Info, cellInfo);
     }
 
     /// <summary>
@@ -1326,14 +1325,14 @@ public class MainView : ViewBase
     /// </summary>
     private void ReadCellData()
     {
-        string list = PlayerPrefsTool.GetDataForString(PlayerPrefsTool.Player_Cell_Info, string.Empty);
-        string[] strArray = list.Split(';');
-        List<MergeItem> tempList = new List<MergeItem>();
-        for (int i = 0; i < strArray.Length; i++)
+        string cellInfo = PlayerPrefsTool.GetDataForString(PlayerPrefsTool.Player_Cell_Info, string.Empty);
+        string[] cells = cellInfo.Split(';');
+        List<MergeItem> runItems = new List<MergeItem>();
+        for (int i = 0; i < cells.Length; i++)
         {
-            if (strArray[i] != string.Empty)
+            if (cells[i] != string.Empty)
             {
-                string[] data = strArray[i].Split(',');
+                string[] data = cells[i].Split(',');
                 if (data[0] == "1")//如果这个格子有龙
                 {
                     MergeItemData mData = ModuleManager.GetMergeItemModule().GetDataByLevel(int.Parse(data[1]));
@@ -1341,13 +1340,13 @@ public class MainView : ViewBase
                     mitem.IsRunState = data[2] == "1";
                     if (mitem.IsRunState)
                     {
-                        tempList.Add(mitem);
+                        runItems.Add(mitem);
                     }
                 }
             }
         }
 
-        StartCoroutine(YildAddRunItem(tempList));
+        StartCoroutine(YildAddRunItem(runItems));
     }
 
     IEnumerator YildAddRunItem(List<MergeItem> list)
@@ -1424,7 +1423,7 @@ public class MainView : ViewBase
                     SingletonSelf<PlayerInfo>.GetSingleton().Gold -= price;
                     SDKManager.LogEvent("Get_Dragon", string.Empty);
                     quickBuyShopData.BuyCount++;
-                    int value = UnityEngine.Random.Range(0, list.Count);
+                    int index = UnityEngine.Random.Range(0, list.Count);
                     if (!GameManager.Instance.guideView.GetUserGuide(1).IsPlay)
                     {
                         object[] data = new object[2];
@@ -1448,7 +1447,7 @@ public class MainView : ViewBase
                         object[] data = new object[2];
                         data[0] = CreateItemType.Buy;
                         data[1] = quickBuyShopData.Data.itemID;
-                        CreateMergeItem(data, list[value]);
+                        CreateMergeItem(data, list[index]);
 
                     }
                     
@@ -1482,22 +1481,22 @@ public class MainView : ViewBase
                 listMergeRunItem[i].RefreshDoubleSpeedTime(true);
             }
             int secs = SingletonSelf<PlayerInfo>.GetSingleton().DoubleSpeedTime;
-            int mines = secs / 60;
-            int sce = secs % 60;
-            string str = string.Empty;
-            if (mines < 10)
+            int minutes = secs / 60;
+            int seconds = secs % 60;
+            string timeText = string.Empty;
+            if (minutes < 10)
             {
-                str += "0" + mines;
+                timeText += "0" + minutes;
             }
-            else { str += mines; }
-            str += ":";
-            if (sce < 10)
+            else { timeText += minutes; }
+            timeText += ":";
+            if (seconds < 10)
             {
-                str += "0" + sce;
+                timeText += "0" + seconds;
             }
-            else { str += sce; }
+            else { timeText += seconds; }
 
-            btnDoubleSpeed.transform.GetComponentInChildren<UILabel>().text = str;
+            btnDoubleSpeed.transform.GetComponentInChildren<UILabel>().text = timeText;
         }
         else
         {
@@ -1577,7 +1576,7 @@ public class MainView : ViewBase
     /// <returns></returns>
     private double GetOffLineReward(out long offLineTimeSpan)
     {
-        double Gold = 0;
+        double gold = 0;
         //读取上一次退出游戏的时间
         long quitTime = 0;
         offLineTimeSpan = 0;
@@ -1585,39 +1584,37 @@ public class MainView : ViewBase
         if (long.TryParse(PlayerPrefsTool.GetDataForString(PlayerPrefsTool.Application_Quit_Time, currentTimeForScend.ToString()), out quitTime))
         {
             //离线时间差
-            long TimeSpan = currentTimeForScend - quitTime;
+            long timeSpan = currentTimeForScend - quitTime;
             int maxOffLineTime = 6 * 60 * 60;
-            if (TimeSpan > maxOffLineTime)
+            if (timeSpan > maxOffLineTime)
             {
-                TimeSpan = maxOffLineTime;
+                timeSpan = maxOffLineTime;
             }
-            offLineTimeSpan = TimeSpan;
+            offLineTimeSpan = timeSpan;
 
-            Gold = 0;
+            gold = 0;
             int timeForSumed = 0;
             foreach (var item in GameConfigSelf.OffLineRewardTable)
             {
                 int time = item.Key * 60 * 60;
                 time = time - timeForSumed;
                 timeForSumed += time;
-                if (TimeSpan >= time)
+                if (timeSpan >= time)
                 {
-                    double num = time * SingletonSelf<PlayerInfo>.GetSingleton().ScendGold * item.Value;
-                    double num1 = Math.Round(num, 0, MidpointRounding.AwayFromZero);
-                    Gold += num1;
-                    TimeSpan = TimeSpan - time;
+                    double reward = time * SingletonSelf<PlayerInfo>.GetSingleton().ScendGold * item.Value;
+                    gold += Math.Round(reward, 0, MidpointRounding.AwayFromZero);
+                    timeSpan = timeSpan - time;
                 }
                 else
                 {
-                    double num = TimeSpan * SingletonSelf<PlayerInfo>.GetSingleton().ScendGold * item.Value;
-                    double num1 = Math.Round(num, 0, MidpointRounding.AwayFromZero);
-                    Gold += num1;
+                    double reward = timeSpan * SingletonSelf<PlayerInfo>.GetSingleton().ScendGold * item.Value;
+                    gold += Math.Round(reward, 0, MidpointRounding.AwayFromZero);
                     break;
                 }
             }
 
         }
-        return Gold;
+        return gold;
 
     }
     /// <summary>
@@ -1628,11 +1625,10 @@ public class MainView : ViewBase
         PlaySoundManager.Instance.PlayAudio("double_Speed");
         groupTweenDoubleSpeedDragon.SetActive(true);
         groupTweenDoubleSpeed.SetActive(true);
-        TweenElement m_TweenElement = null;
         UITweener twn = groupTweenDoubleSpeed.GetComponent<UITweener>();
         twn.ResetToBeginning();
         twn.PlayForward();
-        ViewTools.PlayTweenElement(m_TweenElement, groupTweenDoubleSpeed.transform, TweentriggerType._selected, 0); groupTweenDoubleSpeedDragon.GetComponent<UITweener>().ResetToBeginning();
+        ViewTools.PlayTweenElement(null, groupTweenDoubleSpeed.transform, TweentriggerType._selected, 0); groupTweenDoubleSpeedDragon.GetComponent<UITweener>().ResetToBeginning();
         groupTweenDoubleSpeedDragon.transform.localPosition = new Vector3(-750, groupTweenDoubleSpeedDragon.transform.localPosition.y, 0);
 
     }
@@ -1848,11 +1844,10 @@ public class MainView : ViewBase
         PlaySoundManager.Instance.PlayAudio("double_Speed");
         groupTweenFiveEarning.SetActive(true);
         groupTweenFiveEarningItem.SetActive(true);
-        TweenElement m_TweenElement = null;
-        UITweener tween_ = groupTweenFiveEarning.GetComponent<UITweener>();
-        tween_.ResetToBeginning();
-        tween_.PlayForward();
-        ViewTools.PlayTweenElement(m_TweenElement, groupTweenFiveEarning.transform, TweentriggerType._selected, 0); groupTweenFiveEarningItem.GetComponent<UITweener>().ResetToBeginning();
+        UITweener twn = groupTweenFiveEarning.GetComponent<UITweener>();
+        twn.ResetToBeginning();
+        twn.PlayForward();
+        ViewTools.PlayTweenElement(null, groupTweenFiveEarning.transform, TweentriggerType._selected, 0); groupTweenFiveEarningItem.GetComponent<UITweener>().ResetToBeginning();
         groupTweenFiveEarningItem.transform.localPosition = new Vector3(-750, groupTweenFiveEarningItem.transform.localPosition.y, 0);
     }
 
@@ -1880,11 +1875,10 @@ public class MainView : ViewBase
         PlaySoundManager.Instance.PlayAudio("double_Speed");
         groupTweenGoldenDragonEgg.SetActive(true);
         groupTweenGoldenDragonEggItem.SetActive(true);
-        TweenElement m_TweenElement = null;
-        UITweener tween_ = groupTweenGoldenDragonEgg.GetComponent<UITweener>();
-        tween_.ResetToBeginning();
-        tween_.PlayForward();
-        ViewTools.PlayTweenElement(m_TweenElement, groupTweenGoldenDragonEgg.transform, TweentriggerType._selected, 0);
+        UITweener twn = groupTweenGoldenDragonEgg.GetComponent<UITweener>();
+        twn.ResetToBeginning();
+        twn.PlayForward();
+        ViewTools.PlayTweenElement(null, groupTweenGoldenDragonEgg.transform, TweentriggerType._selected, 0);
         groupTweenGoldenDragonEggItem.GetComponent<UITweener>().ResetToBeginning();
         groupTweenGoldenDragonEggItem.transform.localPosition = new Vector3(-750, groupTweenGoldenDragonEggItem.transform.localPosition.y, 0);
     }
@@ -1913,26 +1907,26 @@ public class MainView : ViewBase
         int minLevel = data.GetGoldenDragonDataMinLevel;
         int maxLevel = data.GetGoldenDragonDataMaxLevel;
 
-        List<GoldenDragonEggGiftData> listT = new List<GoldenDragonEggGiftData>();
+        List<GoldenDragonEggGiftData> listGift = new List<GoldenDragonEggGiftData>();
 
-        int a = 0;
+        int totalWeight = 0;
 
         for (int x = 1, y = minLevel; y <= maxLevel; x++, y++)
         {
-            GoldenDragonEggGiftData d = ModuleManager.GetTreasureGiftModule().GetGoldenDragonDataByLevel(x);
-            d.Level = y;
-            a += d.Data.weight;
-            listT.Add(d);
+            GoldenDragonEggGiftData gift = ModuleManager.GetTreasureGiftModule().GetGoldenDragonDataByLevel(x);
+            gift.Level = y;
+            totalWeight += gift.Data.weight;
+            listGift.Add(gift);
         }
 
         List<int> listLv = new List<int>();
 
-        for (int i = 0; i < listT.Count; i++)
+        for (int i = 0; i < listGift.Count; i++)
         {
-            float value = listT[i].Data.weight / (float)a;
+            float value = listGift[i].Data.weight / (float)totalWeight;
             for (int j = 0; j < (int)(value * 100); j++)
             {
-                listLv.Add(listT[i].Level);
+                listLv.Add(listGift[i].Level);
             }
         }
         listLv = ViewTools.RandomList<int>(listLv);
@@ -1976,11 +1970,11 @@ public class MainView : ViewBase
             if (isCanCreate)
             {
 
-                int n = UnityEngine.Random.Range(0, list.Count);
+                int index = UnityEngine.Random.Range(0, list.Count);
                 object[] data = new object[2];
                 data[0] = CreateItemType.Down;
                 data[1] = type;
-                CreateMergeItem(data, list[n]);
+                CreateMergeItem(data, list[index]);
             }
         }
     }
@@ -2028,19 +2022,18 @@ public class MainView : ViewBase
             TweenScale twn = rewardItemArray[index].GetComponent<TweenScale>();
             twn.ResetToBeginning();
             twnPos.from = rewardItemStartPosArray[index];
-            Transform t = null;
+            Transform target = null;
             if (type == LevelUpRewardType.CellUnLock)
             {
-                t = newUnLockCell.transform;
+                target = newUnLockCell.transform;
             }
             else
             {
-                t = listRunwayIcon[0].transform;
+                target = listRunwayIcon[0].transform;
             }
             GameObject go = new GameObject();
-            go.transform.parent = t.parent;
-            go.transform.localPosition = t.localPosition;
-            Transform parent = go.transform.parent;
+            go.transform.parent = target.parent;
+            go.transform.localPosition = target.localPosition;
             go.transform.parent = groupLevelUpReward.transform;
             twnPos.to = go.transform.localPosition;
             Destroy(go);
@@ -2193,21 +2186,21 @@ public class MainView : ViewBase
     /// <param name="value"></param>
     private void OnFunctionUnLock(object value)
     {
-        Function _function = (Function)value;
+        Function function = (Function)value;
         ShowFunctionUnLockTweenEvent = () =>
         {
-            SingletonSelf<ViewManager>.GetSingleton().OpenView<FunctionUnLockView>("FunctionUnLockView",_function);
+            SingletonSelf<ViewManager>.GetSingleton().OpenView<FunctionUnLockView>("FunctionUnLockView",function);
         };
         if (SingletonSelf<ViewManager>.GetSingleton().GetView<UnLockNewMergeView>("UnLockNewMergeView") == null || !SingletonSelf<ViewManager>.GetSingleton().GetView<UnLockNewMergeView>("UnLockNewMergeView").gameObject.activeSelf)
         {
             if (SingletonSelf<ViewManager>.GetSingleton().GetView<LevelUpView>("LevelUpView") == null || !SingletonSelf<ViewManager>.GetSingleton().GetView<LevelUpView>("LevelUpView").gameObject.activeSelf)
             {
-                SingletonSelf<ViewManager>.GetSingleton().OpenView<FunctionUnLockView>("FunctionUnLockView", _function);
+                SingletonSelf<ViewManager>.GetSingleton().OpenView<FunctionUnLockView>("FunctionUnLockView", function);
             }
       
         }
         TweenPosition tp = groupFunctionUnLock.GetComponentInChildren<TweenPosition>();
-        switch (_function)
+        switch (function)
         {
             case Function.Boosts:
                 break;
@@ -2234,8 +2227,7 @@ public class MainView : ViewBase
     {
         picFunctionUnLockIcon.spriteName = iconName;
         this.groupFunctionUnLock.SetActive(true);
-        TweenElement m_TweenElement = null;
-        ViewTools.PlayTweenElement(m_TweenElement, groupFunctionUnLock.transform, TweentriggerType._selected, 0);
+        ViewTools.PlayTweenElement(null, groupFunctionUnLock.transform, TweentriggerType._selected, 0);
         StartCoroutine(YildCloseFunctionUnlock());
     }
 
@@ -2262,8 +2254,7 @@ public class MainView : ViewBase
     /// <param name="value"></param>
     private void ShowNewIcon(object value)
     {
-        bool b = (bool)value;
-        picNewIcon.gameObject.SetActive(b);
+        picNewIcon.gameObject.SetActive((bool)value);
     }
 
 
