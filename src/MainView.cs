@@ -709,10 +709,10 @@ public class MainView : ViewBase
             switch (rewardID)
             {
                 case 1:
-                    SingletonSelf<PlayerInfo>.GetSingleton().DoubleSpeedTime += 150;
+                    SingletonSelf<PlayerInfo>.GetSingleton().DoubleSpeedTime += GameConfigSelf.DoubleTime;
                     break;
                 case 2:
-                    SingletonSelf<PlayerInfo>.GetSingleton().FiveEarningTime += 60;
+                    SingletonSelf<PlayerInfo>.GetSingleton().FiveEarningTime += GameConfigSelf.FiveEarningTime;
                     break;
                 case 3:
                     SingletonSelf<PlayerInfo>.GetSingleton().GoldenDragonEggQueue += 4;
@@ -774,7 +774,7 @@ public class MainView : ViewBase
         }
         listCellItem.Clear();
 
-        for (int i = 0; i < 15; i++)
+        for (int i = 0; i < GameConfigSelf.CellMaxCount; i++)
         {
             CellItem item = Instantiate(ResourceManager.Load<CellItem>("Prefab/Game/UI/UIItem/" + "CellItem"));
             item.transform.parent = GroupCell.transform;
@@ -1585,7 +1585,7 @@ public class MainView : ViewBase
         {
             //离线时间差
             long timeSpan = currentTimeForScend - quitTime;
-            int maxOffLineTime = 6 * 60 * 60;
+            int maxOffLineTime = GameConfigSelf.MaxOffLineRewardTime * 60 * 60;
             if (timeSpan > maxOffLineTime)
             {
                 timeSpan = maxOffLineTime;
@@ -1798,7 +1798,7 @@ public class MainView : ViewBase
     {
         ShowTreasureReward(false);
         GameManager.Instance.isTreasureReward = false;
-        GameManager.Instance.TreasureRewardCD = 85;
+        GameManager.Instance.TreasureRewardCD = GameConfigSelf.TreasureRewardCD;
         // 关闭2的协程方法,取消对宝箱的隐藏计时
         if (treasureTweenCoroutine != null)
         {
@@ -1823,7 +1823,7 @@ public class MainView : ViewBase
         SDKManager.LogEvent("Box_Tap", string.Empty);
         SingletonSelf<ViewManager>.GetSingleton().OpenView<TreasureBoxView>("TreasureBoxView");
         GameManager.Instance.isTreasureReward = false;
-        GameManager.Instance.TreasureRewardCD = 85;
+        GameManager.Instance.TreasureRewardCD = GameConfigSelf.TreasureRewardCD;
     }
 
     /// <summary>
