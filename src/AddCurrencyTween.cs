@@ -22,7 +22,7 @@ public class AddCurrencyTween : MonoBehaviour
     public Vector3 point;
     public bool isClickEnable;
     private UIButton[] btns;
-    private int isComplate = 0;
+    private int completeCount = 0;
     private bool isFirst = true;
 
     void Awake()
@@ -33,15 +33,15 @@ public class AddCurrencyTween : MonoBehaviour
         gameObject.SetActive(false);
     }
 
-    public void Show(Currency type, int depth, params UIButton[] btn)
+    public void Show(Currency type, int depth, params UIButton[] buttons)
     {
-        btns = btn;
-        foreach (var item in btn)
+        btns = buttons;
+        foreach (var item in buttons)
         {
             item.isEnabled = false;
         }
         // Resets the finished-icon count that TweenEnd compares with icons.Length.
-        isComplate = 0;
+        completeCount = 0;
         panel.depth = depth;
         string spriteName = "";
         switch (type)
@@ -104,10 +104,10 @@ public class AddCurrencyTween : MonoBehaviour
         yield return new WaitForSeconds(1);
         PlaySoundManager.Instance.PlayAudio("get_OfflineGold", 1f);
     }
-    public void TweenEnd(GameObject obj)
+    public void TweenEnd(GameObject icon)
     {
-        isComplate++;
-        if (isComplate >= icons.Length)
+        completeCount++;
+        if (completeCount >= icons.Length)
         {
             for (int i = 0; i < btns.Length; i++)
             {
@@ -115,6 +115,6 @@ public class AddCurrencyTween : MonoBehaviour
             }
             gameObject.SetActive(false);
         }
-        obj.SetActive(false);
+        icon.SetActive(false);
     }
 }
