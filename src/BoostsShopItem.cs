@@ -80,9 +80,9 @@ public class BoostsShopItem : ItemBase
         lblName.text = data.Data.name;
         lblDiamond.text = data.Data.diamond.ToString();
 
-        int idx = ViewTools.GetAllCellMaxLevel();
-        var d = ModuleManager.GetMergeItemModule().GetDataByLevel(idx);
-        goldValue = d.GoldSecond * data.Multiple;
+        int maxLevel = ViewTools.GetAllCellMaxLevel();
+        var maxLevelData = ModuleManager.GetMergeItemModule().GetDataByLevel(maxLevel);
+        goldValue = maxLevelData.GoldSecond * data.Multiple;
         lblGold.text = ViewTools.GoldToString(goldValue);
     }
 

@@ -31,8 +31,8 @@ public class FunctionUnLockView : ViewBase
     public override void OnOpen(object value)
     {
         base.OnOpen(value);
-        Function name = (Function)value;
-        FunctionUnLock functionUnLock = GameManager.Instance.GetFunctionUnLock(name);
+        Function function = (Function)value;
+        FunctionUnLock functionUnLock = GameManager.Instance.GetFunctionUnLock(function);
         // If no unlock entry is found, iconName keeps the value from the previous opening, and the
         // close tween uses that value too.
         if (functionUnLock!=null)
@@ -41,7 +41,7 @@ public class FunctionUnLockView : ViewBase
         }
         picIcon.spriteName = iconName;
         PlaySoundManager.Instance.PlayAudio("function_Unlock", 1);
-        switch (name)
+        switch (function)
         {
             case Function.Boosts:
                 lblText.text = "BOOSTS UNLOCK!";

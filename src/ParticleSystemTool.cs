@@ -59,11 +59,11 @@ public class ParticleSystemTool
     public static List<Material> GetMaterialsByTargetEffect(GameObject gameObj)
     {
         List<Material> datas = new List<Material>();
-        var particles = gameObj.GetComponentsInChildren<Renderer>();
+        var renderers = gameObj.GetComponentsInChildren<Renderer>();
 
-        for (int i = 0; i < particles.Length; i++)
+        for (int i = 0; i < renderers.Length; i++)
         {
-            var materials = particles[i].materials;
+            var materials = renderers[i].materials;
             for (int j = 0; j < materials.Length; j++)
             {
                 datas.Add(materials[j]);
