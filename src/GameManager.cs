@@ -126,7 +126,7 @@ public class GameManager : MonoBehaviour
     {
         while (true)
         {
-            var time = UnityEngine.Random.Range(30, 40);
+            var time = UnityEngine.Random.Range(GameConfigSelf.CreateItemMinTime, GameConfigSelf.CreateItemMaxTime);
             yield return new WaitForSeconds(time);
             if (guideView.listGuide[guideView.listGuide.Count-1].IsPlay)
             {
@@ -455,7 +455,7 @@ public class GameManager : MonoBehaviour
     [HideInInspector]
     public bool isVideoReward = false;
 
-    public int TreasureRewardCD = 10;
+    public int TreasureRewardCD = GameConfigSelf.TreasureRewardStartCD;
 
     [HideInInspector]
     public bool isTreasureReward = false;
@@ -497,7 +497,7 @@ public class GameManager : MonoBehaviour
         if (CheckNetWork()  && !isTreasureReward && guideView.listGuide[guideView.listGuide.Count - 1].IsPlay)
         {
             DebugTool.Log("教程已经过完======");
-            if (SingletonSelf<PlayerInfo>.GetSingleton().UnLockMaxItemLevel >= 4)
+            if (SingletonSelf<PlayerInfo>.GetSingleton().UnLockMaxItemLevel >= GameConfigSelf.GetTreasureRewardMaxItemLevel)
             {
                 if (TreasureRewardCD == 0)
                 {
@@ -799,31 +799,31 @@ public class GameManager : MonoBehaviour
 
         switch (id)
         {
-            case 1003:
+            case VideoEventName.AD_BuyLevelUp:
                 SDKManager.LogEvent("AD_upgrade_succeed", string.Empty);
                 SingletonSelf<ViewManager>.GetSingleton().GetView<BuyLevelUpView>("BuyLevelUpView").DoReward();
                 break;
-            case 1001:
+            case VideoEventName.AD_DoubleSpeed:
                 SDKManager.LogEvent("AD_doublespeed_succeed", string.Empty);
                 SingletonSelf<ViewManager>.GetSingleton().GetView<DoubleSpeedView>("DoubleSpeedView").DoReward();
                 break;
-            case 1005:
+            case VideoEventName.AD_Offline:
                 SDKManager.LogEvent("AD_offline_succeed", string.Empty);
                 SingletonSelf<ViewManager>.GetSingleton().GetView<OffLineRewardView>("OffLineRewardView").DoReward();
                 break;
-            case 1002:
+            case VideoEventName.AD_ShopBuyDragon:
                 SDKManager.LogEvent("AD_getdragon_succeed", string.Empty);
                 SingletonSelf<ViewManager>.GetSingleton().GetView<ShopView>("ShopView").DoReward();
                 break;
-            case 1006:
+            case VideoEventName.AD_Treasure_Egg:
                 SDKManager.LogEvent("AD_box_egg_succeed", string.Empty);
                 SingletonSelf<ViewManager>.GetSingleton().GetView<TreasureBoxView>("TreasureBoxView").DoReward();
                 break;
-            case 1007:
+            case VideoEventName.AD_Treasure_Box:
                 SDKManager.LogEvent("AD_box_gold_succeed", string.Empty);
                 SingletonSelf<ViewManager>.GetSingleton().GetView<TreasureBoxView>("TreasureBoxView").DoReward();
                 break;
-            case 1004:
+            case VideoEventName.AD_TurntableView:
                 SDKManager.LogEvent("AD_spin_succeed", string.Empty);
                 SingletonSelf<ViewManager>.GetSingleton().GetView<TurntableView>("TurntableView").DoReward();
                 break;

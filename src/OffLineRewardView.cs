@@ -86,7 +86,7 @@ public class OffLineRewardView : ViewBase
 
     private void OnBtnMoveClick()
     {
-        SDKManager.Instance.ShowRewardAd(1005);
+        SDKManager.Instance.ShowRewardAd(VideoEventName.AD_Offline);
     }
 
     private void OnBtnDiamondClick()
