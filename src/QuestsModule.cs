@@ -137,12 +137,12 @@ public class QuestsModule : DataModule
     public QuestsModule()
     {
         this.listQuestsItem.Clear();
-        string[] array = PlayerPrefsTool.GetDataForString(PlayerPrefsTool.PlayerInfo_QuestsCompleteID, string.Empty).Split(';');
-        for (int i = 0; i < array.Length; i++)
+        string[] completeIds = PlayerPrefsTool.GetDataForString(PlayerPrefsTool.PlayerInfo_QuestsCompleteID, string.Empty).Split(';');
+        for (int i = 0; i < completeIds.Length; i++)
         {
-            if (!string.IsNullOrEmpty(array[i]))
+            if (!string.IsNullOrEmpty(completeIds[i]))
             {
-                listQuestsItem.Add(int.Parse(array[i]));
+                listQuestsItem.Add(int.Parse(completeIds[i]));
             }
         }
         EventDispatcher.Instance.AddListenerTrigger(EventNameList.OnQuestsDataChange, OnDataChange);
@@ -214,12 +214,12 @@ public class QuestsModule : DataModule
         if (!this.listQuestsItem.Contains(ID))
         {
             this.listQuestsItem.Add(ID);
-            string text = string.Empty;
+            string completeIdsText = string.Empty;
             for (int i = 0; i < this.listQuestsItem.Count; i++)
             {
-                text = text + this.listQuestsItem[i] + ";";
+                completeIdsText = completeIdsText + this.listQuestsItem[i] + ";";
             }
-            PlayerPrefsTool.SaveData(PlayerPrefsTool.PlayerInfo_QuestsCompleteID, text);
+            PlayerPrefsTool.SaveData(PlayerPrefsTool.PlayerInfo_QuestsCompleteID, completeIdsText);
         }
     }
 
