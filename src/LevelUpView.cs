@@ -132,21 +132,21 @@ public class LevelUpView : ViewBase
     /// </summary>
     void RefreshUI()
     {
-        int[] forArry = null;
+        int[] levelGroup = null;
         // listLevelGroup must not be empty. If no group qualifies below, the first group and start
         // level 1 are kept.
-        forArry = listLevelGroup[0];
+        levelGroup = listLevelGroup[0];
         int startLevel = 1;
-        int endMaxLevel2 = 0;
+        int groupEndLevel = 0;
         for (int i = 0; i < listLevelGroup.Count; i++)
         {
             for (int j = 0; j < listLevelGroup[i].Length; j++)
             {
-                // endMaxLevel2 ends up as the last non-zero level in group i, for example 20 for
+                // groupEndLevel ends up as the last non-zero level in group i, for example 20 for
                 // [20,0,0].
                 if (listLevelGroup[i][j] > 0)
                 {
-                    endMaxLevel2 = listLevelGroup[i][j];
+                    groupEndLevel = listLevelGroup[i][j];
                 }
             }
             // At the final level in listPlayerTemp, the last group is always shown, starting from
@@ -154,7 +154,7 @@ public class LevelUpView : ViewBase
             if (SingletonSelf<PlayerInfo>.GetSingleton().Level == SingletonSelf<PlayerInfo>.GetSingleton().listPlayerTemp[SingletonSelf<PlayerInfo>.GetSingleton().listPlayerTemp.Count - 1].leveL)
             {
                 startLevel = listLevelGroup[listLevelGroup.Count - 2][listLevelGroup[listLevelGroup.Count - 2].Length - 1];
-                forArry = listLevelGroup[listLevelGroup.Count - 1];
+                levelGroup = listLevelGroup[listLevelGroup.Count - 1];
                 break;
             }
             else
@@ -162,43 +162,43 @@ public class LevelUpView : ViewBase
                 // Picks the first group whose highest milestone is above the current level. At
                 // level 17 with the groups above, group 0 ends at 15 and group 1 ends at 20, so
                 // the bar runs from LV.15 toward 20.
-                if (SingletonSelf<PlayerInfo>.GetSingleton().Level < endMaxLevel2)
+                if (SingletonSelf<PlayerInfo>.GetSingleton().Level < groupEndLevel)
                 {
                     if (i > 0)
                     {
                         startLevel = listLevelGroup[i - 1][listLevelGroup[i - 1].Length - 1];
                     }
-                    forArry = listLevelGroup[i];
+                    levelGroup = listLevelGroup[i];
                     break;
                 }
             }
         }
         lblSliderStartLeve.text = string.Format("LV.{0}", startLevel);
-        if (forArry != null && forArry.Length > 0)
+        if (levelGroup != null && levelGroup.Length > 0)
         {
             // Zero-padded slots are hidden and marked level 0 so the positioning loop skips them.
-            for (int i = forArry.Length - 1; i >= 0; i--)
+            for (int i = levelGroup.Length - 1; i >= 0; i--)
             {
-                if (forArry[i] == 0)
+                if (levelGroup[i] == 0)
                 {
                     sliderRewards[i].parent.SetActive(false);
                     sliderRewards[i].level = 0;
                 }
                 else {
-                    sliderRewards[i].level = forArry[i];
+                    sliderRewards[i].level = levelGroup[i];
                     sliderRewards[i].parent.SetActive(true);
                     sliderRewards[i].picIcon.spriteName = "UI_Icon_02";
-                    sliderRewards[i].lblLevel.text = "LV."+forArry[i].ToString();
+                    sliderRewards[i].lblLevel.text = "LV."+levelGroup[i].ToString();
 
                 }
             }
             int sliderWidth = picSliderBg.width;
             int endMaxLevel = 0;//最大等级
-            for (int i = 0; i < forArry.Length; i++)
+            for (int i = 0; i < levelGroup.Length; i++)
             {
-                if (forArry[i] > 0)
+                if (levelGroup[i] > 0)
                 {
-                    endMaxLevel = forArry[i];
+                    endMaxLevel = levelGroup[i];
                 }
             }
             // length is the span of leveL values between the start row and the row of the group's
@@ -208,7 +208,7 @@ public class LevelUpView : ViewBase
             {
                 if (sliderRewards[i].level > 0)
                 {
-                    Player_Item player_item = SingletonSelf<PlayerInfo>.GetSingleton().GetDataByLevel(forArry[i]);
+                    Player_Item player_item = SingletonSelf<PlayerInfo>.GetSingleton().GetDataByLevel(levelGroup[i]);
                     long chang = player_item.leveL - SingletonSelf<PlayerInfo>.GetSingleton().GetDataByLevel(startLevel).leveL;
                     // Markers sit proportionally along the bar width, always at y 45. A milestone
                     // at 20 in a 15 to 20 span sits at fraction 1, the right end.
