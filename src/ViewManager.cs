@@ -51,8 +51,8 @@ public class ViewManager : SingletonSelf<ViewManager>
         }
         else
         {
-            var obj = ResourceManager.Load<T>(string.Format("{0}{1}", "Prefab/Game/UI/UIView/", viewName));
-            viewPanel = Object.Instantiate(obj as T);
+            var prefab = ResourceManager.Load<T>(string.Format("{0}{1}", "Prefab/Game/UI/UIView/", viewName));
+            viewPanel = Object.Instantiate(prefab);
             viewPanel.transform.parent = UIRoot;
             viewPanel.transform.localPosition = Vector3.zero;
             viewPanel.transform.localScale = Vector3.one;
