@@ -15,12 +15,11 @@ public class CameraSize : MonoBehaviour
         float rate = (float)(Screen.width) / Screen.height;
         float baseRate = 0.5625f;
         float rateValue = baseRate / rate;
-        float rateValue2 = rateValue * 1;
-        if (rateValue2 < 1)
+        if (rateValue < 1)
         {
-            rateValue2 = 1;
+            rateValue = 1;
         }
-        cameraSize = rateValue2;
-        transform.GetComponent<Camera>().orthographicSize = rateValue2;
+        cameraSize = rateValue;
+        transform.GetComponent<Camera>().orthographicSize = rateValue;
     }
 }
