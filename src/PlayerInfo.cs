@@ -79,8 +79,8 @@ public class PlayerInfo : SingletonSelf<PlayerInfo>
         if (!PlayerPrefsTool.HasKey(PlayerPrefsTool.PlayerInfo_ID))
         {
             Id = GameManager.Instance.GetTime();
-            Gold = 10000;
-            Diamonds = 0;
+            Gold = GameConfigSelf.NormalGold;
+            Diamonds = GameConfigSelf.NormalDiamond;
         }
 
         // Unlocks every function whose unlock level is at or below the stored maximum item level.
@@ -134,11 +134,11 @@ public class PlayerInfo : SingletonSelf<PlayerInfo>
         // timers so time away also uses them up, clamped at 0. For example, 120 left and a gap of
         // 90 leave 30, while a gap of 200 leaves 0. Without a parsable quit time nothing is
         // subtracted.
-        long getTempTime = GameManager.Instance.GetTimeForScend();
+        long nowTime = GameManager.Instance.GetTimeForScend();
         long appQuitTime = 0;
         if (long.TryParse(PlayerPrefsTool.GetDataForString(PlayerPrefsTool.Application_Quit_Time, string.Empty), out appQuitTime))
         {
-            long delta = getTempTime - appQuitTime;
+            long delta = nowTime - appQuitTime;
             DoubleSpeedTime -= (int)delta;
             if (DoubleSpeedTime < 0)
             {
@@ -194,13 +194,13 @@ public class PlayerInfo : SingletonSelf<PlayerInfo>
             string lastResetTimeStr = PlayerPrefsTool.GetDataForString(PlayerPrefsTool.Player_Turntable_Count_Reset_Day, string.Empty);
             if (!lastResetTimeStr.Equals(nowTimeStr))
             {
-                TurntableCount = 5;
+                TurntableCount = GameConfigSelf.TurntableCount;
                 PlayerPrefsTool.SaveData(PlayerPrefsTool.Player_Turntable_Count_Reset_Day, nowTimeStr);
             }
         }
         else
         {
-            TurntableCount = 5;
+            TurntableCount = GameConfigSelf.TurntableCount;
             PlayerPrefsTool.SaveData(PlayerPrefsTool.Player_Turntable_Count_Reset_Day, nowTimeStr);
         }
     }
@@ -237,7 +237,6 @@ public class PlayerInfo : SingletonSelf<PlayerInfo>
         get
         {
             // Returns 0 when the key is missing or its text is not a valid long.
-            string str = PlayerPrefsTool.GetDataForString(PlayerPrefsTool.PlayerInfo_ID, string.Empty);
             long idLong = 0;
             if (long.TryParse(PlayerPrefsTool.GetDataForString(PlayerPrefsTool.PlayerInfo_ID, string.Empty), out idLong))
             {
@@ -390,12 +389,12 @@ public class PlayerInfo : SingletonSelf<PlayerInfo>
     }
 
     /// <summary>
-    /// With isAdd the amount is added to the stored value, e.g. stored 40 and g 10 save 50; without
-    /// it g replaces the value. No event fires.
+    /// With isAdd the amount is added to the stored value, e.g. stored 40 and amount 10 save 50; without
+    /// it amount replaces the value. No event fires.
     /// </summary>
-    public void Set_Gold(int scene, double g, bool isAdd = false)
+    public void Set_Gold(int scene, double amount, bool isAdd = false)
     {
-        double gold = g;
+        double gold = amount;
         if (isAdd) { gold += Get_Gold(scene); }
         PlayerPrefsTool.SaveData(PlayerPrefsTool.Get_PlayerInfo_Gold(scene), gold.ToString());
     }
@@ -615,9 +614,9 @@ public class PlayerInfo : SingletonSelf<PlayerInfo>
     /// </summary>
     public void Set_DragonEggQueue(int scene, int num, bool isAdd = false)
     {
-        int n = num;
-        if (isAdd) { n += PlayerPrefsTool.GetDataForInt(PlayerPrefsTool.Get_PlayerInfo_DragonEggQueue(scene)); }
-        PlayerPrefsTool.SaveData(PlayerPrefsTool.Get_PlayerInfo_DragonEggQueue(scene), n);
+        int count = num;
+        if (isAdd) { count += PlayerPrefsTool.GetDataForInt(PlayerPrefsTool.Get_PlayerInfo_DragonEggQueue(scene)); }
+        PlayerPrefsTool.SaveData(PlayerPrefsTool.Get_PlayerInfo_DragonEggQueue(scene), count);
     }
 
     /// <summary>
@@ -729,14 +728,14 @@ public class PlayerInfo : SingletonSelf<PlayerInfo>
     }
 
     /// <summary>
-    /// With isAdd, v is added to the stored per-scene total; otherwise it replaces it. No event
+    /// With isAdd, amount is added to the stored per-scene total; otherwise it replaces it. No event
     /// fires, unlike TotalEarnings.
     /// </summary>
-    public void Set_TotalEarnings(int scene, double v, bool isAdd = false)
+    public void Set_TotalEarnings(int scene, double amount, bool isAdd = false)
     {
-        double n = v;
-        if (isAdd) { n += Get_TotalEarnings(scene); }
-        PlayerPrefsTool.SaveData(PlayerPrefsTool.Get_PlayerInfo_TotalEarnings(scene), n.ToString());
+        double total = amount;
+        if (isAdd) { total += Get_TotalEarnings(scene); }
+        PlayerPrefsTool.SaveData(PlayerPrefsTool.Get_PlayerInfo_TotalEarnings(scene), total.ToString());
     }
 
     /// <summary>
