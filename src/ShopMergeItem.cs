@@ -109,21 +109,21 @@ public class ShopMergeItem : ItemBase
         objDown.SetActive (index != count - 1);
         MData = itemData;
         unLockType = ShopUnLockType.None;
-        MergeItemData mData = itemData.GetMergeItemData;
-        sliderSpeed.fillAmount = mData.Data.speedValue / 1000f;
-        sliderEarning.fillAmount = mData.Data.earningValue / 1000f;
-        lblName.text = mData.Data.name;
+        MergeItemData mergeData = itemData.GetMergeItemData;
+        sliderSpeed.fillAmount = mergeData.Data.speedValue / 1000f;
+        sliderEarning.fillAmount = mergeData.Data.earningValue / 1000f;
+        lblName.text = mergeData.Data.name;
 
         int unlockLevelByGold = ModuleManager.GetMergeItemModule ()
             .GetDataByLevel (SingletonSelf<PlayerInfo>.GetSingleton ().UnLockMaxItemLevel).Data.unlockLevelByGold;
-        int isBuyLevel = ModuleManager.GetShopModule ()
-            .GetCanBuyMaxLevel (out unLockType, mData.Data.level);
+        int unlockLevel = ModuleManager.GetShopModule ()
+            .GetCanBuyMaxLevel (out unLockType, mergeData.Data.level);
         groupSliderUnLock.SetActive (false);
         groupDiscount.SetActive (false);
         switch (unLockType) {
         case ShopUnLockType.Gold:
             picIcon.atlas = GameManager.Instance.atlas_Dragon;
-            picIcon.spriteName = mData.Data.cellIconName;
+            picIcon.spriteName = mergeData.Data.cellIconName;
             lblPrice.text = ViewTools.GoldToString (itemData.Price (unLockType));
             picCurrencyIcon.spriteName = "UI_Icon_01";
             picCurrencyIcon.gameObject.SetActive (true);
@@ -141,7 +141,7 @@ public class ShopMergeItem : ItemBase
         case ShopUnLockType.Diamonds:
             picIcon.atlas = GameManager.Instance.atlas_Dragon;
 
-            picIcon.spriteName = mData.Data.cellIconName;
+            picIcon.spriteName = mergeData.Data.cellIconName;
             lblPrice.text = itemData.Price (unLockType).ToString ();
             picCurrencyIcon.spriteName = "UI_Icon_02";
             picCurrencyIcon.gameObject.SetActive (true);
@@ -154,7 +154,7 @@ public class ShopMergeItem : ItemBase
         case ShopUnLockType.Ads:
             picIcon.atlas = GameManager.Instance.atlas_Dragon;
 
-            picIcon.spriteName = mData.Data.cellIconName;
+            picIcon.spriteName = mergeData.Data.cellIconName;
             lblPrice.text = "FREE!";
             picCurrencyIcon.spriteName = "UI_Icon_04";
             picCurrencyIcon.gameObject.SetActive (true);
@@ -167,11 +167,11 @@ public class ShopMergeItem : ItemBase
         case ShopUnLockType.Lock:
             lblName.text = "???????";
             picIcon.atlas = GameManager.Instance.atlas_Dragon_Gray;
-            picIcon.spriteName = mData.Data.grayIconName;
+            picIcon.spriteName = mergeData.Data.grayIconName;
             lblMark.gameObject.SetActive (true);
             picDragon.gameObject.SetActive (true);
             picDragon.gameObject.SetActive (true);
-            picDragon.spriteName = ModuleManager.GetMergeItemModule ().GetDataByLevel (isBuyLevel).Data.grayIconName;
+            picDragon.spriteName = ModuleManager.GetMergeItemModule ().GetDataByLevel (unlockLevel).Data.grayIconName;
             lblPrice.text = string.Empty;
             lblUnlockLevel.text = "?";
             lblUnlockLevel.gameObject.SetActive (true);
@@ -183,34 +183,34 @@ public class ShopMergeItem : ItemBase
         case ShopUnLockType.None:
             picIcon.atlas = GameManager.Instance.atlas_Dragon;
 
-            picIcon.spriteName = mData.Data.cellIconName;
+            picIcon.spriteName = mergeData.Data.cellIconName;
             lblMark.gameObject.SetActive (false);
             picDragon.gameObject.SetActive (true);
             picDragon.gameObject.SetActive (true);
-            picDragon.spriteName = ModuleManager.GetMergeItemModule ().GetDataByLevel (isBuyLevel).Data.grayIconName;
+            picDragon.spriteName = ModuleManager.GetMergeItemModule ().GetDataByLevel (unlockLevel).Data.grayIconName;
             lblPrice.text = string.Empty;
             lblUnlockLevel.gameObject.SetActive (true);
-            lblUnlockLevel.text = isBuyLevel.ToString ();
+            lblUnlockLevel.text = unlockLevel.ToString ();
             picCurrencyIcon.spriteName = "UI_Icon_05";
             picCurrencyIcon.gameObject.SetActive (true);
             btnBuy.isEnabled = false;
             break;
         }
     }
-    public void SetBtnVideoActive (bool isTrue)
+    public void SetBtnVideoActive (bool isVideoActive)
     {
         isFree = true;
-        btnVideo.gameObject.SetActive (isTrue);
-        btnBuy.gameObject.SetActive (!isTrue);
+        btnVideo.gameObject.SetActive (isVideoActive);
+        btnBuy.gameObject.SetActive (!isVideoActive);
     }
     private void OnShopItemPriceChange (object value)
     {
-        ShopItemData semdData = (ShopItemData)value;
-        if (semdData.Data.id == MData.Data.id) {
+        ShopItemData changedData = (ShopItemData)value;
+        if (changedData.Data.id == MData.Data.id) {
             if (unLockType == ShopUnLockType.Gold)
-                lblPrice.text = ViewTools.GoldToString (semdData.Price (unLockType));
+                lblPrice.text = ViewTools.GoldToString (changedData.Price (unLockType));
             else
-                lblPrice.text = semdData.Price (unLockType).ToString ();
+                lblPrice.text = changedData.Price (unLockType).ToString ();
         }
     }
 
@@ -223,7 +223,7 @@ public class ShopMergeItem : ItemBase
             btnVideo.gameObject.SetActive (false);
             SingletonSelf<ViewManager>.GetSingleton ().GetView<ShopView> ("ShopView").OnVideoRewardItemID (MData.Data.itemID);
             SingletonSelf<ViewManager>.GetSingleton ().GetView<ShopView> ("ShopView").isClickVideo = true;
-            SDKManager.Instance.ShowRewardAd (1002);
+            SDKManager.Instance.ShowRewardAd (VideoEventName.AD_ShopBuyDragon);
         } else
             TipsView.ShowTips ("No More Position");
     }
@@ -281,7 +281,7 @@ public class ShopMergeItem : ItemBase
     private bool CheckBuyLevelUp (MergeItemData buyItem)
     {
         bool isShowBuyLevelUp = false;
-        if (SingletonSelf<PlayerInfo>.GetSingleton ().UnLockMaxItemLevel < 6) {
+        if (SingletonSelf<PlayerInfo>.GetSingleton ().UnLockMaxItemLevel < GameConfigSelf.BuyLevelUpOpenLevel) {
             return isShowBuyLevelUp;
         }
         int buyLevel = buyItem.Data.level;
