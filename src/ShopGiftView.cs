@@ -68,8 +68,7 @@ public class ShopGiftView : ViewBase
         EventDispatcher.Instance.AddListenerTrigger(EventNameList.OnGoldChange, OnGoldChange);
         EventDispatcher.Instance.AddListenerTrigger(EventNameList.OnDiamondsChange, OnDiamondsChange);
 
-        var d = GetComponent<UIPanel>().depth + 5;
-        scrollView.panel.depth = d;
+        scrollView.panel.depth = GetComponent<UIPanel>().depth + 5;
 
         ModuleManager.GetShopModule().GetShopConfigs(out giftData, out diamonData);
         giftLimitTime = ModuleManager.GetShopModule().GetLeftLimitGiftTime();
@@ -91,34 +90,33 @@ public class ShopGiftView : ViewBase
         bool isOpenLimitGift = ModuleManager.GetShopModule().IsOpenLimitGift();
         if (isOpenLimitGift)
         {
-            int num = giftData.Count;
-            giftCount = num;
+            giftCount = giftData.Count;
             giftView.shopItem.gameObject.SetActive(false);
             giftData.Sort((Shop_Config left, Shop_Config right) => { return -left.sortIndex.CompareTo(right.sortIndex); });
-            SetObjState(giftItemList, num);
-            for (int i = 0; i < num; i++)
+            SetObjState(giftItemList, giftCount);
+            for (int i = 0; i < giftCount; i++)
             {
                 Shop_Gift_Item item = GetObjT<Shop_Gift_Item>(giftItemList, i, (Shop_Gift_Item)giftView.shopItem, giftView.grid.transform);
-                Shop_Config tmpdata = giftData[i];
+                Shop_Config giftConfig = giftData[i];
 
                 if (item.group_bargain != null)
                 {
-                    item.group_bargain.SetActive(tmpdata.isSuper == 1);
+                    item.group_bargain.SetActive(giftConfig.isSuper == 1);
                 }
-                item.icon.spriteName = tmpdata.icon;
+                item.icon.spriteName = giftConfig.icon;
 
                 item.numPriceLabel.text = giftData[i].cost.ToString();
-                item.nameLabel.text = tmpdata.nameIndex.ToString();
+                item.nameLabel.text = giftConfig.nameIndex.ToString();
 
 
                 giftLimitLable = item.timerLabel;
 
 
-                int getWay = tmpdata.getWay; // 购买类型
+                int getWay = giftConfig.getWay; // 购买类型
                 switch (getWay)
                 {
                     case 1: // 积分点
-                        Shop_Point point = ShopItemModule.GetShopPointByID(tmpdata.pointID);
+                        Shop_Point point = ShopItemModule.GetShopPointByID(giftConfig.pointID);
                         item.numPriceLabel.width = 160;
                         item.numPriceLabel.pivot = UIWidget.Pivot.Center;
                         item.numPriceLabel.transform.localPosition = new Vector3(-21, item.numPriceLabel.transform.localPosition.y, item.numPriceLabel.transform.localPosition.z);
@@ -134,14 +132,14 @@ public class ShopGiftView : ViewBase
                 }
 
                 item.btn.onClick.Clear();
-                SetBtnFun(item.btn.gameObject, OnClickShopItem, tmpdata.ID);
+                SetBtnFun(item.btn.gameObject, OnClickShopItem, giftConfig.ID);
             }
-            giftView.bg.height = (int)(giftView.grid.cellHeight * num) + space;
+            giftView.bg.height = (int)(giftView.grid.cellHeight * giftCount) + space;
 
             giftView.grid.enabled = true;
             giftView.grid.Reposition();
 
-            giftView.gameObject.SetActive(num != 0);
+            giftView.gameObject.SetActive(giftCount != 0);
             giftView.transform.localPosition = new Vector3(x, y, 0);
             y = giftView.transform.GetLocalPositionY() - giftView.bg.height;
         }
@@ -153,14 +151,14 @@ public class ShopGiftView : ViewBase
         diamonView.grid.enabled = false;
 
 
-        int num2 = diamonData.Count;
+        int diamondCount = diamonData.Count;
         diamonView.shopItem.gameObject.SetActive(false);
         diamonData.Sort(delegate (Shop_Config left, Shop_Config right)
         {
             return left.sortIndex.CompareTo(right.sortIndex);
         });
-        SetObjState(diamonItemList, num2);
-        for (int k = 0; k < num2; k++)
+        SetObjState(diamonItemList, diamondCount);
+        for (int k = 0; k < diamondCount; k++)
         {
             Shop_Diamon_Item diamon_item = GetObjT<Shop_Diamon_Item>(diamonItemList, k, (Shop_Diamon_Item)diamonView.shopItem, diamonView.grid.transform);
 
@@ -181,7 +179,7 @@ public class ShopGiftView : ViewBase
 
             SetBtnFun(diamon_item.btn.gameObject, OnClickShopItem, data.ID);
 
-            diamon_item.transform.localPosition = new Vector3((k % 3 - 1) * diamonView.grid.cellWidth, (float)(k / 3 * -(float)diamonView.grid.cellHeight), 0);
+            diamon_item.transform.localPosition = new Vector3((k % 3 - 1) * diamonView.grid.cellWidth, k / 3 * -diamonView.grid.cellHeight, 0);
             if (diamon_item.super != null)
             {
                 diamon_item.super.SetActive(data.isSuper == 1);
@@ -200,11 +198,11 @@ public class ShopGiftView : ViewBase
                 }
             }
         }
-        diamonView.bg.height = (int)(((num2 - 1) / 3 + 1) * diamonView.grid.cellHeight) + space;
+        diamonView.bg.height = (int)(((diamondCount - 1) / 3 + 1) * diamonView.grid.cellHeight) + space;
 
-        diamonView.gameObject.SetActive(num2 != 0);
+        diamonView.gameObject.SetActive(diamondCount != 0);
         diamonView.transform.localPosition = new Vector3(x, y, 0);
-        y -= num2 == 0 ? 0 : diamonView.grid.cellHeight * num2 + 20;
+        y -= diamondCount == 0 ? 0 : diamonView.grid.cellHeight * diamondCount + 20;
 
         scrollView.enabled = false;
     }
@@ -234,9 +232,9 @@ public class ShopGiftView : ViewBase
         }
     }
 
-    private void SetBtnFun(GameObject go, System.Action<object> ac, object obj)
+    private void SetBtnFun(GameObject go, System.Action<object> action, object obj)
     {
-        UIEventListener.Get(go).onClick = (g) => { if (ac != null) { ac(obj); } };
+        UIEventListener.Get(go).onClick = (g) => { if (action != null) { action(obj); } };
     }
 
     void OnClickShopItem(object obj)
@@ -250,16 +248,16 @@ public class ShopGiftView : ViewBase
     void OnGoldChange(object value)
     {
         object[] args = (object[])value;
-        double changeNum = (double)args[0];
-        double hasNum = (double)args[1];
-        double speed = (double)args[2];
-        GameManager.Instance.OnGoldLabelAni(lblGold, changeNum, hasNum, speed);
+        double oldGold = (double)args[0];
+        double addGold = (double)args[1];
+        double newGold = (double)args[2];
+        GameManager.Instance.OnGoldLabelAni(lblGold, oldGold, addGold, newGold);
     }
 
     void OnDiamondsChange(object value)
     {
-        int changeGold = (int)value;
-        lblDiamond.text = changeGold.ToString();
+        int diamonds = (int)value;
+        lblDiamond.text = diamonds.ToString();
         addCurrencyTween.Show(AddCurrencyTween.Currency.Diamond, this.GetComponent<UIPanel>().depth + 9);
     }
 
