@@ -106,15 +106,15 @@ public class ShopView : ViewBase
         //判断 是否还有免费获得的合成物
         int level = ModuleManager.GetMergeItemModule().GetDataByLevel(SingletonSelf<PlayerInfo>.GetSingleton().UnLockMaxItemLevel).
             Data.videoGetLevel;
-        MergeItemData md = null;
+        MergeItemData mergeData = null;
         for (int i = 0; i < listItem.Count; i++)
         {
             listItem[i].SetBtnVideoActive(false);
         }
         for (int i = 0; i < listItem.Count; i++)
         {
-            md = listItem[i].MData.GetMergeItemData;
-            if (GameManager.Instance.isVideoReward && level == md.Data.level)
+            mergeData = listItem[i].MData.GetMergeItemData;
+            if (GameManager.Instance.isVideoReward && level == mergeData.Data.level)
             {
                 listItem[i].SetBtnVideoActive(GameManager.Instance.isVideoReward);
                 break;
@@ -133,9 +133,9 @@ public class ShopView : ViewBase
         CloseAllItem();
         List<ShopItemData> list = ModuleManager.GetShopModule().listData;
         
-         int maxDL = GameManager.Instance.GetMaxDragonLevel();
-        List<ShopItemData> tt = maxDL ==0 ? list : list.FindAll(it => it .GetMergeItemData.Data.level <= maxDL);
-        for (int i = 0; i < tt.Count; i++)
+         int maxDragonLevel = GameManager.Instance.GetMaxDragonLevel();
+        List<ShopItemData> shownList = maxDragonLevel ==0 ? list : list.FindAll(it => it .GetMergeItemData.Data.level <= maxDragonLevel);
+        for (int i = 0; i < shownList.Count; i++)
         {
             if (i >= listItem.Count)
             {
@@ -143,13 +143,13 @@ public class ShopView : ViewBase
                 item.transform.parent = shopGrid.transform;
                 item.transform.localPosition = Vector3.zero;
                 item.transform.localScale = Vector3.one;
-                item.OnRefresh(tt[i], i, tt.Count);
+                item.OnRefresh(shownList[i], i, shownList.Count);
                 listItem.Add(item);
             }
             else
             {
                 listItem[i].gameObject.SetActive(true);
-                listItem[i].OnRefresh(tt[i], i, tt.Count);
+                listItem[i].OnRefresh(shownList[i], i, shownList.Count);
             }
         }
     }
@@ -159,11 +159,11 @@ public class ShopView : ViewBase
     /// </summary>
     private void OnGoldChange(object value)
     {
-        object[] obj = (object[])value;
-        double oldGold = (double)obj[0];
-        double newGold = (double)obj[1];
-        double addGold = (double)obj[2];
-        GameManager.Instance.OnGoldLabelAni(lblGold, oldGold, newGold, addGold);
+        object[] args = (object[])value;
+        double oldGold = (double)args[0];
+        double addGold = (double)args[1];
+        double newGold = (double)args[2];
+        GameManager.Instance.OnGoldLabelAni(lblGold, oldGold, addGold, newGold);
     }
 
     /// <summary>
