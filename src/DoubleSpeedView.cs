@@ -69,14 +69,13 @@ public class DoubleSpeedView : ViewBase
     {
         // The shown price matches the fixed 3 diamonds charged in OnBtnDiamondClick, so change
         // both together.
-        lblDiamonds.text = 3.ToString();
+        lblDiamonds.text = GameConfigSelf.DoubleSpeedDiamonds.ToString();
     }
     void CheckBtnState()
     {
         if (btnDiamonds == null)
             return;
-        bool btnState = true;
-        ViewTools.SetBtnState(btnDiamonds, btnState);
+        ViewTools.SetBtnState(btnDiamonds, true);
     }
     void RefreshDoubleSpeedTime(object value)
     {
@@ -115,16 +114,16 @@ public class DoubleSpeedView : ViewBase
     void OnBtnVideoClick()
     {
        
-        SDKManager.Instance.ShowRewardAd(1001);
+        SDKManager.Instance.ShowRewardAd(VideoEventName.AD_DoubleSpeed);
     }
     /// <summary>
     /// 检测是否是引导双倍
     /// </summary>
     bool IsGuideDoubleSpeed()
     {
-        UserGuide gouDouble = GameManager.Instance.guideView.GetUserGuide(10);
-        UserGuide gouSpeed = GameManager.Instance.guideView.GetUserGuide(9);
-        if (gouDouble != null && !gouDouble.IsPlay&& gouSpeed!=null&&gouSpeed.IsPlay)
+        UserGuide doubleGuide = GameManager.Instance.guideView.GetUserGuide(10);
+        UserGuide speedGuide = GameManager.Instance.guideView.GetUserGuide(9);
+        if (doubleGuide != null && !doubleGuide.IsPlay&& speedGuide!=null&&speedGuide.IsPlay)
         {
             return true;
         }
@@ -136,12 +135,12 @@ public class DoubleSpeedView : ViewBase
         // At or above the cap the click does nothing and shows no tip.
         if (SingletonSelf<PlayerInfo>.GetSingleton().DoubleSpeedTime < doubleSpeedMax)
         {
-            int addDoubleNeedDiamond = 3;
+            int addDoubleNeedDiamond = GameConfigSelf.DoubleSpeedDiamonds;
             // On the guided step, the DoConsume call runs before the normal balance check. Guide
             // 10 then gives way to guide 11, and isGuide makes OnClose show the guide reward.
             if (IsGuideDoubleSpeed())
             {
-                ViewTools.DoConsume(ItemType.Diamon, 3);
+                ViewTools.DoConsume(ItemType.Diamon, GameConfigSelf.DoubleSpeedDiamonds);
                 isGuide = true;
                 GameManager.Instance.guideView.CloseGuide(10);
                 GameManager.Instance.guideView.StartGuide(11);
@@ -149,7 +148,7 @@ public class DoubleSpeedView : ViewBase
             if (SingletonSelf<PlayerInfo>.GetSingleton().Diamonds >= addDoubleNeedDiamond)
             {
                 SingletonSelf<PlayerInfo>.GetSingleton().Diamonds -= addDoubleNeedDiamond;
-                SingletonSelf<PlayerInfo>.GetSingleton().DoubleSpeedTime += 150;
+                SingletonSelf<PlayerInfo>.GetSingleton().DoubleSpeedTime += GameConfigSelf.DoubleTime;
                 isBuyDoubleSpeed = true;
                 // Clamp example: 1700 + 150 = 1850 is stored as 1800, and the full 3 diamonds are
                 // still taken.
@@ -209,7 +208,7 @@ public class DoubleSpeedView : ViewBase
         if (SingletonSelf<PlayerInfo>.GetSingleton().DoubleSpeedTime < doubleSpeedMax)
         {
 
-            SingletonSelf<PlayerInfo>.GetSingleton().DoubleSpeedTime += 150;
+            SingletonSelf<PlayerInfo>.GetSingleton().DoubleSpeedTime += GameConfigSelf.DoubleTime;
             isBuyDoubleSpeed = true;
             if (SingletonSelf<PlayerInfo>.GetSingleton().DoubleSpeedTime > doubleSpeedMax)
             {
