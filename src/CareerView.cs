@@ -56,7 +56,7 @@ public class CareerView : ViewBase
         OnBtnSettingClick();
         lblLevel.text = SingletonSelf<PlayerInfo>.GetSingleton().Level.ToString();
         lblDiamondValue.text= SingletonSelf<PlayerInfo>.GetSingleton().Diamonds.ToString();
-        lblGoldValue.text = ViewTools.GoldToString((double)SingletonSelf<PlayerInfo>.GetSingleton().Gold);
+        lblGoldValue.text = ViewTools.GoldToString(SingletonSelf<PlayerInfo>.GetSingleton().Gold);
         base.OnOpen();
     }
 
@@ -84,11 +84,11 @@ public class CareerView : ViewBase
 
     private void OnGoldChange (object value)
     {
-        object[] valueToArray = (object[])value;
-        double changeValue = (double)valueToArray [0];
-        double nowValue = (double)valueToArray [1];
-        double maxValue = (double)valueToArray [2];
-        GameManager.Instance.OnGoldLabelAni (lblGoldValue, changeValue, nowValue, maxValue);
+        object[] args = (object[])value;
+        double oldGold = (double)args [0];
+        double addGold = (double)args [1];
+        double newGold = (double)args [2];
+        GameManager.Instance.OnGoldLabelAni (lblGoldValue, oldGold, addGold, newGold);
     }
 
     private void OnDiamondsChange(object value)

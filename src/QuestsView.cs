@@ -159,15 +159,15 @@ public class QuestsView : ViewBase
     void OnGoldChange(object value)
     {
         object[] args = (object[])value;
-        double changeNum = (double)args[0];
-        double hasNum = (double)args[1];
-        double speed = (double)args[2];
-        GameManager.Instance.OnGoldLabelAni(lblGoldValue, changeNum, hasNum, speed);
+        double oldGold = (double)args[0];
+        double addGold = (double)args[1];
+        double newGold = (double)args[2];
+        GameManager.Instance.OnGoldLabelAni(lblGoldValue, oldGold, addGold, newGold);
     }
 
     void OnDiamondsChange(object value)
     {
-        int changeGold = (int)value;
-        lblDiamondValue.text = changeGold.ToString();
+        int diamonds = (int)value;
+        lblDiamondValue.text = diamonds.ToString();
     }
 }
