@@ -62,10 +62,10 @@ public class AdditionPropData : ItemDataBase
         set 
         { 
             isHave = value;
-            AdditionPropData a = ModuleManager.GetAdditionPropModule().GetDataByLevel(data.Level + 1, Type);
-            if(a != null)
+            AdditionPropData nextLevelData = ModuleManager.GetAdditionPropModule().GetDataByLevel(data.Level + 1, Type);
+            if(nextLevelData != null)
             {
-                a.IsUnlock = true;
+                nextLevelData.IsUnlock = true;
             }
             PlayerPrefsTool.SaveData(isHaveKey, isHave);
             EventDispatcher.Instance.InvokeTrigger(EventNameList.OnAdditionPropChange, null);

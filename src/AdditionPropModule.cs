@@ -64,16 +64,15 @@ public class AdditionPropModule : DataModule
 		List<AdditionPropData> list = this.GetList(type);
 		// Stays 0 when nothing qualifies, so the result is a level-0 item if one exists, else
 		// null.
-		int num = 0;
+		int maxLevel = 0;
 		for (int i = 0; i < list.Count; i++)
 		{
-			if (list[i].IsUnlock && list[i].IsHave && list[i].Data.Level > num)
+			if (list[i].IsUnlock && list[i].IsHave && list[i].Data.Level > maxLevel)
 			{
-				num = list[i].Data.Level;
+				maxLevel = list[i].Data.Level;
 			}
 		}
-		AdditionPropData dataByLevel = this.GetDataByLevel(num, type);
-		return dataByLevel;
+		return this.GetDataByLevel(maxLevel, type);
 	}
 
 	private List<AdditionPropData> GetList(AdditionPropType type)
@@ -101,39 +100,39 @@ public class AdditionPropModule : DataModule
 		// locked owned Earning item at level 1, which scores 9.
 		this.listData.Sort(delegate(AdditionPropData x, AdditionPropData y)
 		{
-			int num = 0;
+			int xScore = 0;
 			if (x.IsUnlock)
 			{
-				num += 1000;
+				xScore += 1000;
 			}
 			if (!x.IsHave)
 			{
-				num += 100;
+				xScore += 100;
 			}
 			if (x.Type == AdditionPropType.Earning)
 			{
-				num += 10;
+				xScore += 10;
 			}
-			num -= x.Data.Level;
-			int num2 = 0;
+			xScore -= x.Data.Level;
+			int yScore = 0;
 			if (y.IsUnlock)
 			{
-				num2 += 1000;
+				yScore += 1000;
 			}
 			if (!y.IsHave)
 			{
-				num2 += 100;
+				yScore += 100;
 			}
 			if (y.Type == AdditionPropType.Earning)
 			{
-				num2 += 10;
+				yScore += 10;
 			}
-			num2 -= y.Data.Level;
-			if (num > num2)
+			yScore -= y.Data.Level;
+			if (xScore > yScore)
 			{
 				return -1;
 			}
-			if (num < num2)
+			if (xScore < yScore)
 			{
 				return 1;
 			}
