@@ -16,7 +16,7 @@ public class MergeRunItem : ItemBase
 
     bool isMove = true;
     float speed = 1;
-    TweenerCore<Vector3, Path, PathOptions> _TC_Path;
+    TweenerCore<Vector3, Path, PathOptions> pathTween;
 
     protected override void Init()
     {
@@ -37,7 +37,7 @@ public class MergeRunItem : ItemBase
                 effect.GetComponent<Trailing>().target = transform;
                 effect.GetComponent<Trailing>().SetRendererColor(mData.Data.trailingColor);
                 effect.GetComponent<UIPanelSort>().SetDepth(transform.GetComponent<UIPanel>(), 0);
-                _TC_Path.timeScale *= 2;
+                pathTween.timeScale *= 2;
             }
         }
         else
@@ -53,7 +53,7 @@ public class MergeRunItem : ItemBase
             effect.GetComponent<Trailing>().target = null;
             PoolManager.instance.poolEffect.Despwan(effect, true);
             effect = null;
-            _TC_Path.timeScale = 1;
+            pathTween.timeScale = 1;
         }
     } 
 
@@ -62,16 +62,16 @@ public class MergeRunItem : ItemBase
         if (index > 0)
         {
             index -= 1;
-            int index_2 = 0;
+            int nextIndex = 0;
             if (index == point.Count - 1)
-                index_2 = 0;
+                nextIndex = 0;
             else
-                index_2 = index + 1;
-            if (index >= 0 && index < point.Count && index_2 >= 0 && index_2 < point.Count)
+                nextIndex = index + 1;
+            if (index >= 0 && index < point.Count && nextIndex >= 0 && nextIndex < point.Count)
             {
                 var pos = point[index];
-                var pos_2 = point[index_2];
-                Vector3 dir = (pos_2 - pos).normalized;
+                var nextPos = point[nextIndex];
+                Vector3 dir = (nextPos - pos).normalized;
                 transform.up = dir;
             }
         }
@@ -85,14 +85,13 @@ public class MergeRunItem : ItemBase
         mData = data;
         this.picIcon.atlas = GameManager.Instance.atlas_Dragon_Run;
         this.picIcon.spriteName = data.Data.runwayIconName;
-        float s = 19 * 80;
-        speed = s / data.Data.speed;
+        speed = 19 * 80 / data.Data.speed;
         isMove = true;
         for (int i = 0; i < GameManager.Instance.runwayPoint.Length; i++)
         {
             point.Add(GameManager.Instance.runwayPoint[i].position);
         }
-        _TC_Path=transform.DOPath(point.ToArray(), data.Data.speed, PathType.Linear).SetEase(Ease.Linear).SetLoops(-1).OnWaypointChange(OnWaypointChange);
+        pathTween=transform.DOPath(point.ToArray(), data.Data.speed, PathType.Linear).SetEase(Ease.Linear).SetLoops(-1).OnWaypointChange(OnWaypointChange);
     }
 
     /// <summary>
