@@ -6,9 +6,8 @@ public class Trailing : MonoBehaviour
 
     public void SetRendererColor(string color)
     {
-        TrailRenderer trr = transform.GetComponent<TrailRenderer>();
-        Color c = ViewTools.HexToColor(color);
-        trr.materials[0].SetColor("_TintColor", c);
+        TrailRenderer trailRenderer = transform.GetComponent<TrailRenderer>();
+        trailRenderer.materials[0].SetColor("_TintColor", ViewTools.HexToColor(color));
     }
 
     void Update()

@@ -38,9 +38,8 @@ internal class TurntablePoint
             light.SetActive(isLight);
             if (isLight)
             {
-                var ran = UnityEngine.Random.Range(0, GameConfigSelf.TurntableColorList.Count);
-                var color = GameConfigSelf.TurntableColorList[ran];
-                light.transform.GetComponentInChildren<UITexture>().color = color;
+                var colorIndex = UnityEngine.Random.Range(0, GameConfigSelf.TurntableColorList.Count);
+                light.transform.GetComponentInChildren<UITexture>().color = GameConfigSelf.TurntableColorList[colorIndex];
             }
         }
     }
