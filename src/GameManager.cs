@@ -69,8 +69,8 @@ public class GameManager : MonoBehaviour
     {
         //版本变化时重设游戏版本时间
 
-        DateTime newTimeB = DateTime.Now.ToUniversalTime();
-        var time = String.Format("y:{0}_m:{1}_d:{2}", newTimeB.Year, newTimeB.Month, newTimeB.Day);
+        DateTime utcNow = DateTime.Now.ToUniversalTime();
+        var time = String.Format("y:{0}_m:{1}_d:{2}", utcNow.Year, utcNow.Month, utcNow.Day);
         if (PlayerPrefsTool.HasKey(PlayerPrefsTool.NowGameVersion))
         {
             var gameVersion = PlayerPrefsTool.GetDataForString(PlayerPrefsTool.NowGameVersion);
@@ -763,17 +763,17 @@ public class GameManager : MonoBehaviour
         if (isGetReward != 0)
         {
             isGetReward = 0;
-            int num = 0;
+            int diamonds = 0;
             if (GameConfigSelf.RewardDiamon_Interal_Min >= GameConfigSelf.RewardDiamon_Interal_Max)
             {
-                num = GameConfigSelf.RewardDiamon_Interal_Min;
+                diamonds = GameConfigSelf.RewardDiamon_Interal_Min;
             }
             else
             {
-                num = UnityEngine.Random.Range(GameConfigSelf.RewardDiamon_Interal_Min, GameConfigSelf.RewardDiamon_Interal_Max + 1);
+                diamonds = UnityEngine.Random.Range(GameConfigSelf.RewardDiamon_Interal_Min, GameConfigSelf.RewardDiamon_Interal_Max + 1);
             }
-            ViewTools.DoConsume(ItemType.Diamon, num);
-            RewardView.ShowReward("UI_Icon_DA01", GameConfigSelf.Get_Reward_Desc + num, () =>
+            ViewTools.DoConsume(ItemType.Diamon, diamonds);
+            RewardView.ShowReward("UI_Icon_DA01", GameConfigSelf.Get_Reward_Desc + diamonds, () =>
             {
                 ViewTools.GetDiamons();
             });
@@ -944,7 +944,7 @@ public class GameManager : MonoBehaviour
                 SingletonSelf<PlayerInfo>.GetSingleton().Set_TotalEarnings(scene, getGold, true);
             }
             //蛋生产时间
-            float eggTime = (35);
+            float eggTime = 35;
             int getEggNum = (int)(offTime / eggTime);
             if (getEggNum > 0)
             {
