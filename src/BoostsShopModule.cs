@@ -14,8 +14,7 @@ public class BoostsShopData : ItemDataBase
     public BoostsShopData(BoostsShop_Item data)
     {
         Data = data;
-        string str = data.multiple.Replace("s", string.Empty);
-        multiple = double.Parse(str, CultureInfo.InvariantCulture);
+        multiple = double.Parse(data.multiple.Replace("s", string.Empty), CultureInfo.InvariantCulture);
     }
 
     public BoostsShop_Item Data
