@@ -54,8 +54,8 @@ public class BuyLevelUpView : ViewBase
         buyItemData = (MergeItemData)value;
         int upLevel = GetUpLevel(buyItemData.Data.level);
         int maxLevel = SingletonSelf<PlayerInfo>.GetSingleton().UnLockMaxItemLevel; //解锁等级最大的Item
-        int lD = maxLevel - buyItemData.Data.level;//购买项与最大级别的级数差值
-        BuyLevelUpData data = ModuleManager.GetBuyLevelUpModule().GetDataByLevelDifference(lD);
+        int levelDifference = maxLevel - buyItemData.Data.level;//购买项与最大级别的级数差值
+        BuyLevelUpData data = ModuleManager.GetBuyLevelUpModule().GetDataByLevelDifference(levelDifference);
         diamondPrice = data.Data.Diamond;
         lblDiamond.text = data.Data.Diamond.ToString();
 

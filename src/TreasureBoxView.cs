@@ -73,22 +73,22 @@ public class TreasureBoxView : ViewBase
     /// <returns></returns>
     int GetRewardType()
     {
-        List<CellItem> nulllist = SingletonSelf<ViewManager>.GetSingleton().GetView<MainView>("MainView").GetNullCellItem();//获取宝箱里格子数量
-        TreasureGiftData td = ModuleManager.GetTreasureGiftModule().GetTreasureGiftDataByCellCount(nulllist.Count);//通过数量获取对应数据
-        int w = td.Data.dragonWeight + td.Data.earningWeight;
-        List<int> li = new List<int>();
-        for (int i = 0; i < td.Data.dragonWeight; i++)
+        List<CellItem> emptyCells = SingletonSelf<ViewManager>.GetSingleton().GetView<MainView>("MainView").GetNullCellItem();//获取宝箱里格子数量
+        TreasureGiftData giftData = ModuleManager.GetTreasureGiftModule().GetTreasureGiftDataByCellCount(emptyCells.Count);//通过数量获取对应数据
+        int totalWeight = giftData.Data.dragonWeight + giftData.Data.earningWeight;
+        List<int> rewardTypes = new List<int>();
+        for (int i = 0; i < giftData.Data.dragonWeight; i++)
         {
-            li.Add(1);
+            rewardTypes.Add(1);
         }
-        for (int i = 0; i < td.Data.earningWeight; i++)
+        for (int i = 0; i < giftData.Data.earningWeight; i++)
         {
-            li.Add(2);
+            rewardTypes.Add(2);
         }
-        li = ViewTools.RandomList(li);
-        int index = Random.Range(0, w);
+        rewardTypes = ViewTools.RandomList(rewardTypes);
+        int index = Random.Range(0, totalWeight);
 
-        return li[index];
+        return rewardTypes[index];
     }
 
     /// <summary>

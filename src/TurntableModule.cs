@@ -49,11 +49,11 @@ public class TurntableModule:DataModule
     /// Compares the argument with the row's id field, whatever the parameter is called. It returns
     /// the first match in table order, or null when no row has that id.
     /// </summary>
-    public TurntableData GetDataByID(int itemId)
+    public TurntableData GetDataByID(int id)
     {
         for (int i = 0; i < listTurntableData.Count; i++)
         {
-            if(itemId==listTurntableData[i].Data.id)
+            if(id==listTurntableData[i].Data.id)
             {
                 return listTurntableData[i];
             }

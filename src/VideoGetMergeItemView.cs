@@ -49,11 +49,11 @@ public class VideoGetMergeItemView : ViewBase
 
     public void RefreshUI(int itemID)
     {
-        MergeItemData first = ModuleManager.GetMergeItemModule().GetDataByID(itemID);
-        picIcon.spriteName = first.Data.cellIconName;
-        lblName.text = first.Data.name;
-        sldEarning.fillAmount = first.Data.earningValue / 1000f;
-        sldSpeed.fillAmount = first.Data.speedValue / 1000f;
+        MergeItemData itemData = ModuleManager.GetMergeItemModule().GetDataByID(itemID);
+        picIcon.spriteName = itemData.Data.cellIconName;
+        lblName.text = itemData.Data.name;
+        sldEarning.fillAmount = itemData.Data.earningValue / 1000f;
+        sldSpeed.fillAmount = itemData.Data.speedValue / 1000f;
     }
 
     public override void OnClose()

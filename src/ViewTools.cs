@@ -180,9 +180,9 @@ public static class ViewTools
 
     public static void SendReward(RewardItem reward)
     {
-        LocalModels.Bean.Item_Award list = SingletonSelf<LocalModels.LocalModelManager>.GetSingleton().GetItem_AwardModelInstance().GetElementById(reward.id);
+        LocalModels.Bean.Item_Award award = SingletonSelf<LocalModels.LocalModelManager>.GetSingleton().GetItem_AwardModelInstance().GetElementById(reward.id);
 
-        ItemType type = (ItemType)list.type;
+        ItemType type = (ItemType)award.type;
         DoConsume(type, reward.num);
     }
 
