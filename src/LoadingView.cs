@@ -85,8 +85,7 @@ public class LoadingView : MonoBehaviour
         }
         else
         {
-            bool self=ObdetecSDK.IsEurope();
-            if (self)
+            if (ObdetecSDK.IsEurope())
             {
                 // This branch returns before LoadSceneAsync, so nothing loads and the bar stays at
                 // 0 until consent is given.

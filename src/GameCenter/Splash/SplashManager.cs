@@ -342,8 +342,7 @@ namespace GameCenter.Splash
             {
                 var appName = GetPackageName();
                 const string logId = "gc_30003";
-                var ext = appName;
-                ClickHelper.LogEvent(logId, null, ext, null);
+                ClickHelper.LogEvent(logId, null, appName, null);
 
                 GameCenterAndroidUtil.OpenUrl(url); //打开所要链接的URL
                 // Releases the held scene load right after opening the link, which ends the splash
