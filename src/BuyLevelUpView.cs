@@ -182,7 +182,7 @@ public class BuyLevelUpView : ViewBase
 
     private void OnBtnVideoClick()
     {
-        SDKManager.Instance.ShowRewardAd(1003);
+        SDKManager.Instance.ShowRewardAd(VideoEventName.AD_BuyLevelUp);
     }
 
     public void DoReward()

@@ -110,9 +110,9 @@ public class TreasureBoxView : ViewBase
     private void OnBtnVideoClick()
     {
         if (rewardType == 1)//粉色龙蛋
-            SDKManager.Instance.ShowRewardAd(1006);
+            SDKManager.Instance.ShowRewardAd(VideoEventName.AD_Treasure_Egg);
         else//分倍盈利
-            SDKManager.Instance.ShowRewardAd(1007);
+            SDKManager.Instance.ShowRewardAd(VideoEventName.AD_Treasure_Box);
     }
     /// <summary>
     /// 扣除3颗钻石  按钮点击后添加物体
@@ -140,7 +140,7 @@ public class TreasureBoxView : ViewBase
         }
         else
         {
-            SingletonSelf<PlayerInfo>.GetSingleton().FiveEarningTime += 60;
+            SingletonSelf<PlayerInfo>.GetSingleton().FiveEarningTime += GameConfigSelf.FiveEarningTime;
             SingletonSelf<ViewManager>.GetSingleton().GetView<MainView>("MainView").OpenFiveEarningTween();
         }
         OnClose();
