@@ -69,7 +69,7 @@ public class DoubleSpeedView : ViewBase
     {
         // The shown price matches the fixed 3 diamonds charged in OnBtnDiamondClick, so change
         // both together.
-        lblDiamonds.text = GameConfigSelf.DoubleSpeedDiamonds.ToString();
+        lblDiamonds.text = 3.ToString();
     }
     void CheckBtnState()
     {
@@ -135,12 +135,12 @@ public class DoubleSpeedView : ViewBase
         // At or above the cap the click does nothing and shows no tip.
         if (SingletonSelf<PlayerInfo>.GetSingleton().DoubleSpeedTime < doubleSpeedMax)
         {
-            int addDoubleNeedDiamond = GameConfigSelf.DoubleSpeedDiamonds;
+            int addDoubleNeedDiamond = 3;
             // On the guided step, the DoConsume call runs before the normal balance check. Guide
             // 10 then gives way to guide 11, and isGuide makes OnClose show the guide reward.
             if (IsGuideDoubleSpeed())
             {
-                ViewTools.DoConsume(ItemType.Diamon, GameConfigSelf.DoubleSpeedDiamonds);
+                ViewTools.DoConsume(ItemType.Diamon, 3);
                 isGuide = true;
                 GameManager.Instance.guideView.CloseGuide(10);
                 GameManager.Instance.guideView.StartGuide(11);

@@ -2,8 +2,8 @@
  * Holds the game's fixed settings as static members of one class: object tags, resource folder
  * paths, sprite and effect names, tip texts, timings, reward amounts and colour tables. Members
  * marked const are compiled into every caller, while the static fields can be reassigned at run
- * time. Several of those fields (InteralTime_Interal, InteralTime_None_Input_Interal,
- * GameTimesInteral) copy a const when the type initialises. The static initialisers run in source
+ * time. Two of those fields (InteralTime_Interal, InteralTime_None_Input_Interal) copy a const
+ * when the type initialises. The static initialisers run in source
  * order before first use, and that pass also calls ViewTools.HexToColor eight times for
  * TurntableColorList. Dictionary tables such as OffLineRewardTable, keyed 1 to 6, throw
  * KeyNotFoundException through the indexer for any other key.
@@ -381,7 +381,7 @@ public class GameConfigSelf
 	/// <summary>
 	/// 游戏阶段开关
 	/// </summary>
-	public static int[] GameTimesInteral = new int[]{ GameConfigSelf.TreasureRewardStartCD,4,3 };
+	public static int[] GameTimesInteral = new int[]{ 10,4,3 };
 
 	/// <summary>
 	/// 解锁场景等级
