@@ -301,25 +301,25 @@ public class TurntableView:ViewBase
         {
             List<int> rewardIDs = new List<int>();
             //生成奖励名单
-            for (int b = 0; b < ModuleManager.GetTurntableModule().listTurntableData.Count; b++)
+            for (int i = 0; i < ModuleManager.GetTurntableModule().listTurntableData.Count; i++)
             {
-                int tempID = 0;
+                int weight = 0;
                 if (isVideo)
                 {
-                    tempID = ModuleManager.GetTurntableModule().listTurntableData[b].Data.VideoProbability;
+                    weight = ModuleManager.GetTurntableModule().listTurntableData[i].Data.VideoProbability;
                 }
                 else
                 {
-                    tempID = ModuleManager.GetTurntableModule().listTurntableData[b].Data.DiamondProbability;
+                    weight = ModuleManager.GetTurntableModule().listTurntableData[i].Data.DiamondProbability;
                 }
-                for (int n = 0; n < tempID; n++)
+                for (int n = 0; n < weight; n++)
                 {
-                    rewardIDs.Add(ModuleManager.GetTurntableModule().listTurntableData[b].Data.id);
+                    rewardIDs.Add(ModuleManager.GetTurntableModule().listTurntableData[i].Data.id);
                 }
             }
             rewardIDs = ViewTools.RandomList(rewardIDs);
-            int randomID = UnityEngine.Random.Range(0, rewardIDs.Count);
-            id = rewardIDs[randomID];
+            int randomIndex = UnityEngine.Random.Range(0, rewardIDs.Count);
+            id = rewardIDs[randomIndex];
             // Stores the pending reward id; OnBtnRewardClick resets it to 0 after paying out.
             PlayerPrefsTool.SaveData(PlayerPrefsTool.Player_Turntable_RewardID, id);
         }
@@ -547,16 +547,16 @@ public class TurntableView:ViewBase
                 int level = ViewTools.GetAllCellMaxLevel();
                 ///获取等级对应的物品
                 MergeItemData data = ModuleManager.GetMergeItemModule().GetDataByLevel(level);
-                int tempID = 0;
+                int boostID = 0;
                 if (rewardID == 5)
                 {
-                    tempID = 2;
+                    boostID = 2;
                 }
                 else
                 {
-                    tempID = 1;
+                    boostID = 1;
                 }
-                double gold=data.GoldSecond* ModuleManager.GetBoostsShopModule().GetDataByID(tempID).Multiple;
+                double gold=data.GoldSecond* ModuleManager.GetBoostsShopModule().GetDataByID(boostID).Multiple;
                 SingletonSelf<PlayerInfo>.GetSingleton().Gold +=gold;
                 ShowAddCurrencyTween(AddCurrencyTween.Currency.Gold,btnClose);
                 break;
@@ -739,10 +739,10 @@ public class TurntableView:ViewBase
     /// </summary>
     private void OnGoldChange(object value)
     {
-        object[] obj = (object[])value;
-        double old = (double)obj[0];
-        double newValue = (double)obj[1];
-        double dur = (double)obj[2];
+        object[] args = (object[])value;
+        double old = (double)args[0];
+        double newValue = (double)args[1];
+        double dur = (double)args[2];
         GameManager.Instance.OnGoldLabelAni(lblGoldValue,old,newValue,dur);
     }
 
