@@ -174,7 +174,7 @@ public class TurntableView:ViewBase
             }
         }
         // Shows the gem price; the same 5 is checked and deducted in OnBtnDiamondClick.
-        btnDiamond.GetComponentInChildren<UILabel>().text = 5.ToString();
+        btnDiamond.GetComponentInChildren<UILabel>().text = GameConfigSelf.TurntableRewardDiamond.ToString();
         base.InitView();
     }
 
@@ -230,7 +230,7 @@ public class TurntableView:ViewBase
         }
         lightCoroutine=StartCoroutine(YieldLightTween());
         btnVideo.isEnabled = SingletonSelf<PlayerInfo>.GetSingleton().TurntableCount > 0;
-        lblCount.text = string.Format("{0}/{1}", SingletonSelf<PlayerInfo>.GetSingleton().TurntableCount, 5);
+        lblCount.text = string.Format("{0}/{1}", SingletonSelf<PlayerInfo>.GetSingleton().TurntableCount, GameConfigSelf.TurntableCount);
     }
 
     /// <summary>
@@ -252,9 +252,9 @@ public class TurntableView:ViewBase
     /// </summary>
     private void OnBtnDiamondClick()
     {
-        if (SingletonSelf<PlayerInfo>.GetSingleton().Diamonds >= 5)
+        if (SingletonSelf<PlayerInfo>.GetSingleton().Diamonds >= GameConfigSelf.TurntableRewardDiamond)
         {
-            SingletonSelf<PlayerInfo>.GetSingleton().Diamonds -= 5;
+            SingletonSelf<PlayerInfo>.GetSingleton().Diamonds -= GameConfigSelf.TurntableRewardDiamond;
             rewardID = GetRewardID(false);
             StartRotate();
         }
@@ -332,7 +332,7 @@ public class TurntableView:ViewBase
         if (isVideo)
         {
             SingletonSelf<PlayerInfo>.GetSingleton().TurntableCount--;
-            lblCount.text = string.Format("{0}/{1}", SingletonSelf<PlayerInfo>.GetSingleton().TurntableCount, 5);
+            lblCount.text = string.Format("{0}/{1}", SingletonSelf<PlayerInfo>.GetSingleton().TurntableCount, GameConfigSelf.TurntableCount);
             btnVideo.isEnabled = SingletonSelf<PlayerInfo>.GetSingleton().TurntableCount > 0;
         }
 
@@ -526,10 +526,10 @@ public class TurntableView:ViewBase
         switch (rewardID)
         {
             case 1:
-                SingletonSelf<PlayerInfo>.GetSingleton().DoubleSpeedTime += 150;
+                SingletonSelf<PlayerInfo>.GetSingleton().DoubleSpeedTime += GameConfigSelf.DoubleTime;
                 break;
             case 2:
-                SingletonSelf<PlayerInfo>.GetSingleton().FiveEarningTime += 60;
+                SingletonSelf<PlayerInfo>.GetSingleton().FiveEarningTime += GameConfigSelf.FiveEarningTime;
                 SingletonSelf<ViewManager>.GetSingleton().GetView<MainView>("MainView").OpenFiveEarningTween();
                 break;
             case 3:
