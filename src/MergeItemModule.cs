@@ -18,8 +18,7 @@ public class MergeItemData : ItemDataBase
         Data = data;
         MergetExp = double.Parse(data.mergetExp, CultureInfo.InvariantCulture);
         DeleteItemValue = double.Parse(data.deleteItemValue, CultureInfo.InvariantCulture);
-        string str = data.goldSecond.Replace("s", string.Empty);
-        goldSecond = double.Parse(str, CultureInfo.InvariantCulture);
+        goldSecond = double.Parse(data.goldSecond.Replace("s", string.Empty), CultureInfo.InvariantCulture);
     }
 
     public MergeItem_Item Data

@@ -61,8 +61,7 @@ public class StatsView : MonoBehaviour
 
     private void OnTotalEarningsChange(object value)
     {
-        double t = (double)value;
-        lblTotalEarnings.text = ViewTools.GoldToString(t);
+        lblTotalEarnings.text = ViewTools.GoldToString((double)value);
     }
 
     public void OnClose()
