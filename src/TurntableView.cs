@@ -174,7 +174,7 @@ public class TurntableView:ViewBase
             }
         }
         // Shows the gem price; the same 5 is checked and deducted in OnBtnDiamondClick.
-        btnDiamond.GetComponentInChildren<UILabel>().text = GameConfigSelf.TurntableRewardDiamond.ToString();
+        btnDiamond.GetComponentInChildren<UILabel>().text = 5.ToString();
         base.InitView();
     }
 
@@ -252,9 +252,9 @@ public class TurntableView:ViewBase
     /// </summary>
     private void OnBtnDiamondClick()
     {
-        if (SingletonSelf<PlayerInfo>.GetSingleton().Diamonds >= GameConfigSelf.TurntableRewardDiamond)
+        if (SingletonSelf<PlayerInfo>.GetSingleton().Diamonds >= 5)
         {
-            SingletonSelf<PlayerInfo>.GetSingleton().Diamonds -= GameConfigSelf.TurntableRewardDiamond;
+            SingletonSelf<PlayerInfo>.GetSingleton().Diamonds -= 5;
             rewardID = GetRewardID(false);
             StartRotate();
         }
@@ -273,7 +273,7 @@ public class TurntableView:ViewBase
         if (SingletonSelf<PlayerInfo>.GetSingleton().TurntableCount <= 0) {
             return;
         }
-        SDKManager.Instance.ShowRewardAd(1004);
+        SDKManager.Instance.ShowRewardAd(VideoEventName.AD_TurntableView);
     }
 
     /// <summary>
@@ -734,16 +734,16 @@ public class TurntableView:ViewBase
     }
 
     /// <summary>
-    /// The payload must be an object array of three doubles: old value, new value and duration. Any
+    /// The payload must be an object array of three doubles: old value, change and new value. Any
     /// other shape throws on the casts.
     /// </summary>
     private void OnGoldChange(object value)
     {
         object[] args = (object[])value;
-        double old = (double)args[0];
-        double newValue = (double)args[1];
-        double dur = (double)args[2];
-        GameManager.Instance.OnGoldLabelAni(lblGoldValue,old,newValue,dur);
+        double oldGold = (double)args[0];
+        double addGold = (double)args[1];
+        double newGold = (double)args[2];
+        GameManager.Instance.OnGoldLabelAni(lblGoldValue,oldGold,addGold,newGold);
     }
 
     /// <summary>
