@@ -868,10 +868,10 @@ public class MainView : ViewBase
     private void OnGoldChange(object value)
     {
         object[] args = (object[])value;
-        double from = (double)args[0];
+        double oldGold = (double)args[0];
         double addGold = (double)args[1];
-        double to = (double)args[2];
-        GameManager.Instance.OnGoldLabelAni(lblGold, from, addGold, to);
+        double newGold = (double)args[2];
+        GameManager.Instance.OnGoldLabelAni(lblGold, oldGold, addGold, newGold);
         UITweener twn = lblGold.GetComponent<UITweener>();
         if (!twn.enabled)
         {
